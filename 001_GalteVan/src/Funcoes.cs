@@ -429,13 +429,13 @@ namespace GalteVan
                 }
                 else
                 {
-                    MessageBox.Show(cfg.Traducao.Traduzir("Atualizacao.Atualizado", "Sua versão já está atualizada!"));
+                    MessageBox.Show(cfg.Traducao.Traduzir("Atualizacao.Atualizado", "Sua versão já está atualizada!", "", ""));
                 }
             }
             catch (Exception ex)
             {
                 ArqLog.GeraLog(ex);
-                MessageBox.Show(cfg.Traducao.Traduzir("Atualizacao.Indisponivel", "Houve um problema com a atualização, tente mais tarde!"));
+                MessageBox.Show(cfg.Traducao.Traduzir("Atualizacao.Indisponivel", "Houve um problema com a atualização, tente mais tarde!", "", ""));
             }
         }
         public static void baixarPasta(string app, string destino, System.Windows.Forms.Label lblMensagem = null, Boolean mudo = false)

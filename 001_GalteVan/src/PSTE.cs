@@ -29,7 +29,7 @@ namespace GalteVan
                 foreach (string substr in caminhos)
                 {
 
-                    if (!substr.Contains(Path.DirectorySeparatorChar))
+                    if (!substr.Contains(Path.DirectorySeparatorChar.ToString()))
                     {
                         this.caminho = caminhos[0] + substr;
                         DirectoryInfo di = new DirectoryInfo(this.caminho);

@@ -165,7 +165,7 @@ namespace GalteVan.PST
                         if (!File.Exists(arq))
                         {
                             arq = (des.Texto ?? "");
-                            arq = arq.ToLower().Replace("[torteza]", DiagX.ServArquivos.Funcoes.pastaTORTEZA.ToLower() + "/");
+                            arq = arq.ToLower().Replace("[torteza]", Funcoes.pastaTORTEZA.ToLower() + "/");
 
                             if (!arq.ToLower().EndsWith(".rel")
                                 && !arq.ToLower().EndsWith(".pla")
@@ -279,7 +279,7 @@ namespace GalteVan.PST
                 RelatorioTORTEZA ns = new RelatorioTORTEZA();
                 try
                 {
-                    DiagX.ServArquivos.Funcoes.Mapear(ns, ret);
+                    Funcoes.Mapear(ns, ret);
                     carregaSubs(fileName, ns);
                 }
                 catch { }

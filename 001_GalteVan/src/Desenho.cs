@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+
+namespace GalteVan
+{
+    /// <summary>
+    /// Elemento de desenho dos relatórios e das anotações de imagem
+    /// </summary>
+    [Serializable]
+    public class Desenho
+    {
+        public int Id { get; set; }
+        public TipoDesenho Tipo { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int X2 { get; set; }
+        public int Y2 { get; set; }
+        public bool Cortar { get; set; }
+        public int CorteX { get; set; }
+        public int CorteY { get; set; }
+        public int CorteX2 { get; set; }
+        public int CorteY2 { get; set; }
+        public int Cor { get; set; }
+        public int Espessura { get; set; }
+        public int Giro { get; set; }
+        public int Ampliacao { get; set; }
+        public int Reducao { get; set; }
+        public string Fonte { get; set; }
+        public float TamanhoFonte { get; set; }
+        public bool Negrito { get; set; }
+        public bool Italico { get; set; }
+        public bool Sublinhado { get; set; }
+        public bool Sombra { get; set; }
+        public string Texto { get; set; }
+        public string Tag { get; set; }
+        public string Estilo { get; set; }
+        public string EstiloImagem { get; set; }
+        public string Grupo { get; set; }
+        public string GrupoVisivel { get; set; }
+        public bool EspelharHorizontal { get; set; }
+        public bool EspelharVertical { get; set; }
+        public bool SharpenImpressao { get; set; }
+        public double RaioSharpen { get; set; }
+        public double QtdSharpen { get; set; }
+        public bool BrilhoContrasteImpressao { get; set; }
+        public int Brilho { get; set; }
+        public int Contraste { get; set; }
+        public int Gama { get; set; }
+        public List<Point> Pontos { get; set; }
+        public List<Desenho> Subs { get; set; }
+
+        public float GetBrilho() { return Brilho; }
+        public float GetContraste() { return Contraste; }
+        public float GetGama() { return Gama; }
+
+        public List<Desenho> getSubs()
+        {
+            if (Subs == null) Subs = new List<Desenho>();
+            return Subs;
+        }
+
+        public void setSubs(List<Desenho> subs)
+        {
+            Subs = subs;
+        }
+
+        public Rectangle getRect()
+        {
+            return Rectangle.FromLTRB(Math.Min(X, X2), Math.Min(Y, Y2), Math.Max(X, X2), Math.Max(Y, Y2));
+        }
+
+        public Desenho clone(bool profundo)
+        {
+            Desenho d = (Desenho)MemberwiseClone();
+            if (profundo)
+            {
+                if (Pontos != null) d.Pontos = new List<Point>(Pontos);
+                if (Subs != null) d.Subs = Subs.Select(s => s.clone(true)).ToList();
+            }
+            return d;
+        }
+
+        public bool Igual(Desenho outro)
+        {
+            if (outro == null) return false;
+            foreach (var p in typeof(Desenho).GetProperties())
+                if (p.Name != "Pontos" && p.Name != "Subs" && !Equals(p.GetValue(this), p.GetValue(outro))) return false;
+            if ((Pontos == null) != (outro.Pontos == null)) return false;
+            return Pontos == null || Pontos.SequenceEqual(outro.Pontos);
+        }
+
+        public bool PontoInicialFinal()
+        {
+            switch (Tipo)
+            {
+                case TipoDesenho.nenhum:
+                case TipoDesenho.pincel:
+                case TipoDesenho.bezier:
+                case TipoDesenho.selecionar:
+                case TipoDesenho.pontoAnatomico:
+                case TipoDesenho.seta3pontos:
+                    return false;
+                default:
+                    return true;
+            }
+        }
+
+        public static List<string> strFerramentas()
+        {
+            return Enum.GetNames(typeof(TipoDesenho)).ToList();
+        }
+
+        public static TipoDesenho getFerramenta(string ferramenta)
+        {
+            return (TipoDesenho)Enum.Parse(typeof(TipoDesenho), ferramenta, true);
+        }
+
+        public override string ToString()
+        {
+            return Tipo + " " + Id;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GalteVan
+{
+    [Serializable]
+    public class EstiloTORTEZA
+    {
+    }
+}

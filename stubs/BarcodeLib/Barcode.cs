@@ -1,0 +1,1 @@
+namespace BarcodeLib { public class Barcode { } }

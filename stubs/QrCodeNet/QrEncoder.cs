@@ -1,0 +1,2 @@
+namespace Gma.QrCodeNet.Encoding { public class QrEncoder { } }
+namespace Gma.QrCodeNet.Encoding.Windows.Render { public class GraphicsRenderer { } }
