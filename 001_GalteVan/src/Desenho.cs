@@ -45,25 +45,29 @@ namespace GalteVan
         public double RaioSharpen { get; set; }
         public double QtdSharpen { get; set; }
         public bool BrilhoContrasteImpressao { get; set; }
-        public int Brilho { get; set; }
-        public int Contraste { get; set; }
-        public int Gama { get; set; }
+        // Percentuais: 100 = imagem sem alteração
+        public int Brilho { get; set; } = 100;
+        public int Contraste { get; set; } = 100;
+        public int Gama { get; set; } = 100;
         public List<Point> Pontos { get; set; }
-        public List<Desenho> Subs { get; set; }
 
-        public float GetBrilho() { return Brilho; }
-        public float GetContraste() { return Contraste; }
-        public float GetGama() { return Gama; }
+        // Desenhos do subrelatório: carregados do arquivo dele (RelatorioCDTPST.carregaSubs), não são gravados
+        [NonSerialized]
+        private List<Desenho> subs;
+
+        public float GetBrilho() { return Brilho / 100f; }
+        public float GetContraste() { return Contraste / 100f; }
+        public float GetGama() { return Gama / 100f; }
 
         public List<Desenho> getSubs()
         {
-            if (Subs == null) Subs = new List<Desenho>();
-            return Subs;
+            if (subs == null) subs = new List<Desenho>();
+            return subs;
         }
 
         public void setSubs(List<Desenho> subs)
         {
-            Subs = subs;
+            this.subs = subs;
         }
 
         public Rectangle getRect()
@@ -71,14 +75,14 @@ namespace GalteVan
             return Rectangle.FromLTRB(Math.Min(X, X2), Math.Min(Y, Y2), Math.Max(X, X2), Math.Max(Y, Y2));
         }
 
+        /// <summary>
+        /// Cópia com listas próprias; profundo também copia cada desenho do subrelatório
+        /// </summary>
         public Desenho clone(bool profundo)
         {
             Desenho d = (Desenho)MemberwiseClone();
-            if (profundo)
-            {
-                if (Pontos != null) d.Pontos = new List<Point>(Pontos);
-                if (Subs != null) d.Subs = Subs.Select(s => s.clone(true)).ToList();
-            }
+            if (Pontos != null) d.Pontos = new List<Point>(Pontos);
+            if (subs != null) d.subs = profundo ? subs.Select(s => s.clone(true)).ToList() : new List<Desenho>(subs);
             return d;
         }
 
@@ -86,7 +90,7 @@ namespace GalteVan
         {
             if (outro == null) return false;
             foreach (var p in typeof(Desenho).GetProperties())
-                if (p.Name != "Pontos" && p.Name != "Subs" && !Equals(p.GetValue(this), p.GetValue(outro))) return false;
+                if (p.Name != "Pontos" && !Equals(p.GetValue(this), p.GetValue(outro))) return false;
             if ((Pontos == null) != (outro.Pontos == null)) return false;
             return Pontos == null || Pontos.SequenceEqual(outro.Pontos);
         }
@@ -97,10 +101,8 @@ namespace GalteVan
             {
                 case TipoDesenho.nenhum:
                 case TipoDesenho.pincel:
-                case TipoDesenho.bezier:
                 case TipoDesenho.selecionar:
                 case TipoDesenho.pontoAnatomico:
-                case TipoDesenho.seta3pontos:
                     return false;
                 default:
                     return true;
