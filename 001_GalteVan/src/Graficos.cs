@@ -1926,6 +1926,8 @@ namespace GalteVan
             // The fallback base path is switched off during export and put back at the end. An
             // exception leaves it cleared.
             caminhoBaseComplemento = "";
+            // The core build of PDFsharp has no GDI fonts: the resolver must be in place before the first XFont.
+            ResolvedorFontesPDF.Registrar();
             s_document = new PdfDocument();
             s_document.Info.Title = "Relatório de Protocolo";
             s_document.Info.Author = "TORTEZA Software";
@@ -1942,9 +1944,9 @@ namespace GalteVan
                 if (page.Resolucao == 0) page.Resolucao = 96;
                 if (page.Largura == 0) page.Largura = 210;
                 if (page.Altura == 0) page.Altura = 297;
-                XBrush fundo = new SolidBrush(Color.FromArgb(Cor));
-                if (Cor == 0) fundo = Brushes.Black;
-                else if (Cor == 16777215) fundo = Brushes.White;
+                XBrush fundo = new XSolidBrush(XColor.FromArgb(Cor));
+                if (Cor == 0) fundo = XBrushes.Black;
+                else if (Cor == 16777215) fundo = XBrushes.White;
                 PdfPage pag_ = new PdfPage();
                 pag_ = s_document.AddPage();
                 if (page.Largura > page.Altura)
@@ -2009,7 +2011,7 @@ namespace GalteVan
         {
             try
             {
-                XPen p = new XPen(Color.FromArgb(obj.Cor));
+                XPen p = new XPen(XColor.FromArgb(obj.Cor));
                 p.Width = obj.Espessura;
                 if (obj.Tipo == TipoDesenho.bezier && obj.Espessura == 0)
                 {
@@ -2017,7 +2019,7 @@ namespace GalteVan
                 }
                 if (obj.Tipo == TipoDesenho.pincel)
                 {
-                    XSolidBrush sb = new XSolidBrush(Color.FromArgb(obj.Cor));
+                    XSolidBrush sb = new XSolidBrush(XColor.FromArgb(obj.Cor));
                     gfx.DrawEllipse(sb, obj.X, obj.Y, 2 * obj.Espessura, 2 * obj.Espessura);
                 }
                 if (obj.Tipo == TipoDesenho.linha || obj.Tipo == TipoDesenho.medida || obj.Tipo == TipoDesenho.carie)
@@ -2026,44 +2028,23 @@ namespace GalteVan
                 }
                 if (obj.Tipo == TipoDesenho.seta || obj.Tipo == TipoDesenho.seta3pontos)
                 {
-                    Pen lapis = new Pen(Color.FromArgb(obj.Cor), obj.Espessura);
-                    System.Drawing.Drawing2D.AdjustableArrowCap capa = new System.Drawing.Drawing2D.AdjustableArrowCap(5, 5);
-                    if (obj.Estilo == "ST")
-                    {
-                        capa.Filled = false;
-                        using (var arrowPath = new System.Drawing.Drawing2D.GraphicsPath())
-                        {
-                            arrowPath.AddLine(0, 0, -3, 3);
-                            arrowPath.AddLine(0, 0, 3, 3);
-                            using (var arrowCap = new System.Drawing.Drawing2D.CustomLineCap(null, arrowPath))
-                            {
-                                lapis.CustomEndCap = arrowCap;
-                            }
-                        }
-                    }
-                    if (obj.Estilo == "SC")
-                    {
-                        using (var capP = new System.Drawing.Drawing2D.GraphicsPath())
-                        {
-                            capP.AddEllipse(-0.5f, -0.5f, 1f, 1f);
-                            using (var arrowCap = new System.Drawing.Drawing2D.CustomLineCap(null, capP))
-                            {
-                                arrowCap.WidthScale = 3.0f;
-                                lapis.CustomEndCap = arrowCap;
-                            }
-                        }
-                    }
-                    lapis.CustomStartCap = capa;
+                    XPen lapis = new XPen(XColor.FromArgb(obj.Cor), obj.Espessura);
+                    // PDFsharp has no custom line caps: the GDI caps (5x5 arrow at the start, only outlined for
+                    // "ST"; the fork of "ST" or the ring of "SC" at the end) are drawn by desenhaCapasSetaPDF.
                     if (obj.Tipo == TipoDesenho.seta3pontos && obj.Pontos.Count > 0)
                     {
-                        List<Point> pp = new List<Point>();
-                        pp.Add(new Point(obj.X2, obj.Y2));
-                        pp.Add(new Point(obj.Pontos[0].X, obj.Pontos[0].Y));
-                        pp.Add(new Point(obj.X, obj.Y));
+                        List<XPoint> pp = new List<XPoint>();
+                        pp.Add(new XPoint(obj.X2, obj.Y2));
+                        pp.Add(new XPoint(obj.Pontos[0].X, obj.Pontos[0].Y));
+                        pp.Add(new XPoint(obj.X, obj.Y));
                         gfx.DrawLines(lapis, pp.ToArray());
+                        desenhaCapasSetaPDF(gfx, lapis, obj.Estilo, pp[0], pp[1], pp[1], pp[2]);
                     }
                     else
+                    {
                         gfx.DrawLine(lapis, obj.X2, obj.Y2, obj.X, obj.Y);
+                        desenhaCapasSetaPDF(gfx, lapis, obj.Estilo, new XPoint(obj.X2, obj.Y2), new XPoint(obj.X, obj.Y), new XPoint(obj.X2, obj.Y2), new XPoint(obj.X, obj.Y));
+                    }
                 }
                 if (obj.Tipo == TipoDesenho.circulo)
                 {
@@ -2073,8 +2054,8 @@ namespace GalteVan
                 {
                     if (obj.Estilo == "BF")
                     {
-                        XBrush b = new XSolidBrush(Color.FromArgb(obj.Cor));
-                        if (obj.Cor == 0) b = Brushes.Black;
+                        XBrush b = new XSolidBrush(XColor.FromArgb(obj.Cor));
+                        if (obj.Cor == 0) b = XBrushes.Black;
                         else if (obj.Cor == 16777215) b = XBrushes.White;
                         gfx.DrawRectangle(b, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
                     }
@@ -2085,12 +2066,12 @@ namespace GalteVan
                 }
                 if (obj.Tipo == TipoDesenho.texto || obj.Tipo == TipoDesenho.referencia)
                 {
-                    XFontStyle fs1 = XFontStyle.Regular;
-                    if (obj.Negrito) fs1 |= XFontStyle.Bold;
-                    if (obj.Sublinhado) fs1 |= XFontStyle.Underline;
-                    if (obj.Italico) fs1 |= XFontStyle.Italic;
+                    XFontStyleEx fs1 = XFontStyleEx.Regular;
+                    if (obj.Negrito) fs1 |= XFontStyleEx.Bold;
+                    if (obj.Sublinhado) fs1 |= XFontStyleEx.Underline;
+                    if (obj.Italico) fs1 |= XFontStyleEx.Italic;
                     XFont f = new XFont(obj.Fonte, obj.TamanhoFonte, fs1);
-                    SolidBrush sb = new SolidBrush(Color.FromArgb(obj.Cor));
+                    XSolidBrush sb = new XSolidBrush(XColor.FromArgb(obj.Cor));
                     if (obj.Texto == null || obj.Texto.Length == 0) gfx.DrawRectangle(p, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
                     string texto = "";
                     try
@@ -2115,11 +2096,11 @@ namespace GalteVan
                     if (sf.Alignment != XStringAlignment.Center && !obj.Estilo.Contains("R"))
                         tf.DrawString(texto ?? "", f, sb, rect1, sf);
                     else
-                        gfx.DrawString(texto ?? "", f, sb, new RectangleF(obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y), sf);
+                        gfx.DrawString(texto ?? "", f, sb, new XRect(obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y), sf);
                 }
                 if (obj.Tipo == TipoDesenho.carie)
                 {
-                    SolidBrush sb = new SolidBrush(Color.FromArgb(obj.Cor));
+                    XSolidBrush sb = new XSolidBrush(XColor.FromArgb(obj.Cor));
                     gfx.DrawEllipse(sb, obj.X - 5, obj.Y - 5, 10, 10);
 
                 }
@@ -2138,7 +2119,7 @@ namespace GalteVan
                         if (obj.X2 == obj.X && obj.Y2 > obj.Y) { iPosinv = 1; }
                         posX = obj.X + Math.Cos(ang) * i * iPosinv;
                         posY = obj.Y + Math.Sin(ang) * i * iPosinv;
-                        SolidBrush sb = new SolidBrush(Color.FromArgb(obj.Cor));
+                        XSolidBrush sb = new XSolidBrush(XColor.FromArgb(obj.Cor));
                         gfx.DrawEllipse(sb, (int)posX, (int)posY - 5, 3, 3);
 
                     }
@@ -2155,6 +2136,8 @@ namespace GalteVan
                         double wI = (obj.X2 - obj.X);
                         int iX1 = obj.X;
                         int iY1 = obj.Y;
+                        // The core build has no GDI Graphics to ask for its DPI: the GDI build measured the screen's 96.
+                        float dpiTela = 96;
 
                         string arquivo = TraduzTagsImagens(obj.Texto);
                         Image image_ = null;
@@ -2193,7 +2176,7 @@ namespace GalteVan
                         {
                             using (var im_ = image_ == null ? Image.FromStream(fs) : null)
                             {
-                                using (XImage img = image_ == null ? XImage.FromGdiPlusImage(im_) : XImage.FromGdiPlusImage(image_))
+                                using (XImage img = image_ == null ? imagemParaXImage(im_, arquivo) : imagemParaXImage(image_, null))
                                 {
                                     if (img == null)
                                     {
@@ -2223,16 +2206,16 @@ namespace GalteVan
                                     iY1 = obj.Y + Convert.ToInt32((hI - hShow) / 2);
                                     if ((wShow < 0 && hShow < 0) || obj.EstiloImagem == "N")
                                     {
-                                        if (gfx.Graphics.DpiX == 96)
+                                        if (dpiTela == 96)
                                         {
 
-                                            int iwShow = Convert.ToInt32((img.PixelWidth / img.HorizontalResolution) * gfx.Graphics.DpiX);
-                                            int ihShow = Convert.ToInt32((img.PixelHeight / img.HorizontalResolution) * gfx.Graphics.DpiY);
+                                            int iwShow = Convert.ToInt32((img.PixelWidth / img.HorizontalResolution) * dpiTela);
+                                            int ihShow = Convert.ToInt32((img.PixelHeight / img.HorizontalResolution) * dpiTela);
                                             // Non-PNG images get a white backing rectangle, so a
                                             // coloured page background does not show at their
                                             // edges.
                                             if (!obj.Texto.ToLower().Contains(".png"))
-                                                gfx.DrawRectangle(System.Drawing.Brushes.White, iX1, iY1, wShow, hShow);
+                                                gfx.DrawRectangle(XBrushes.White, iX1, iY1, wShow, hShow);
                                             gfx.DrawImage(img, iX1, iY1, Convert.ToInt32((iwShow * zoom) / 100), Convert.ToInt32((ihShow * zoom) / 100));
                                         }
                                         else
@@ -2248,8 +2231,8 @@ namespace GalteVan
                                         {
                                             RequestAmplicaoReducao(obj.Texto, ref escalaX, ref escalaY);
                                         }
-                                        int iwShow = Convert.ToInt32((img.PixelWidth / img.HorizontalResolution) * gfx.Graphics.DpiX * escalaX * escalaY);
-                                        int ihShow = Convert.ToInt32((img.PixelHeight / img.HorizontalResolution) * gfx.Graphics.DpiY * escalaX * escalaY);
+                                        int iwShow = Convert.ToInt32((img.PixelWidth / img.HorizontalResolution) * dpiTela * escalaX * escalaY);
+                                        int ihShow = Convert.ToInt32((img.PixelHeight / img.HorizontalResolution) * dpiTela * escalaX * escalaY);
                                         if (modoVisualizar)
                                         {
                                             iwShow = Convert.ToInt32((img.PixelWidth / img.HorizontalResolution) * 72 * escalaX * escalaY);
@@ -2260,12 +2243,12 @@ namespace GalteVan
                                             iwShow = iwShow / 2;
                                             ihShow = ihShow / 2;
                                         }
-                                        if (gfx.Graphics.DpiX == 96 || modoVisualizar)
+                                        if (dpiTela == 96 || modoVisualizar)
                                         {
                                             iX1 = obj.X + Convert.ToInt32((wI - Convert.ToInt32(iwShow * zoom / 100)) / 2);
                                             iY1 = obj.Y + Convert.ToInt32((hI - Convert.ToInt32(ihShow * zoom / 100)) / 2);
                                             if (!obj.Texto.ToLower().Contains(".png"))
-                                                gfx.DrawRectangle(System.Drawing.Brushes.White, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
+                                                gfx.DrawRectangle(XBrushes.White, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
                                             gfx.DrawImage(img, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
                                         }
                                         else
@@ -2273,14 +2256,14 @@ namespace GalteVan
                                             iX1 = obj.X + Convert.ToInt32((wI - iwShow) / 2);
                                             iY1 = obj.Y + Convert.ToInt32((hI - ihShow) / 2);
                                             if (!obj.Texto.ToLower().Contains(".png"))
-                                                gfx.DrawRectangle(System.Drawing.Brushes.White, iX1, iY1, iwShow, ihShow);
+                                                gfx.DrawRectangle(XBrushes.White, iX1, iY1, iwShow, ihShow);
                                             gfx.DrawImage(img, iX1, iY1, iwShow, ihShow);
                                         }
                                     }
                                     else if (obj.EstiloImagem == "P")
                                     {
                                         if (!obj.Texto.ToLower().Contains(".png"))
-                                            gfx.DrawRectangle(System.Drawing.Brushes.White, iX1, iY1, wShow, hShow);
+                                            gfx.DrawRectangle(XBrushes.White, iX1, iY1, wShow, hShow);
                                         gfx.DrawImage(img, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
                                     }
                                     else
@@ -2288,20 +2271,20 @@ namespace GalteVan
                                         ultimaAlt = hShow;
                                         ultimaLarg = wShow;
                                         // Draws a blank string before the image.
-                                        gfx.DrawString(" ", new XFont("Arial", 8.25), System.Drawing.Brushes.White, new System.Drawing.PointF(0, 0));
+                                        gfx.DrawString(" ", new XFont("Arial", 8.25), XBrushes.White, new XPoint(0, 0));
                                         if (obj.Cortar)
                                         {
                                             float proporcao = (float)(img.HorizontalResolution / 96);
-                                            RectangleF novoD = new RectangleF(((obj.CorteX - obj.X) * proporcao) * 100 / zoom,
+                                            XRect novoD = new XRect(((obj.CorteX - obj.X) * proporcao) * 100 / zoom,
                                                                                 ((obj.CorteY - obj.Y) * proporcao) * 100 / zoom,
                                                                                 ((obj.CorteX2 - obj.CorteX) * proporcao) * 100 / zoom,
                                                                                 ((obj.CorteY2 - obj.CorteY) * proporcao) * 100 / zoom);
-                                            gfx.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, XGraphicsUnit.Point);
+                                            gfx.DrawImage(img, new XRect(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, XGraphicsUnit.Point);
                                         }
                                         else
                                         {
                                             if (!obj.Texto.ToLower().Contains(".png"))
-                                                gfx.DrawRectangle(System.Drawing.Brushes.White, iX1, iY1, wShow, hShow);
+                                                gfx.DrawRectangle(XBrushes.White, iX1, iY1, wShow, hShow);
                                             // The mirror is applied to a fresh copy of the bitmap
                                             // here, because the PDF path does not share the screen
                                             // cache's flip tracking.
@@ -2309,7 +2292,7 @@ namespace GalteVan
                                             {
                                                 System.Drawing.Image im2 = new Bitmap(im_);
                                                 im2.RotateFlip(RotateFlipType.RotateNoneFlipX);
-                                                gfx.DrawImage(XImage.FromGdiPlusImage(im2), iX1, iY1, (int)wShow, (int)hShow);
+                                                gfx.DrawImage(imagemParaXImage(im2, null), iX1, iY1, (int)wShow, (int)hShow);
                                             }
                                             else
                                             {
@@ -2334,7 +2317,7 @@ namespace GalteVan
 
                 if (obj.Tipo == TipoDesenho.bezier && obj.Pontos != null)
                 {
-                    gfx.DrawBeziers(p, obj.Pontos.ToArray());
+                    gfx.DrawBeziers(p, obj.Pontos.Select(pt => new XPoint(pt.X, pt.Y)).ToArray());
                 }
             }
             catch (Exception ex)
@@ -2342,6 +2325,69 @@ namespace GalteVan
                 Console.Write(ex.Message);
             }
         }
+        /// <summary>
+        /// Draws the caps that the GDI arrow pen had, in cap units of one pen width: at inicio (pointing away
+        /// from aposInicio) the 5 wide by 5 long arrow head, filled or, for "ST", only outlined; at fim
+        /// (pointing away from antesFim) the open fork of "ST" or the ring of "SC".
+        /// </summary>
+        private void desenhaCapasSetaPDF(XGraphics gfx, XPen lapis, string estilo, XPoint inicio, XPoint aposInicio, XPoint antesFim, XPoint fim)
+        {
+            double w = Math.Max(1, lapis.Width);
+            XPoint[] cabeca = pontosCapaPDF(inicio, aposInicio, w, new double[] { -2.5, -5, 0, 0, 2.5, -5 });
+            if (cabeca != null)
+            {
+                if (estilo == "ST") gfx.DrawPolygon(lapis, cabeca);
+                else gfx.DrawPolygon(new XSolidBrush(lapis.Color), cabeca, XFillMode.Winding);
+            }
+            if (estilo == "ST")
+            {
+                XPoint[] forquilha = pontosCapaPDF(fim, antesFim, w, new double[] { -3, 3, 0, 0, 3, 3 });
+                if (forquilha != null) gfx.DrawLines(lapis, forquilha);
+            }
+            if (estilo == "SC")
+                gfx.DrawEllipse(lapis, fim.X - 1.5 * w, fim.Y - 1.5 * w, 3 * w, 3 * w);
+        }
+
+        /// <summary>
+        /// Turns GDI cap coordinates (x across the line, y outwards past the end point, in pen widths) into
+        /// page points at the end point ponta of the segment that comes from de. Null for a zero-length segment.
+        /// </summary>
+        private static XPoint[] pontosCapaPDF(XPoint ponta, XPoint de, double w, double[] xy)
+        {
+            double dx = ponta.X - de.X, dy = ponta.Y - de.Y;
+            double comp = Math.Sqrt(dx * dx + dy * dy);
+            if (comp == 0) return null;
+            dx /= comp; dy /= comp;
+            XPoint[] pts = new XPoint[xy.Length / 2];
+            for (int i = 0; i < pts.Length; i++)
+                pts[i] = new XPoint(ponta.X + (-dy * xy[2 * i] + dx * xy[2 * i + 1]) * w, ponta.Y + (dx * xy[2 * i] + dy * xy[2 * i + 1]) * w);
+            return pts;
+        }
+
+        /// <summary>
+        /// The core build of PDFsharp reads images only from JPEG, PNG or BMP data, not from GDI+ images. A JPEG
+        /// (photo) or PNG file goes in as its own bytes, so it keeps its quality and its DPI; anything else, and
+        /// a file PDFsharp refuses, is saved again as PNG.
+        /// </summary>
+        private static XImage imagemParaXImage(Image im, string arquivo)
+        {
+            if (arquivo != null && (im.RawFormat.Equals(ImageFormat.Jpeg) || im.RawFormat.Equals(ImageFormat.Png)))
+            {
+                try
+                {
+                    return XImage.FromStream(new MemoryStream(File.ReadAllBytes(arquivo)));
+                }
+                catch (Exception ex)
+                {
+                    Console.Write(ex.Message);
+                }
+            }
+            MemoryStream ms = new MemoryStream();
+            im.Save(ms, ImageFormat.Png);
+            ms.Position = 0;
+            return XImage.FromStream(ms);
+        }
+
         public void BeginBox(XGraphics gfx, int number, string title)
         {
         }
