@@ -1958,7 +1958,7 @@ namespace GalteVan
                 page_.DrawRectangle(fundo, 0, 0, pag_.Width.Point, pag_.Height.Point);
 
                 // Page pixels become PDF points at 72 per inch, with the margins added first.
-                double conv = 72 / page.Resolucao;
+                double conv = 72.0 / page.Resolucao;
                 foreach (Desenho d in page.Desenhos)
                 {
                     Desenho tt = d.clone(true);
@@ -1966,7 +1966,7 @@ namespace GalteVan
                     tt.X2 = Convert.ToInt32((d.X2 + page.MargemEsq) * conv);
                     tt.Y = Convert.ToInt32((d.Y + page.MargemSup) * conv);
                     tt.Y2 = Convert.ToInt32((d.Y2 + page.MargemSup) * conv);
-                    if (tt.Tipo == TipoDesenho.bezier)
+                    if (tt.Tipo == TipoDesenho.bezier || (tt.Tipo == TipoDesenho.seta3pontos && tt.Pontos != null))
                     {
                         tt.Pontos.Clear();
                         foreach (Point ponto in d.Pontos)
