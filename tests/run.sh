@@ -13,7 +13,7 @@ import sys, xml.etree.ElementTree as ET
 t = f = s = 0
 for arq in sys.argv[1:]:
     for a in ET.parse(arq).getroot().iter('assembly'):
-        t += int(a.get('total')); f += int(a.get('failed')) + int(a.get('errors', 0)); s += int(a.get('skipped'))
+        t += int(a.get('total', 0)); f += int(a.get('failed', 0)) + int(a.get('errors', 0)); s += int(a.get('skipped', 0))
 print(f"{t - f - s} passed, {f} failed, {s} skipped")
 PY
 exit $status
