@@ -6,7 +6,7 @@ dotnet build TORTEZA.slnx -nologo -v q
 pacotes=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 resultado=$(mktemp -d)
 status=0
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$pacotes/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$pacotes/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/GalteVan.Tests/bin/Debug/net48/GalteVan.Tests.dll -xml "$resultado/galtevan.xml" || status=$?
 python3 - "$resultado"/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET

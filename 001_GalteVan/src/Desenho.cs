@@ -91,8 +91,7 @@ namespace GalteVan
             if (outro == null) return false;
             foreach (var p in typeof(Desenho).GetProperties())
                 if (p.Name != "Pontos" && !Equals(p.GetValue(this), p.GetValue(outro))) return false;
-            if ((Pontos == null) != (outro.Pontos == null)) return false;
-            return Pontos == null || Pontos.SequenceEqual(outro.Pontos);
+            return (Pontos ?? new List<Point>()).SequenceEqual(outro.Pontos ?? new List<Point>());
         }
 
         public bool PontoInicialFinal()

@@ -1236,7 +1236,7 @@ namespace GalteVan
             Bitmap img = null;
             try
             {
-                String img1 = Path.GetDirectoryName(caminhoPdf) + "\\m" + Path.GetFileName(caminhoPdf).ToLower().Replace(".pdf", ".jpg");
+                String img1 = Path.GetDirectoryName(caminhoPdf) + Path.DirectorySeparatorChar + "m" + Path.GetFileName(caminhoPdf).ToLower().Replace(".pdf", ".jpg");
                 if (!File.Exists(img1))
                     GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb(caminhoPdf, img1, 1, 72, 72, 256, 256);
                 using (var stream = new FileStream(img1, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
