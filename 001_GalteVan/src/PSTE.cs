@@ -199,6 +199,7 @@ namespace GalteVan
 
         public void SalvarXML(object dados, string fileName)
         {
+            fileName = fileName.Replace("[dados]", caminho);
             System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(dados.GetType());
             StreamWriter writer = new StreamWriter(fileName);
             ser.Serialize(writer, dados);

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalteVan.dmp;
+using Xunit;
+
+namespace GalteVan.Tests
+{
+    [Collection("Formularios")]
+    public class AnotacaoTests
+    {
+        /// <summary>Dispara o evento como o Windows Forms: pelo On... protegido do controle (sem outra entrada pública).</summary>
+        internal static void Evento(Control c, string nome, EventArgs e)
+        {
+            typeof(Control).GetMethod("On" + nome, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        static void Arrastar(TORTEZAImageAnnotation a, string ferramenta, Color cor, int x, int y, int x2, int y2)
+        {
+            a.Selecionar(ferramenta);
+            a.CorAtual = cor.ToArgb();
+            var pic = a.Controls[0].Controls.OfType<PictureBox>().Single();
+            Evento(pic, "MouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Evento(pic, "MouseMove", new MouseEventArgs(MouseButtons.Left, 0, x2, y2, 0));
+            Evento(pic, "MouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+        }
+
+        static int Escuros(Image img, Rectangle r)
+        {
+            var b = (Bitmap)img;
+            int n = 0;
+            for (int x = r.Left; x < r.Right; x++)
+                for (int y = r.Top; y < r.Bottom; y++)
+                    if (b.GetPixel(x, y).A > 0 && b.GetPixel(x, y).GetBrightness() < 0.4) n++;
+            return n;
+        }
+
+        [Fact]
+        public void G13_desenha_desfaz_muda_propriedade_e_salva_a_imagem()
+        {
+            string pasta = Path.Combine(Path.GetTempPath(), "anotacao-" + Guid.NewGuid().ToString("n"));
+            Directory.CreateDirectory(pasta);
+            Configuracoes.ativo = new Configuracoes { CaminhoDados = pasta };
+            using (var b = new Bitmap(200, 150))
+            {
+                using (var g = Graphics.FromImage(b)) g.Clear(Color.White);
+                b.Save(pasta + "/foto.png", ImageFormat.Png);
+            }
+            var f = new Form { ClientSize = new Size(400, 300) };
+            var a = new TORTEZAImageAnnotation { Dock = DockStyle.Fill, EspessuraAtual = 5 };
+            f.Controls.Add(a);
+            f.Show();
+            a.abrir(pasta + "/foto.png");
+            Arrastar(a, "linha", Color.Red, 20, 30, 180, 30);
+            Arrastar(a, "medida", Color.Lime, 20, 60, 180, 60);
+            Arrastar(a, "linha", Color.Blue, 100, 10, 100, 140);
+            a.desfazer();
+            a.desfazer();
+            Assert.Equal("linha medida", string.Join(" ", a.getDesenhos().Select(d => d.Tipo)));
+
+            // frmPropriedades: duplo clique no elemento DICOM põe "=PatientName" no texto e o controle redesenha
+            var texto = new Desenho { Tipo = TipoDesenho.texto, X = 10, Y = 100, X2 = 190, Y2 = 140, Cor = Color.Black.ToArgb(), Fonte = FontFamily.GenericSansSerif.Name, TamanhoFonte = 14 };
+            a.AddDesenho(texto);
+            a.desenhos.dicomInfo = new DicomInfo { Elements = new List<Element> { new Element { Name = "PatientName", Value = "SILVA" } } };
+            a.Repintar();
+            var area = new Rectangle(15, 103, 170, 30);
+            Assert.Equal(0, Escuros(a.getImagem(), area));
+            a.DesenhoSelecionado = texto;
+            a.MostraPropriedades();
+            var fp = Application.OpenForms.OfType<frmPropriedades>().Single();
+            var lista = fp.Controls.OfType<ListBox>().Single();
+            lista.SelectedIndex = 0;
+            Evento(lista, "DoubleClick", EventArgs.Empty);
+            Assert.Equal("=PatientName", texto.Texto);
+            Assert.True(Escuros(a.getImagem(), area) > 30);
+            fp.Close();
+
+            a.salvaImagem(pasta + "/anotada.jpg", true);
+            f.Close();
+            using (var salva = new Bitmap(pasta + "/anotada.jpg"))
+            {
+                Func<int, int, Color> px = (x, y) => salva.GetPixel(x, y);
+                Assert.True(px(60, 30).R > 200 && px(60, 30).G < 80, "linha vermelha: " + px(60, 30));
+                Assert.True(px(60, 60).G > 200 && px(60, 60).R < 80, "medida verde: " + px(60, 60));
+                Assert.True(px(100, 45).GetBrightness() > 0.9, "linha azul desfeita: " + px(100, 45));
+                Assert.True(Escuros(salva, area) > 30, "texto SILVA");
+            }
+        }
+    }
+}
