@@ -2519,9 +2519,14 @@ namespace GalteVan
             }
         }
 
+        /// <summary>
+        /// Each page from paginaIni to paginaFim becomes a Largura x Altura JPEG, the page scaled to
+        /// fit; a "%d" in arquivoImagem becomes the page number, one file per page.
+        /// </summary>
         public static void ExportaPDFImagem(string arquivoPDF, string arquivoImagem, int paginaIni, int paginaFim, int Altura, int Largura)
         {
-
+            for (int pagina = paginaIni; pagina <= paginaFim; pagina++)
+                GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb(arquivoPDF, arquivoImagem.Replace("%d", pagina.ToString()), pagina, 72, 72, Largura, Altura);
         }
 
         public Point getPontoXY(object ponto)

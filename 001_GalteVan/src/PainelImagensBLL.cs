@@ -126,9 +126,10 @@ namespace GalteVan
         public List<PainelImagens> filtrar(string filtro)
         {
             List<PainelImagens> plnFiltrado = new List<PainelImagens>();
-
-
-
+            // Keeps the panels with a file name that contains the text, as AdicionaPasta's filtro.
+            foreach (PainelImagens p in lista)
+                if (new[] { p.Imagem1, p.Imagem2, p.Imagem3, p.Imagem4, p.Imagem5, p.Imagem6, p.Imagem7, p.Imagem8, p.Imagem9, p.Imagem10 }.Any(n => Path.GetFileName(n ?? "").ToLower().Contains(filtro.ToLower())))
+                    plnFiltrado.Add(p);
             return plnFiltrado;
         }
     }

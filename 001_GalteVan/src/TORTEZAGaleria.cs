@@ -129,7 +129,7 @@ namespace GalteVan
                     // in the middle of this loop.
                     Application.DoEvents();
                     //Caso esteja validando, exibe apenas arquivos com o prefixo ou da pasta quickexport
-                    if (validar && (f.Name.ToLower().StartsWith(prefixo.ToLower()) || pasta.ToLower().Contains("quickexport")))
+                    if (!validar || f.Name.ToLower().StartsWith(prefixo.ToLower()) || pasta.ToLower().Contains("quickexport"))
                     {
                         //Usa arquivo igual. Ex.: fig23.jpg
                         addLabel(pasta + Path.DirectorySeparatorChar + f.Name, i, j);
