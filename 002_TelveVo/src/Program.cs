@@ -43,8 +43,8 @@ namespace TelveVo
                 {
                     Application.Run(new frmSincronizar());
                 }
-
-                Application.Run(new frmMelvavo(args[0], parametro2));
+                else
+                    Application.Run(new frmMelvavo(args[0], parametro2));
             }
             else
             {

@@ -180,10 +180,11 @@ namespace TelveVo
                                 enviar = false;
 
                             if (!arq.ToLower().Substring((arq).Length - 10).Contains("."))
+                            {
                                 enviar = false;
-                            else
-                            if (chkBaixarDCM.Checked)
-                                txtErro.Text += arq + " sem extensao - nao enviado!";
+                                if (chkBaixarDCM.Checked)
+                                    txtErro.Text += arq + " sem extensao - nao enviado!\r\n";
+                            }
 
                             if (enviar)
                             {
@@ -405,8 +406,8 @@ namespace TelveVo
             lblProgresso.Visible = true;
             lblProgresso.Text = string.Format("{0}    enviando {1} of {2} bytes. {3} % complete...",
                 (string)e.UserState,
-                e.BytesReceived,
-                e.TotalBytesToReceive,
+                e.BytesSent,
+                e.TotalBytesToSend,
                 e.ProgressPercentage);
         }
 

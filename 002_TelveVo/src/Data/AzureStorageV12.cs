@@ -20,7 +20,7 @@ namespace TelveVo.Data
         /// BlobContainerClient é responsavel por operações no container do Azure Blob Storage
         /// </summary>
         BlobContainerClient containerClient;
-        private readonly string connectionString = "DefaultEndpointsProtocol=https;AccountName=<account-name>;AccountKey=<account-key>;EndpointSuffix=core.windows.net";
+        private readonly string connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["AzureStorage"].ConnectionString;
         /// <summary>
         /// Construtor com o parametro Container Name
         /// </summary>
