@@ -6,8 +6,14 @@ dotnet build TORTEZA.slnx -nologo -v q
 pacotes=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 resultado=$(mktemp -d)
 status=0
+# os stand-ins dos servidores de fora (e o Azurite) no ar durante os testes
+bash stubs/iniciar.sh
+trap 'bash stubs/parar.sh' EXIT
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$pacotes/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/GalteVan.Tests/bin/Debug/net48/GalteVan.Tests.dll -xml "$resultado/galtevan.xml" || status=$?
+# o TelveVo roda sem MONO_IOMAP (ver o README)
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$pacotes/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+    tests/TelveVo.Tests/bin/Debug/net48/TelveVo.Tests.dll -xml "$resultado/telvevo.xml" || status=$?
 python3 - "$resultado"/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET
 t = f = s = 0

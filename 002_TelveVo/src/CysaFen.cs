@@ -65,9 +65,9 @@ namespace TelveVo
             seqAtend = int.Parse(parms[3]);
             uid = parms[4];
             numDicom = parms[5];
-            // Normalized to backslashes because later code joins sub-folders by plain
+            // Normalized to the system separator (backslashes on Windows) because later code joins sub-folders by plain
             // concatenation and compares lowercased full paths.
-            pastaLocal = pastaLocal.Replace("/", "\\");
+            pastaLocal = pastaLocal.Replace('/', Path.DirectorySeparatorChar);
         }
 
         private void CysaFen_Shown(object sender, EventArgs e)
@@ -104,7 +104,7 @@ namespace TelveVo
 
                 List<CloudFile> upFiles = new List<CloudFile>();
 
-                var remotePath = Path.Combine(seqAtend.ToString("000000"), uid + "\\dcm", numDicom);
+                var remotePath = Path.Combine(seqAtend.ToString("000000"), uid, "dcm", numDicom);
                 var remoteFileList = await storage.ListBlobsHierarchicalAsync(remotePath);
 
                 var files = GetUploadFiles(remoteFileList, pastaLocal, remotePath, new string[] { "*.*" });
@@ -116,7 +116,7 @@ namespace TelveVo
                 var pastaImagens = Path.Combine(dirInfo.Parent.Parent.FullName, "img", seqAtend.ToString("000000").Substring(0, 3));
                 if (Directory.Exists(pastaImagens))
                 {
-                    remotePath = Path.Combine(seqAtend.ToString("000000"), uid + "\\img");
+                    remotePath = Path.Combine(seqAtend.ToString("000000"), uid, "img");
                     remoteFileList = await storage.ListBlobsHierarchicalAsync(remotePath);
 
                     var filtros = new string[]
@@ -201,7 +201,7 @@ namespace TelveVo
             }
             // Backup folders and existing thumbnails are skipped, since thumbnails are produced
             // below from their source image. Larger files come first.
-            foreach (FileInfo file in files.Where(f => !f.FullName.Contains("\\bk\\") && !f.Name.EndsWith("_m.jpg")).OrderByDescending(f => f.Length))
+            foreach (FileInfo file in files.Where(f => !f.FullName.Contains(Path.DirectorySeparatorChar + "bk" + Path.DirectorySeparatorChar) && !f.Name.EndsWith("_m.jpg")).OrderByDescending(f => f.Length))
             {
                 var fileExtension = Path.GetExtension(file.Name);
                 // Only the extension is lowercased in the name used remotely, so "A.JPG" becomes
@@ -230,7 +230,7 @@ namespace TelveVo
                     var pasta = fileName.ToLower().Replace(dirInfo.FullName.ToLower(), "");
                     file1.Pasta = Path.GetDirectoryName(pasta);
 
-                    file1.LocalPath = localPath + file1.Pasta;
+                    file1.LocalPath = Path.GetDirectoryName(file.FullName);
                     file1.UploadPath = uploadPath + file1.Pasta;
                 }
 
@@ -307,11 +307,11 @@ namespace TelveVo
 
             System.IO.Directory.CreateDirectory(pastaLocal);
 
-            var path = Path.Combine(seqAtend.ToString("000000"), uid + "\\dcm", numDicom);
+            var path = Path.Combine(seqAtend.ToString("000000"), uid, "dcm", numDicom);
 
             var storage = new AzureStorageV12(idClinica);
             var lista = await storage.ListBlobsHierarchicalAsync(path);
-            var pathImg = Path.Combine(seqAtend.ToString("000000"), uid + "\\img");
+            var pathImg = Path.Combine(seqAtend.ToString("000000"), uid, "img");
             var listaImg = await storage.ListBlobsHierarchicalAsync(pathImg);
             lista.AddRange(listaImg);
 
@@ -364,15 +364,15 @@ namespace TelveVo
             foreach (var file in gridList.Where(f => f.Progresso != "Atualizado"))
             {
                 string blobPath = path + file.Pasta;
-                if (file.Pasta == @"\img")
+                if (file.Pasta == Path.DirectorySeparatorChar + "img")
                 {
                     blobPath = pathImg;
                 }
                 var blob = storage.GetBlobClient(blobPath, file.Arquivo);
 
                 // dfx blobs are saved into their parent local folder, without the dfx level.
-                var localFile = pastaLocal + file.Pasta.Replace(@"\dfx", "");
-                if (file.Pasta == @"\img")
+                var localFile = pastaLocal + file.Pasta.Replace(Path.DirectorySeparatorChar + "dfx", "");
+                if (file.Pasta == Path.DirectorySeparatorChar + "img")
                 {
                     localFile = Path.Combine(ConfigSync.ativo.CaminhoImagens, seqAtend.ToString("000000").Substring(0, 3));
                 }

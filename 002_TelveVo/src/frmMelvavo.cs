@@ -154,7 +154,7 @@ namespace TelveVo
                         string sourceBrimelin = "";
                         try
                         {
-                            sourceBrimelin = fi.FullName.Replace(pasta.Replace("/", "\\") + seq, "@DCM/").Replace("\\", "/");
+                            sourceBrimelin = fi.FullName.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
                             DataRow drOld = null;
                             if (dt != null)
                             {
@@ -208,7 +208,7 @@ namespace TelveVo
                                         {
                                             try
                                             {
-                                                string sourceBrimelinP = part.Replace(pasta.Replace("/", "\\") + seq, "@DCM/").Replace("\\", "/");
+                                                string sourceBrimelinP = part.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
                                                 string urlArrP = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, sourceBrimelinP, seq, seq,
                                                                                        System.IO.File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
                                                 wc.UploadFile(urlArrP, part);
@@ -381,15 +381,15 @@ namespace TelveVo
                         txtLog.Text = dir + "\\" + nomeArq + "\r\n" + txtLog.Text;
                         Application.DoEvents();
                         string url = string.Format("{0}/p/getfile.aspx?err=S&atd={2}&cmp={1}&ex={3}", servidor, "@DCM/" + arq, seqAtend, Path.GetExtension(nomeArq));
-                        wc.DownloadFile(url, dir + "\\" + nomeArq);
+                        wc.DownloadFile(url, Path.Combine(dir, nomeArq));
 
-                        File.SetLastWriteTime(dir + "\\" + nomeArq, arqUTime);
+                        File.SetLastWriteTime(Path.Combine(dir, nomeArq), arqUTime);
                         Application.DoEvents();
                         qtdTransf++;
                     }
                     catch (Exception ex)
                     {
-                        txtErro.Text += dir + "\\" + nomeArq + " -> " + ex.Message;
+                        txtErro.Text += Path.Combine(dir, nomeArq) + " -> " + ex.Message;
                     }
                 }
             }
