@@ -482,7 +482,7 @@ namespace GalteVan
                                 File.Move(destino + arq, dirBk + arq);
                             }
                             wc.DownloadFile(url + "/" + app + "/dados"+ stringArq, destino + arq.Replace(".deploy", ""));
-                            File.SetLastWriteTime(destino + arq, dataMod);
+                            File.SetLastWriteTime(destino + arq.Replace(".deploy", ""), dataMod);
                         }
                     }
                     catch (Exception ex) { ArqLog.GeraLog(ex); }
@@ -1189,7 +1189,7 @@ namespace GalteVan
                     if (System.IO.File.Exists(pasta + "GalteVanUpdate.exe"))
                         System.IO.File.Move(pasta + "GalteVanUpdate.exe", pasta + "GalteVanUpdate.exe.old");
                     System.IO.File.Copy(pasta + "GalteVanUpdate.exe.bk", pasta + "GalteVanUpdate.exe");
-                    System.Diagnostics.Process.Start(pasta + "GalteVanUpdate.exe", "/fotonx");
+                    if (start) System.Diagnostics.Process.Start(pasta + "GalteVanUpdate.exe", "/fotonx");
                 }
             }
             catch (Exception) { }
@@ -1775,8 +1775,8 @@ namespace GalteVan
         }
         public static void geraevolReldat(string caminhoDados, Dictionary<string, string> dicionario, dmp.RelatorioTORTEZA relatorio, string pastaPaci)
         {
-            string arquivoOriginal = "c:\\torteza\\fenleniaRel.dat";
-            string arquivoDestino = "c:\\torteza\\diagx\\fenleniaRel.dat";
+            string arquivoOriginal = pastaTORTEZA + "fenleniaRel.dat";
+            string arquivoDestino = pastaTORTEZA + "diagx/fenleniaRel.dat";
             if (System.IO.File.Exists(arquivoOriginal)) System.IO.File.Delete(arquivoOriginal);
             if (System.IO.File.Exists(arquivoDestino)) System.IO.File.Delete(arquivoDestino);
             System.IO.File.WriteAllText(arquivoOriginal, dicionario["Codigo"] + ";" + Path.GetFileNameWithoutExtension(relatorio._NomeArquivo.ToLower()) + ";" + System.IO.Path.GetFullPath(pastaPaci + "\\paci.xml"));

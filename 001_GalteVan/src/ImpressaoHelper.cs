@@ -16,6 +16,7 @@ namespace GalteVan
         private int CodigoAtendimento;
         private List<RelatorioTORTEZA> PageRel;
         private string pastaAvulsa = "";
+        private object obj;
 
         public ImpressaoHelper()
         {
@@ -65,6 +66,7 @@ namespace GalteVan
                 desenho.PrefixoImagemAtendimento = Configuracoes.ativo.ImagensAtendimento(CodigoAtendimento, false);
 
                 desenho.setDicionario(dicionario, Configuracoes.ativo.LicencaAtiva);
+                desenho.setObjeto(obj);
                 // The zoom value corrects the drawing scale to the printer's resolution, as the
                 // trailing note says.
                 desenho.Zoom = 104.16F;     //Reduz 96%
@@ -97,6 +99,7 @@ namespace GalteVan
             PageRel.Add(this.rel);
             this.dicionario = dicionario;
             this.CodigoAtendimento = CodigoAtendimento;
+            this.obj = obj;
 
             PrintDialog pd = new PrintDialog();
             pd.Document = printDocument1;
