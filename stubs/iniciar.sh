@@ -15,6 +15,8 @@ if [ ! -f "$estado/cert.pem" ]; then
     openssl req -x509 -newkey rsa:2048 -nodes -days 30 -subj /CN=servico.example \
         -addext "subjectAltName=$(printf 'DNS:%s,' $hosts | sed 's/,$//')" \
         -keyout "$estado/chave.pem" -out "$estado/cert.pem" 2> /dev/null
+fi
+if ! cmp -s "$estado/cert.pem" /usr/local/share/ca-certificates/torteza-stubs.crt; then
     cp "$estado/cert.pem" /usr/local/share/ca-certificates/torteza-stubs.crt
     update-ca-certificates > /dev/null 2>&1
     cert-sync --quiet /etc/ssl/certs/ca-certificates.crt > /dev/null
