@@ -292,6 +292,12 @@ namespace TelveVo
         {
             // The index must equal the row position in the grid, which is why rows are numbered in
             // the order they are added.
+            // Upload progress and the transfer continuations arrive off the UI thread, like SetStatus.
+            if (grdLista.InvokeRequired)
+            {
+                grdLista.Invoke(new Action(() => Progress_AtualizaProgress(index, percentage)));
+                return;
+            }
             var row = grdLista.Rows[index];
             row.Cells["Progresso"].Value = percentage == 100 ? "Concluído" : percentage.ToString() + "%";
             row.DefaultCellStyle.BackColor = percentage == 100 ? Color.Lime : Color.White;

@@ -28,9 +28,9 @@ namespace TelveVo.Tests
             var blobs = c.GetBlobs().ToDictionary(b => b.Name, b => b.Properties.LastModified.Value.UtcDateTime);
             string dcm = "000042/" + uid + "/dcm/5/", img = "000042/" + uid + "/img/", exames = Path.Combine(pasta, "exames");
             Assert.Equal(new[] { dcm + "serie1/a.dcm", dcm + "volume.dcdt", img + "000042_01.jpg", img + "000042_01_m.jpg" }.OrderBy(n => n), blobs.Keys.OrderBy(n => n));
-            // o arquivo local fica com a hora do blob; a miniatura tem 256 de altura
-            Assert.Equal(blobs[dcm + "volume.dcdt"], File.GetLastWriteTimeUtc(Path.Combine(exames, "dcm", "000042", "volume.dcdt")));
-            Assert.Equal(blobs[img + "000042_01_m.jpg"], File.GetLastWriteTimeUtc(Path.Combine(exames, "img", "000", "000042_01_m.jpg")));
+            // o arquivo local fica com a hora do envio (o blob muda de novo ao receber o tipo); a miniatura tem 256 de altura
+            foreach (var n in new[] { dcm + "volume.dcdt", img + "000042_01_m.jpg" })
+                Assert.InRange(File.GetLastWriteTimeUtc(Path.Combine(exames, n.Contains("/img/") ? "img/000" : "dcm/000042", Path.GetFileName(n))), blobs[n].AddSeconds(-10), blobs[n]);
             using (var m = Image.FromFile(Path.Combine(exames, "img", "000", "000042_01_m.jpg"))) Assert.Equal(new Size(341, 256), m.Size);
             string registro = Path.Combine(Clinica, "ultimoupload.txt");
             Esperar(() => File.Exists(registro) && File.ReadAllText(registro).Contains("\"uid\": \"" + uid + "\""), 20);
@@ -56,13 +56,14 @@ namespace TelveVo.Tests
         {
             string pasta = Pasta();
             var c = Conteiner();
-            foreach (var nome in new[] { "dcm/5/serie1/a.dcm", "dcm/5/volume.dcdt", "dcm/5/bk/velho.dcm", "img/000042_01.jpg" })
+            foreach (var nome in new[] { "dcm/5/serie1/a.dcm", "dcm/5/volume.dcdt", "dcm/5/bk/velho.dcm", "img/000042_01.jpg", "img/000042_01_m.jpg" })
                 c.UploadBlob("000042/uid2/" + nome, new BinaryData("conteudo " + nome));
             string exame = Path.Combine(pasta, "exames", "dcm", "000042");
             Assert.Equal(new[] { "Concluído!" }, Mensagens(() => Application.Run(new CysaFen(new[] { exame, "receber", c.Name, "42", "uid2", "5" })), true));
             // as imagens vão para CaminhoImagens\ddd (fora do Windows o padrão c:\torteza\Imagens é uma pasta só)
             string imagem = Path.Combine(ConfigSync.ativo.CaminhoImagens, "000", "000042_01.jpg");
             Assert.Equal("conteudo img/000042_01.jpg", File.ReadAllText(imagem));
+            Assert.Equal("conteudo img/000042_01_m.jpg", File.ReadAllText(imagem.Replace(".jpg", "_m.jpg")));
             Assert.Equal("conteudo dcm/5/serie1/a.dcm", File.ReadAllText(Path.Combine(exame, "serie1", "a.dcm")));
             Assert.False(Directory.Exists(Path.Combine(exame, "bk")));
             Assert.Equal(c.GetBlobClient("000042/uid2/dcm/5/volume.dcdt").GetProperties().Value.LastModified.UtcDateTime,
