@@ -23,11 +23,17 @@ namespace TelveVo.Tests
     {
         public static readonly string Clinica = Path.Combine(Environment.GetEnvironmentVariable("STUBS_ESTADO") ?? "/tmp/torteza-stubs", "dados", "clinica");
         static readonly Random sorteio = new Random();
+        static readonly string raiz = Path.Combine(Path.GetTempPath(), "telvevo-testes-" + Guid.NewGuid().ToString("n"));
+
+        static Ambiente()
+        {
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => { try { Directory.Delete(raiz, true); } catch (Exception) { } };
+        }
 
         /// <summary>Nova pasta de trabalho (com ou sem o 3duser.ini), já como pasta atual.</summary>
         public static string Pasta(bool ini = true)
         {
-            string p = Path.Combine(Path.GetTempPath(), "telvevo-" + Guid.NewGuid().ToString("n"));
+            string p = Path.Combine(raiz, Guid.NewGuid().ToString("n"));
             Directory.CreateDirectory(Path.Combine(p, "c:", "torteza"));
             if (ini) File.WriteAllText(Path.Combine(p, "c:", "torteza", "3duser.ini"), "");
             Environment.CurrentDirectory = p;
