@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
@@ -12,8 +11,8 @@ namespace GalteVan
     /// first to PDFsharp's own Windows font resolver. Otherwise, or when that fails, the family is sorted into
     /// sans (Arial, Microsoft Sans Serif, Segoe UI, Tahoma, ... and any unknown name), serif (Times, Georgia,
     /// ...) or mono (Courier, Consolas, ...) and mapped to the first TrueType file found: Liberation (same
-    /// metrics as Arial, Times New Roman and Courier New), then DejaVu, then the Windows fonts folder, and at
-    /// last whatever fc-match offers. The face name given to PDFsharp is the file path.
+    /// metrics as Arial, Times New Roman and Courier New), then DejaVu. The face name given to PDFsharp is the
+    /// file path.
     /// </summary>
     public class ResolvedorFontesPDF : IFontResolver
     {
@@ -25,25 +24,24 @@ namespace GalteVan
 
         private static readonly string[] pastas = { "/usr/share/fonts/truetype/liberation2/", "/usr/share/fonts/truetype/liberation/", "/usr/share/fonts/truetype/dejavu/" };
 
-        // Per kind and style (regular, bold, italic, bold italic): the file names tried in each folder above,
-        // then the Windows fonts folder.
+        // Per kind and style (regular, bold, italic, bold italic): the file names tried in each folder above.
         private static readonly Dictionary<string, string[][]> candidatos = new Dictionary<string, string[][]>
         {
             { "sans", new[] {
-                new[] { "LiberationSans-Regular.ttf", "DejaVuSans.ttf", "arial.ttf" },
-                new[] { "LiberationSans-Bold.ttf", "DejaVuSans-Bold.ttf", "arialbd.ttf" },
-                new[] { "LiberationSans-Italic.ttf", "DejaVuSans-Oblique.ttf", "ariali.ttf" },
-                new[] { "LiberationSans-BoldItalic.ttf", "DejaVuSans-BoldOblique.ttf", "arialbi.ttf" } } },
+                new[] { "LiberationSans-Regular.ttf", "DejaVuSans.ttf" },
+                new[] { "LiberationSans-Bold.ttf", "DejaVuSans-Bold.ttf" },
+                new[] { "LiberationSans-Italic.ttf", "DejaVuSans-Oblique.ttf" },
+                new[] { "LiberationSans-BoldItalic.ttf", "DejaVuSans-BoldOblique.ttf" } } },
             { "serif", new[] {
-                new[] { "LiberationSerif-Regular.ttf", "DejaVuSerif.ttf", "times.ttf" },
-                new[] { "LiberationSerif-Bold.ttf", "DejaVuSerif-Bold.ttf", "timesbd.ttf" },
-                new[] { "LiberationSerif-Italic.ttf", "DejaVuSerif-Italic.ttf", "timesi.ttf" },
-                new[] { "LiberationSerif-BoldItalic.ttf", "DejaVuSerif-BoldItalic.ttf", "timesbi.ttf" } } },
+                new[] { "LiberationSerif-Regular.ttf", "DejaVuSerif.ttf" },
+                new[] { "LiberationSerif-Bold.ttf", "DejaVuSerif-Bold.ttf" },
+                new[] { "LiberationSerif-Italic.ttf", "DejaVuSerif-Italic.ttf" },
+                new[] { "LiberationSerif-BoldItalic.ttf", "DejaVuSerif-BoldItalic.ttf" } } },
             { "mono", new[] {
-                new[] { "LiberationMono-Regular.ttf", "DejaVuSansMono.ttf", "cour.ttf" },
-                new[] { "LiberationMono-Bold.ttf", "DejaVuSansMono-Bold.ttf", "courbd.ttf" },
-                new[] { "LiberationMono-Italic.ttf", "DejaVuSansMono-Oblique.ttf", "couri.ttf" },
-                new[] { "LiberationMono-BoldItalic.ttf", "DejaVuSansMono-BoldOblique.ttf", "courbi.ttf" } } },
+                new[] { "LiberationMono-Regular.ttf", "DejaVuSansMono.ttf" },
+                new[] { "LiberationMono-Bold.ttf", "DejaVuSansMono-Bold.ttf" },
+                new[] { "LiberationMono-Italic.ttf", "DejaVuSansMono-Oblique.ttf" },
+                new[] { "LiberationMono-BoldItalic.ttf", "DejaVuSansMono-BoldOblique.ttf" } } },
         };
 
         /// <summary>
@@ -111,39 +109,9 @@ namespace GalteVan
                      || f.Contains("antiqua") || f.Contains("palatino") || f.Contains("serif")))
                 tipo = "serif";
 
-            string pastaWindows = Environment.OSVersion.Platform == PlatformID.Win32NT ? Environment.GetFolderPath(Environment.SpecialFolder.Fonts) : "";
             foreach (string nome in candidatos[tipo][(negrito ? 1 : 0) + (italico ? 2 : 0)])
-            {
                 foreach (string pasta in pastas)
                     if (File.Exists(pasta + nome)) return new FontResolverInfo(pasta + nome);
-                if (pastaWindows != "" && File.Exists(Path.Combine(pastaWindows, nome))) return new FontResolverInfo(Path.Combine(pastaWindows, nome));
-            }
-
-            // No known file: fontconfig's TrueType choice for the family. Where fontconfig would embolden or slant
-            // the face itself, PDFsharp is asked to simulate bold or italic.
-            try
-            {
-                string padrao = (familia == "" ? tipo : familia).Replace(":", "") + (negrito ? ":bold" : "") + (italico ? ":italic" : "") + ":fontformat=TrueType";
-                ProcessStartInfo psi = new ProcessStartInfo("fc-match", "-f \"%{file}|%{embolden}|%{matrix}\" \"" + padrao.Replace("\"", "") + "\"");
-                psi.UseShellExecute = false;
-                psi.RedirectStandardOutput = true;
-                psi.CreateNoWindow = true;
-                using (Process pr = Process.Start(psi))
-                {
-                    string[] r = pr.StandardOutput.ReadToEnd().Split('|');
-                    pr.WaitForExit();
-                    if (r.Length == 3 && r[0].EndsWith(".ttf", StringComparison.OrdinalIgnoreCase) && File.Exists(r[0]))
-                    {
-                        XStyleSimulations sim = XStyleSimulations.None;
-                        if (negrito && r[1].Trim() == "True") sim |= XStyleSimulations.BoldSimulation;
-                        if (italico && r[2].Trim() != "") sim |= XStyleSimulations.ItalicSimulation;
-                        return new FontResolverInfo(r[0], sim);
-                    }
-                }
-            }
-            catch (Exception)
-            {
-            }
             return null;
         }
     }
