@@ -9,7 +9,7 @@
 - http://clinica.dominio.com.br:8888/wsZalterexWeb.asmx (fwRemoto, SOAP 1.1): listarSincronizacao, e
   /sinc/<arquivo>, o Link de cada arquivo listado.
 
-Pasta de dados: <dados>/clinica/ (criada com um exemplo se faltar)
+Pasta de dados: <dados>/clinica/ (cada arquivo do exemplo que faltar é escrito)
     apps.txt            "app endereço" por linha
     atendimentos.json   lista de AtendimentoMobile (Id, SeqAtend, Paciente, Status...)
     exames/<seq>/...    arquivos de cada atendimento (ListDicom, getfile, PostFile)
@@ -38,13 +38,13 @@ ENVELOPE = ('<s:Envelope xmlns:s="http://schemas.xmlsoap.org/soap/envelope/"><s:
 
 def pasta(cfg):
     raiz = os.path.join(cfg.dados, "clinica")
-    if not os.path.isdir(raiz):
-        exemplo = {"apps.txt": b"clinica http://clinica.example\n1 http://clinica.example\n",
-                   "atendimentos.json": json.dumps([{"Id": 1, "SeqAtend": 42, "Paciente": "Maria Exemplo", "Status": "A",
-                                                     "DataAtend": "2025-01-10T09:00:00", "Sexo": "F"}]).encode(),
-                   "exames/42/serie1/volume.dcdt": b"volume de exemplo\n", "exames/42/serie1/img0001.dcm": b"DICM exemplo\n",
-                   "exames/42/laudo.pdf": b"%PDF-1.4 exemplo\n", "sinc/000/000042_01.jpg": JPG}
-        for nome, dados in exemplo.items():
+    exemplo = {"apps.txt": b"clinica http://clinica.example\n1 http://clinica.example\n",
+               "atendimentos.json": json.dumps([{"Id": 1, "SeqAtend": 42, "Paciente": "Maria Exemplo", "Status": "A",
+                                                 "DataAtend": "2025-01-10T09:00:00", "Sexo": "F"}]).encode(),
+               "exames/42/serie1/volume.dcdt": b"volume de exemplo\n", "exames/42/serie1/img0001.dcm": b"DICM exemplo\n",
+               "exames/42/laudo.pdf": b"%PDF-1.4 exemplo\n", "sinc/000/000042_01.jpg": JPG}
+    for nome, dados in exemplo.items():
+        if not os.path.exists(os.path.join(raiz, nome)):
             os.makedirs(os.path.dirname(os.path.join(raiz, nome)), exist_ok=True)
             with open(os.path.join(raiz, nome), "wb") as f:
                 f.write(dados)
