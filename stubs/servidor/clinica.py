@@ -9,7 +9,7 @@
 - http://clinica.dominio.com.br:8888/wsZalterexWeb.asmx (fwRemoto, SOAP 1.1): listarSincronizacao, e
   /sinc/<arquivo>, o Link de cada arquivo listado.
 
-Pasta de dados: <dados>/clinica/ (cada arquivo do exemplo que faltar é escrito)
+Pasta de dados: <dados>/clinica/ (cada arquivo do exemplo que faltar é escrito, na partida e a cada pedido)
     apps.txt            "app endereço" por linha
     atendimentos.json   lista de AtendimentoMobile (Id, SeqAtend, Paciente, Status...)
     exames/<seq>/...    arquivos de cada atendimento (ListDicom, getfile, PostFile)

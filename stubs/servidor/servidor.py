@@ -73,6 +73,7 @@ def main():
     for nome in sorted(os.listdir(os.path.dirname(os.path.abspath(__file__)))):
         if nome.endswith(".py") and nome != "servidor.py":
             MODULOS.append(__import__(nome[:-3]))
+    __import__("clinica").pasta(cfg)  # o exemplo da clínica já está lá antes do primeiro pedido
     servidores = []
     for porta in [int(x) for x in cfg.http.split(",") if x]:
         servidores.append(http.server.ThreadingHTTPServer(("127.0.0.1", porta), Atendente))
