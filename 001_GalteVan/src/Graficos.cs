@@ -2610,7 +2610,7 @@ namespace GalteVan
                     im2 = bb.Encode(TYPE.CODE39, dicionario["Codigo"]);
                     if (!imagens.ContainsKey(strRetr.ToLower()) && im2 != null)
                     {
-                        imagens.Add(strRetr.ToLower(), (Image)im2.Clone());
+                        imagens.Add(strRetr.ToLower(), Dpi96((Image)im2.Clone()));
                     }
                 }
                 else
@@ -2725,7 +2725,7 @@ namespace GalteVan
                     }
                     if (!imagens.ContainsKey(strRetr.ToLower()) && im2 != null)
                     {
-                        imagens.Add(strRetr.ToLower(), (Image)im2.Clone());
+                        imagens.Add(strRetr.ToLower(), Dpi96((Image)im2.Clone()));
                     }
                 }
             }
@@ -2734,6 +2734,16 @@ namespace GalteVan
             {
                 if (im2 != null) im2.Dispose();
             }
+        }
+
+        /// <summary>
+        /// An image with no density reads 0 dpi under Mono's libgdiplus; it is taken as 96 dpi,
+        /// the value dpiImagemAtual starts with.
+        /// </summary>
+        internal static Image Dpi96(Image img)
+        {
+            if (img is Bitmap bmp && (bmp.HorizontalResolution == 0 || bmp.VerticalResolution == 0)) bmp.SetResolution(96, 96);
+            return img;
         }
 
         /// <summary>
@@ -2766,7 +2776,7 @@ namespace GalteVan
             {
                 using (Image originalImage = Image.FromStream(ms))
                 {
-                    imagens[obj.Texto.ToLower()] = FuncoesGraficas.BrilhoContraste(originalImage, obj.GetBrilho(), obj.GetContraste(), obj.GetGama());
+                    imagens[obj.Texto.ToLower()] = Dpi96(FuncoesGraficas.BrilhoContraste(originalImage, obj.GetBrilho(), obj.GetContraste(), obj.GetGama()));
                 }
             }
         }

@@ -535,7 +535,7 @@ namespace GalteVan
             {
                 // The passed image is cloned, so the control never holds the caller's image, which
                 // the file overload disposes right after this.
-                imgOriginal = (Image)original.Clone();
+                imgOriginal = Graficos.Dpi96((Image)original.Clone());
 
                 // The average of the horizontal and vertical DPI is used to scale font sizes
                 // against the image.

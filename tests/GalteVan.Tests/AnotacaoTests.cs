@@ -91,5 +91,31 @@ namespace GalteVan.Tests
                 Assert.True(Escuros(salva, area) > 30, "texto SILVA");
             }
         }
+
+        [Fact]
+        public void Jpeg_sem_densidade_vale_96_dpi_no_relatorio_e_na_anotacao()
+        {
+            // o JPEG que o libgdiplus grava sai sem densidade e é lido com 0 dpi
+            string jpg = Path.Combine(Ambiente.Pasta("sem-densidade"), "cor0.jpg");
+            using (var b = new Bitmap(120, 80))
+            {
+                using (var g = Graphics.FromImage(b)) g.Clear(Color.Lime);
+                b.Save(jpg, ImageFormat.Jpeg);
+            }
+            using (var lida = Image.FromFile(jpg)) Assert.Equal(0, lida.HorizontalResolution);
+            var rel = new Graficos();
+            rel.Add(new Desenho { Tipo = TipoDesenho.imagem, EstiloImagem = "N", Texto = jpg, X = 0, Y = 0, X2 = 200, Y2 = 100 });
+            using (var pagina = Ambiente.Render(rel, 200, 100)) Ambiente.Cor(Color.Lime, pagina, 100, 50);
+
+            var f = new Form { ClientSize = new Size(400, 300) };
+            var a = new TORTEZAImageAnnotation { Dock = DockStyle.Fill };
+            f.Controls.Add(a);
+            f.Show();
+            a.abrir(jpg);
+            a.AddDesenho(new Desenho { Tipo = TipoDesenho.texto, Texto = "SILVA", X = 5, Y = 20, X2 = 115, Y2 = 60, Cor = Color.Black.ToArgb(), Fonte = FontFamily.GenericSansSerif.Name, TamanhoFonte = 14 });
+            a.Repintar();
+            Assert.True(Escuros(a.getImagem(), new Rectangle(5, 20, 110, 40)) > 30, "texto SILVA");
+            f.Close();
+        }
     }
 }
