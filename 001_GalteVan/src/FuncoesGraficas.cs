@@ -192,7 +192,7 @@ namespace GalteVan
         {
             try
             {
-                using (Bitmap walk = new Bitmap(image, new Size(image.Width, image.Height)))
+                using (Bitmap walk = new Bitmap(Graficos.Dpi96(image), new Size(image.Width, image.Height)))
                 using (var stream = new MemoryStream())
                 {
                     // The copy would otherwise get default dpi. Keeping the source resolution

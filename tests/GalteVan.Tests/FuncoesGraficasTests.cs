@@ -41,7 +41,10 @@ namespace GalteVan.Tests
                 byte[] jpeg = FuncoesGraficas.CompactImage(cinza, 80, arq);
                 Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg.Take(2));
                 using (var lido = new Bitmap(arq))
+                {
                     Assert.Equal(cinza.Size, lido.Size);
+                    Assert.NotNull(FuncoesGraficas.CompactImage(lido)); // o JPEG do libgdiplus volta sem densidade (0 dpi)
+                }
                 using (var clara = (Bitmap)FuncoesGraficas.BrilhoContraste(cinza, 1.2f, 1, 1))
                     Ambiente.Cor(Color.FromArgb(151, 151, 151), clara, 20, 15, 3);
                 using (var contraste = (Bitmap)FuncoesGraficas.BrilhoContraste(cinza, 1, 2, 1))
