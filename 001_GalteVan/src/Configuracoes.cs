@@ -657,12 +657,12 @@ Nome da máquina: " + Environment.MachineName + @"
         }
          public void Baixar(string NomeArquivo, string subPasta, string Pasta, bool criarLog)
         {
-            Baixar(NomeArquivo, subPasta, caminhoDados, prefixoAPP.ToLower(), criarLog);
+            Baixar(NomeArquivo, subPasta, Pasta, prefixoAPP.ToLower(), criarLog);
         }
 
          public void Baixar(string NomeArquivo, string subPasta, string Pasta)
          {
-             Baixar(NomeArquivo, subPasta, caminhoDados, prefixoAPP.ToLower());
+             Baixar(NomeArquivo, subPasta, Pasta, prefixoAPP.ToLower());
          }
          public void Baixar(string NomeArquivo, string subPasta, string Pasta , string applicacao)
          {
@@ -681,7 +681,7 @@ Nome da máquina: " + Environment.MachineName + @"
                 try
                 {
                     WebClient wc = new WebClient();
-                    wc.DownloadFile("http://www.fornecedor.example/install/" + applicacao.ToLower() + "/" + NomeArquivo, pathD + arquivo + ".bk");
+                    wc.DownloadFile("https://www.fornecedor.example/install/" + applicacao.ToLower() + "/" + NomeArquivo, pathD + arquivo + ".bk");
                     File.Copy(pathD + arquivo + ".bk", pathD + arquivo, sobrePor);
                     if (criarLog)  ArqLog.GeraLog(applicacao, "filelist.lst", applicacao.ToLower() + ";" + NomeArquivo + ";" + pathD);
                 }

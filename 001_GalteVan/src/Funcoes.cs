@@ -447,7 +447,7 @@ namespace GalteVan
                     return;
                 }
 
-                String url = "http://www.vendor.example/install";
+                String url = "https://www.vendor.example/install";
                 WebClient wc = new WebClient();
                 String retorno = wc.DownloadString(url + "/getDados.aspx?app=" + app + "&pasta=2");
                 DataSet ds = new DataSet("arqs");
@@ -479,7 +479,7 @@ namespace GalteVan
                             {
                                 String dirBk = Configuracoes.ativo.CaminhoDados + "\\backup " + DateTime.Now.ToString("dd-MM-yyyy") + "\\";
                                 Directory.CreateDirectory(Path.GetDirectoryName(dirBk + arq));
-                                File.Move(destino + arq, dirBk + arq);
+                                File.Move(destino + arq.Replace(".deploy", ""), dirBk + arq.Replace(".deploy", ""));
                             }
                             wc.DownloadFile(url + "/" + app + "/dados"+ stringArq, destino + arq.Replace(".deploy", ""));
                             File.SetLastWriteTime(destino + arq.Replace(".deploy", ""), dataMod);
@@ -1172,7 +1172,7 @@ namespace GalteVan
                     {
                         FinalizarFxUpdate();
                         WebClient wc = new WebClient();
-                        wc.DownloadFile("http://www.vendor.example/install/diversos/TORTEZAFxUpdate.dll.deploy", pasta + "TORTEZAFxUpdate.dll.bk");
+                        wc.DownloadFile("https://www.vendor.example/install/diversos/TORTEZAFxUpdate.dll.deploy", pasta + "TORTEZAFxUpdate.dll.bk");
                         System.IO.File.Copy(pasta + "TORTEZAFxUpdate.dll.bk", pasta + "TORTEZAFxUpdate.dll", true);
                         atualiza = true;
                     }
@@ -1183,7 +1183,7 @@ namespace GalteVan
                 if (!System.IO.File.Exists(pasta + "GalteVanUpdate.exe") || atualiza)
                 {
                     WebClient wc = new WebClient();
-                    wc.DownloadFile("http://www.vendor.example/install/diversos/GalteVanUpdate.exe.deploy", pasta + "GalteVanUpdate.exe.bk");
+                    wc.DownloadFile("https://www.vendor.example/install/diversos/GalteVanUpdate.exe.deploy", pasta + "GalteVanUpdate.exe.bk");
                     if (System.IO.File.Exists(pasta + "GalteVanUpdate.exe.old"))
                         System.IO.File.Delete(pasta + "GalteVanUpdate.exe.old");
                     if (System.IO.File.Exists(pasta + "GalteVanUpdate.exe"))
@@ -1345,6 +1345,7 @@ namespace GalteVan
             {
                 MessageBox.Show("Erro ao carregar XML: " + ex.Message);
                 ArqLog.GeraLog("fenleniaReport", "log", ex.StackTrace + " - " + ex.Message);
+                campos.Clear();
                 campos.Add("Nome", "Maria Exemplo");
                 campos.Add("Indicacao", "Dr. João Exemplo");
                 campos.Add("DataNasc", "01/01/2002");
@@ -1415,6 +1416,7 @@ namespace GalteVan
             {
                 MessageBox.Show("Erro ao carregar XML: " + ex.Message);
                 ArqLog.GeraLog("fenleniaReport", "log", ex.StackTrace + " - " + ex.Message);
+                campos.Clear();
                 campos.Add("Nome", "Maria Exemplo");
                 campos.Add("Indicacao", "Dr. João Exemplo");
                 campos.Add("DataNasc", "01/01/2002");

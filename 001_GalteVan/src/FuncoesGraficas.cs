@@ -241,11 +241,13 @@ namespace GalteVan
             pointIndexesToKeep.Add(lastPointLocation);
 
             // For a closed shape, trailing copies of the first point are skipped so the split line
-            // is not zero-length. The original last index is still kept above.
+            // is not zero-length. The original last index is still kept above, and so is the last
+            // distinct point, the end of that split line.
             while (lastPointLocation > firstPointLocation && existingPolygon[firstPointLocation].Equals(existingPolygon[lastPointLocation]))
             {
                 lastPointLocation--;
             }
+            if (!pointIndexesToKeep.Contains(lastPointLocation)) pointIndexesToKeep.Add(lastPointLocation);
 
             ReducePoints(existingPolygon.ToList<Point>(), firstPointLocation, lastPointLocation, 0.0, ref pointIndexesToKeep);
 

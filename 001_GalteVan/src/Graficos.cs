@@ -527,13 +527,14 @@ namespace GalteVan
         }
 
         /// <summary>
-        /// Coordinates arrive in control pixels and are shifted by the margins only. They are then
-        /// compared with raw drawing coordinates, so hits are accurate at 100% zoom.
+        /// Coordinates arrive in page pixels (control pixels * 100 / zoom) and are shifted by the
+        /// margins, which are drawn in control pixels and so are unzoomed the same way. They are
+        /// then compared with raw drawing coordinates.
         /// </summary>
         public Desenho selecionar(int mouseX, int mouseY, bool incluirPincel, bool podeSelecionarBezier = true)
         {
-            int x = (int)(mouseX - MargemX);
-            int y = (int)(mouseY - MargemY);
+            int x = (int)(mouseX - MargemX * 100 / zoom);
+            int y = (int)(mouseY - MargemY * 100 / zoom);
             pontaSelecionada = -1;
             Desenho rt = null;
             // Grab tolerance in pixels around a grip or line. The configuration check below widens
@@ -2557,8 +2558,7 @@ namespace GalteVan
 
         public Desenho getPonto(string key)
         {
-            // A drawing with a null Tag throws here.
-            return Item.Where(p => p.Tag.StartsWith(key)).FirstOrDefault();
+            return Item.Where(p => (p.Tag ?? "").StartsWith(key)).FirstOrDefault();
         }
 
         public void setCalibragem(double calibragem)

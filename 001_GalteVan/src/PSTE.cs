@@ -10,6 +10,31 @@ namespace GalteVan
     {
         private string caminho = "";
 
+        /// <summary>
+        /// Só os tipos que os arquivos de dados guardam: os da GalteVan e os tipos simples, listas,
+        /// pontos e imagens dos seus campos. Um arquivo com outro tipo não é lido.
+        /// </summary>
+        private class TiposDosDados : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type tipo = Type.GetType(typeName + ", " + assemblyName);
+                if (tipo == null || !Permitido(tipo))
+                    throw new System.Runtime.Serialization.SerializationException("Tipo não permitido: " + typeName);
+                return tipo;
+            }
+
+            private static bool Permitido(Type tipo)
+            {
+                if (tipo.IsArray) return Permitido(tipo.GetElementType());
+                if (tipo.IsGenericType)
+                    return (tipo.GetGenericTypeDefinition() == typeof(List<>) || tipo.GetGenericTypeDefinition() == typeof(Nullable<>))
+                        && Array.TrueForAll(tipo.GetGenericArguments(), Permitido);
+                return tipo.Assembly == typeof(PSTE).Assembly || tipo.IsPrimitive || tipo == typeof(string) || tipo == typeof(decimal)
+                    || tipo == typeof(DateTime) || tipo == typeof(System.Drawing.Point) || tipo == typeof(System.Drawing.Bitmap);
+            }
+        }
+
         protected void setaArquivo<D>(string nomeArq, object lista)
         {
             AdicionaDoArquivo<D>(nomeArq, lista);
@@ -93,6 +118,7 @@ namespace GalteVan
             try
             {
                 BinaryFormatter b = new BinaryFormatter();
+                b.Binder = new TiposDosDados();
                 stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
                 dados = b.Deserialize(stream);
             }
@@ -117,6 +143,7 @@ namespace GalteVan
             try
             {
                 BinaryFormatter b = new BinaryFormatter();
+                b.Binder = new TiposDosDados();
                 stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
                 dados = b.Deserialize(stream);
             }
@@ -151,7 +178,7 @@ namespace GalteVan
             {
                 System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(objeto.GetType());
                 TextReader reader = new StreamReader(filename);
-                objeto = ser.Deserialize(reader);
+                Funcoes.Mapear(objeto, ser.Deserialize(reader));
                 reader.Close();
             }
             catch (Exception)

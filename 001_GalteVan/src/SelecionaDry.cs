@@ -31,7 +31,7 @@ namespace GalteVan
         {
             InitializeComponent();
             pastaImpressoras = pastaImpressora;
-            impressora = new Dry();
+            impressora = null;
             pst = new GalteVan.PST.DryPST();
             if (!System.IO.Directory.Exists(pastaImpressoras))
             {

@@ -442,10 +442,10 @@ namespace GalteVan
                         var pen = new Pen(Color.White, 1);
                         var brush = new SolidBrush(picImagem.BackColor == Color.Black ? Color.White : Color.Black);
                         // Dot spacing is the grid size in millimetres converted to 96-DPI pixels
-                        // and then zoomed. It must be positive or the loops never advance; a grid
-                        // size of 0 gives step 0.
+                        // and then zoomed. A step that rounds to 0 draws no dots, since the loops
+                        // would never advance.
                         int size = Convert.ToInt32((tamanhoQuadro * 96 / 25.4) * zoom / 100);
-                        for (int x = 0; x < picImagem.Image.Width; x += size)
+                        for (int x = 0; size > 0 && x < picImagem.Image.Width; x += size)
                         {
                             for (int y = 0; y < picImagem.Image.Height; y += size)
                                 quadro.FillEllipse(brush, x, y, 2, 2);
@@ -2287,9 +2287,8 @@ namespace GalteVan
 
                             }
 
-                            // After the format-specific save, this line always writes the file
-                            // again as JPEG, whatever the extension.
-                            salvar.Save(arquivo, ImageFormat.Jpeg);
+                            // With no drawings the copy of the source is written as JPEG.
+                            if (desenhos.Item.Count == 0) salvar.Save(arquivo, ImageFormat.Jpeg);
                             fs.Dispose();
                             newImg.Dispose();
                         }
@@ -2301,7 +2300,9 @@ namespace GalteVan
             }
             catch (Exception)
             {
-
+                // The caller is told the image was not saved; the viewer zoom is put back first.
+                desenhos.Zoom = zoomOriginal;
+                throw;
             }
 
             desenhos.Zoom = zoomOriginal;

@@ -16,6 +16,7 @@ namespace GalteVan
         private bool permiteArrastar = false;
         private String ultimaPasta = "";
         private String ultimoPrefixo = "";
+        private String ultimaExtensao = "jpg";
         PainelImagensBLL imgPnBLL;
         List<PainelImagens> listaAvulsa;
         Form frmPreview;
@@ -54,12 +55,18 @@ namespace GalteVan
         private void FrmPreview_FormClosing(object sender, FormClosingEventArgs e)
         {
             Funcoes.SalvarPosicaoJanela(frmPreview, "evoldx", "");
+            // Closed by the user, the preview is only hidden, so the next thumbnail shows it again.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                frmPreview.Hide();
+            }
         }
 
         /// <summary>
-        /// Fills the last row's empty slots from the left up to qtdColunas, and starts a new row
-        /// only when every slot in that row is taken. Only slots 1 to 10 are checked, so a
-        /// qtdColunas above 10 still puts at most 10 names in a row.
+        /// Puts the name in the first empty slot of the last row, from the left up to qtdColunas,
+        /// and starts a new row only when every slot in that row is taken. Only slots 1 to 10 are
+        /// checked, so a qtdColunas above 10 still puts at most 10 names in a row.
         /// </summary>
         public void addArquivo(string nome)
         {
@@ -70,7 +77,7 @@ namespace GalteVan
             {
                 item = listaAvulsa[listaAvulsa.Count - 1];
 
-                for (int i = 0; i < qtdColunas; i++)
+                for (int i = 0; i < qtdColunas && !adicionou; i++)
                 {
                     if (i == 0 && (item.Imagem1 ?? "") == "") { item.Imagem1 = nome; adicionou = true; }
                     if (i == 1 && (item.Imagem2 ?? "") == "") { item.Imagem2 = nome; adicionou = true; }
@@ -101,16 +108,17 @@ namespace GalteVan
         {
             ultimaPasta = nome;
             ultimoPrefixo = prefixo;
+            ultimaExtensao = extencao;
             // Each call replaces the previous BLL, so anything added through adicionaPasta before
             // this point is dropped. The folder and prefix are kept here so that
             // atualizarControles can reload the same source.
             imgPnBLL = new PainelImagensBLL(nome, extencao, prefixo, qtdColunas, larguraImagem, alturaImagem, filtro, ordem);
             if (Directory.Exists(@"c:/torteza/art/")) imgPnBLL.AdicionaPasta(@"c:/torteza/art/", "png", "", qtdColunas);
             if (Directory.Exists(@"c:/torteza/3d/art/")) imgPnBLL.AdicionaPasta(@"c:/torteza/3d/art/", "png", "", qtdColunas);
-            grdPainel.DataSource = imgPnBLL.lista;
             // Rows and columns are 20% larger than the image. For example, an 80 px image gets a
-            // 96 px row and 96 px columns.
+            // 96 px row and 96 px columns. The row height is set before binding, which creates the rows.
             grdPainel.RowTemplate.Height = Convert.ToInt32(alturaImagem * 1.2);
+            grdPainel.DataSource = imgPnBLL.lista;
             try
             {
                 // The column layout this loop assumes is 21 columns, with the file paths in
@@ -353,12 +361,11 @@ namespace GalteVan
         }
 
         /// <summary>
-        /// Always reloads with the "jpg" extension, whatever extension the last abrirPasta call
-        /// used.
+        /// Reloads with the folder, extension and prefix of the last abrirPasta call.
         /// </summary>
         private void atualizarControles()
         {
-            abrirPasta(ultimaPasta, "jpg", ultimoPrefixo, cmbPesquisa.Text, chkNovos.Checked ? 1 : 0);
+            abrirPasta(ultimaPasta, ultimaExtensao, ultimoPrefixo, cmbPesquisa.Text, chkNovos.Checked ? 1 : 0);
             Refresh();
         }
         private void txtPesquisa_Validated(object sender, EventArgs e)

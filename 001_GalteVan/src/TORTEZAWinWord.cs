@@ -53,9 +53,8 @@ namespace GalteVan
             {
                 SetParent(wordWnd, pnlWord.Handle.ToInt32());
             }
-            // This runs even when no window was found. With the SWP_HIDEWINDOW flag, the embedded
-            // window stays hidden until it is shown somewhere else.
-            SetWindowPos(wordWnd, pnlWord.Handle.ToInt32(), 0, 0, pnlWord.Bounds.Width, pnlWord.Bounds.Height, SWP_HIDEWINDOW);
+            // This runs even when no window was found. The embedded window is shown in the panel.
+            SetWindowPos(wordWnd, pnlWord.Handle.ToInt32(), 0, 0, pnlWord.Bounds.Width, pnlWord.Bounds.Height, SWP_SHOWWINDOW);
 
             int iSysMenu = GetSystemMenu(wordWnd, false);
             if (iSysMenu > 0)

@@ -2,7 +2,7 @@
 
 Hosts: license.example, portal.vendor.example, www/gd/min.vendor.example, www/gd.fornecedor.example e
 downloads.example (HTTPS). Pasta própria: <--dados>/fornecedor/, com os arquivos que os testes põem;
-cada pedido é anotado em pedidos.log ("MÉTODO host caminho[?query] corpo").
+cada pedido é anotado em pedidos.log ("MÉTODO esquema://host caminho[?query] corpo").
 
 - Licença, que é sempre recusada (nenhuma chave é feita aqui):
   - .../validar.aspx (Licenca.baixaChave e AssociarChave): a página sem a chave cifrada em lblSaida;
@@ -51,7 +51,7 @@ def atender(p):
     query = "&".join("%s=%s" % kv for kv in p.query.items())
     alvo = p.caminho + ("?" + query if query else "")
     with open(os.path.join(pasta, "pedidos.log"), "a") as log:
-        log.write("%s %s%s %s\n" % (p.metodo, p.host, alvo, " ".join(p.corpo.decode("utf-8", "replace").split())))
+        log.write("%s %s://%s%s %s\n" % (p.metodo, p.esquema, p.host, alvo, " ".join(p.corpo.decode("utf-8", "replace").split())))
     if p.caminho.endswith("/validar.aspx"):
         return 200, "text/html; charset=utf-8", RECUSA
     if p.caminho.endswith(".asmx") and p.metodo == "POST":

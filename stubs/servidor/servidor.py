@@ -23,6 +23,7 @@ MODULOS = []
 class Pedido:
     def __init__(self, h, cfg):
         self.metodo = h.command
+        self.esquema = "https" if isinstance(h.connection, ssl.SSLSocket) else "http"
         self.host = (h.headers.get("Host") or "").split(":")[0].lower()
         partes = urlsplit(h.path)
         self.caminho = partes.path

@@ -81,6 +81,9 @@ namespace GalteVan.Tests
             fp.Close();
 
             a.salvaImagem(pasta + "/anotada.jpg", true);
+            a.salvaImagem(pasta + "/anotada.png", true);
+            Assert.Equal("PNG", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pasta + "/anotada.png"), 1, 3));
+            Assert.ThrowsAny<Exception>(() => a.salvaImagem(pasta + "/falta/anotada.jpg", true));
             f.Close();
             using (var salva = new Bitmap(pasta + "/anotada.jpg"))
             {
@@ -90,6 +93,26 @@ namespace GalteVan.Tests
                 Assert.True(px(100, 45).GetBrightness() > 0.9, "linha azul desfeita: " + px(100, 45));
                 Assert.True(Escuros(salva, area) > 30, "texto SILVA");
             }
+        }
+
+        [Fact]
+        public void Quadro_sem_passo_e_selecao_com_zoom_e_margem()
+        {
+            var f = new Form { ClientSize = new Size(400, 300) };
+            var a = new TORTEZAImageAnnotation { Dock = DockStyle.Fill };
+            f.Controls.Add(a);
+            f.Show();
+            a.novo(50, 40, Color.White);
+            // uma grade de 0 mm não tem passo: não é desenhada, e o controle não trava
+            a.TamanhoQuadro = 0;
+            a.ExibirQuadro = true;
+            // em 200% com margem de 20 px, o quadro de 50 a 100 começa na tela em 20 + 100; um clique em 125 o acha
+            var quadro = new Desenho { Tipo = TipoDesenho.quadro, X = 50, Y = 50, X2 = 100, Y2 = 100 };
+            a.AddDesenho(quadro);
+            a.Zoom = 200;
+            a.SetaMargem(20, 20);
+            Assert.Same(quadro, a.desenhos.selecionar(125 * 100 / 200, 125 * 100 / 200));
+            f.Close();
         }
 
         [Fact]

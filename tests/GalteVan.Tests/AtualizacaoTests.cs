@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GalteVan.dmp;
 using Xunit;
@@ -70,6 +71,7 @@ namespace GalteVan.Tests
         [Fact]
         public void Downloads_PastaArquivoLogoEAtualizador()
         {
+            int antes = Externos.Pedidos().Length;
             string servidor = Externos.Publicar("http://www.vendor.example/install/pacote/dados/modelos/laudo.rel.deploy", "LAUDO");
             File.SetLastWriteTime(servidor, new DateTime(2020, 2, 1, 10, 30, 0));
             string destino = Ambiente.Pasta("pacote");
@@ -77,10 +79,22 @@ namespace GalteVan.Tests
             Assert.Equal("LAUDO", File.ReadAllText(destino + "/modelos/laudo.rel"));
             Assert.Equal(new DateTime(2020, 2, 1, 10, 30, 0), File.GetLastWriteTime(destino + "/modelos/laudo.rel"));
             Assert.True(File.Exists(destino + "/dataDownload.txt"));
+            // na pasta de dados do app, o arquivo que já havia vai para o backup e o novo é baixado
+            Configuracoes.ativo.CaminhoDados = destino;
+            File.Delete(destino + "/dataDownload.txt");
+            File.WriteAllText(servidor, "LAUDO 2");
+            Funcoes.baixarPasta("pacote", destino);
+            Assert.Equal("LAUDO 2", File.ReadAllText(destino + "/modelos/laudo.rel"));
 
             Externos.Publicar("http://www.fornecedor.example/install/pacote/tema.png.deploy", "TEMA");
             Configuracoes.ativo.Baixar("tema.png.deploy", "tema", destino, "Pacote");
             Assert.Equal("TEMA", File.ReadAllText(destino + "/tema/tema.png"));
+            // a pasta dada também vale sem o nome do app: o app é o PrefixoAPP
+            Externos.Publicar("http://www.fornecedor.example/install/testes/capa.png.deploy", "CAPA");
+            string outra = Ambiente.Pasta("outra");
+            Configuracoes.ativo.Baixar("capa.png.deploy", "a", outra);
+            Configuracoes.ativo.Baixar("capa.png.deploy", "b", outra, true);
+            Assert.Equal("CAPA CAPA", File.ReadAllText(outra + "/a/capa.png") + " " + File.ReadAllText(outra + "/b/capa.png"));
 
             Externos.Publicar("http://gd.fornecedor.example/cli/p/getImagem.aspx?cmp=5&nm=2", "LOGO");
             Configuracoes.ativo.LicencaAtiva = new Licenca { Id = 5 };
@@ -94,6 +108,10 @@ namespace GalteVan.Tests
             Assert.Equal(new[] { "/fotonx" }, Externos.Esperar(iniciando + "GalteVanUpdate.txt"));
             Assert.True(File.Exists(semIniciar + "GalteVanUpdate.exe") && File.Exists(semIniciar + "TORTEZAFxUpdate.dll"));
             Assert.False(File.Exists(semIniciar + "GalteVanUpdate.txt"));
+            // o que é instalado ou executado vem por HTTPS
+            foreach (string baixado in new[] { "www.vendor.example/install/pacote/dados/modelos/laudo.rel.deploy", "www.fornecedor.example/install/pacote/tema.png.deploy",
+                "www.vendor.example/install/diversos/GalteVanUpdate.exe.deploy", "www.vendor.example/install/diversos/TORTEZAFxUpdate.dll.deploy" })
+                Assert.DoesNotContain(Externos.Pedidos().Skip(antes), p => p.Contains("http://" + baixado));
         }
     }
 }

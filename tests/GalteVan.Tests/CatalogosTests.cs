@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using GalteVan.dmp;
 using GalteVan.PST;
 using Xunit;
@@ -49,6 +51,18 @@ namespace GalteVan.Tests
             sem.Salvar(novo);
             Assert.Equal(@"[dados]\13.cmp", novo._NomeArquivo);
             Assert.Equal("Lateral", sem.Carregar(novo._NomeArquivo).DESCRICAO);
+
+            // um arquivo com um tipo que não é dos catálogos não é lido: o código dele não roda
+            using (var fs = File.Create(Path.Combine(pasta, "sonda.cmp"))) new BinaryFormatter().Serialize(fs, new Sonda());
+            Assert.Equal(2, new ComplementoPST(pasta).listaPorNome("").Count);
+            Assert.False(Sonda.lida);
+        }
+
+        [Serializable]
+        public class Sonda
+        {
+            public static bool lida;
+            [OnDeserialized] void Lida(StreamingContext c) { lida = true; }
         }
     }
 }

@@ -31,6 +31,13 @@ namespace GalteVan.Tests
             Assert.Equal("Masculino", n["Sexo"]);
             Assert.Equal("20a 6m", n["Idade"]);
             Assert.Equal(n, Funcoes.getDicionarioNew(xml + ".new"));
+
+            // um campo que não se lê depois do nome: o aviso e o dicionário de exemplo, sem chave repetida
+            File.WriteAllText(xml + ".new", "<dados><paciente><Nome>Bia Lima</Nome><Codigo>sete</Codigo></paciente></dados>");
+            Externos.Responder();
+            var exemplo = Funcoes.getDicionario(xml);
+            Assert.Equal(6, exemplo.Count);
+            Assert.Equal("Maria Exemplo", exemplo["Nome"]);
         }
 
         [Fact]

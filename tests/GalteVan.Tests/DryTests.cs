@@ -28,9 +28,14 @@ namespace GalteVan.Tests
             Dry dry = sel.getDry();
             sel.Close();
             Assert.Equal("14INX17IN", dry.AFilmSize);
+            // fechada pela barra de título, sem Ok: nenhuma impressora
+            var fechada = new SelecionaDry(pasta);
+            fechada.Show();
+            fechada.Close();
+            Assert.Null(fechada.getDry());
 
             Externos.Publicar("https://downloads.example/install/digitals/dicomdp.exe.deploy", Externos.Programa);
-            string filme = Path.Combine(Ambiente.Pasta("filme"), "filme.png");
+            string filme = Path.Combine(Ambiente.Pasta("filme 1"), "filme.png");
             Ambiente.Salvar(filme, Color.Gray).Dispose();
             string cliente = Path.Combine(Ambiente.Pasta("digitals"), "DicomDP.exe");
             Assert.True(dry.EnviarDicomPrint(filme, "SN42", 2, "", "", cliente));

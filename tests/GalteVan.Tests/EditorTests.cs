@@ -35,6 +35,7 @@ namespace GalteVan.Tests
             var gp = new GrupoPST(dados + "/Grupo");
             gp.Salvar(new Grupo { Id = 1, Nome = "Rx", _NomeArquivo = "[dados]/rx.gpo" });
             gp.Salvar(new Grupo { Id = 2, Nome = "Tomo", _NomeArquivo = "[dados]/tomo.gpo" });
+            Assert.Equal(new[] { "Rx", "Tomo" }, gp.listar().Select(g => g.Nome));
             var rp = new RelatorioCDTPST(dados + "/modelos");
             foreach (var m in new[] { Modelo("tomo b", 2), Modelo("rx a", 1), Modelo("tomo c", 2) })
                 rp.Salvar(m);
@@ -54,6 +55,31 @@ namespace GalteVan.Tests
             Assert.Equal("tomo c", escolhido.Nome);
             Assert.Same(escolhido, guia.RelatorioAtual);
             f.Close();
+        }
+
+        [Fact]
+        public void G8_modelo_salvo_e_lido_guarda_o_pincel_e_o_subrelatorio_circular_fica_vazio()
+        {
+            string dados = Dados();
+            var rp = new RelatorioCDTPST(dados + "/modelos");
+            var m = Modelo("laudo", 1);
+            m.Desenhos.Add(new Desenho { Tipo = TipoDesenho.pincel, Pontos = new List<System.Drawing.Point> { new System.Drawing.Point(1, 1), new System.Drawing.Point(5, 5) } });
+            m.Desenhos.Add(new Desenho { Tipo = TipoDesenho.subrelatorio, Texto = "laudo", X2 = 50, Y2 = 20 }); // o próprio modelo
+            rp.Salvar(m);
+            Assert.Equal("quadro pincel subrelatorio", string.Join(" ", m.Desenhos.Select(d => d.Tipo)));
+            var xml = new RelatorioTORTEZA();
+            rp.CarregarXML(dados + "/modelos/laudo.rel.xml", 1, xml);
+            Assert.Equal("laudo quadro subrelatorio", xml.Nome + " " + string.Join(" ", xml.Desenhos.Select(d => d.Tipo)));
+
+            // um arquivo com desenho nulo (o AppID 40 grava sem a cópia XML) é limpo e gravado de novo ao ler
+            Configuracoes.ativo.AppID = "40";
+            m.Desenhos.Add(null);
+            rp.Salvar(m);
+            Configuracoes.ativo.AppID = "";
+            var lido = new RelatorioCDTPST().Carregar(dados + "/modelos/laudo.rel");
+            Assert.Equal("quadro pincel subrelatorio", string.Join(" ", lido.Desenhos.Select(d => d.Tipo)));
+            Assert.Empty(lido.Desenhos[2].getSubs());
+            Assert.Equal(3, new RelatorioCDTPST(dados + "/modelos").listar().Single().Desenhos.Count);
         }
 
         [Fact]

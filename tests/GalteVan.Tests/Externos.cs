@@ -28,7 +28,7 @@ namespace GalteVan.Tests
         public static string Publicar(string url, string texto) => Publicar(url, System.Text.Encoding.UTF8.GetBytes(texto));
 
         /// <summary>Pedidos que o stand-in do fornecedor recebeu, um por linha.</summary>
-        public static string[] Pedidos() => File.ReadAllLines(Path.Combine(pasta, "pedidos.log"));
+        public static string[] Pedidos() => File.Exists(Path.Combine(pasta, "pedidos.log")) ? File.ReadAllLines(Path.Combine(pasta, "pedidos.log")) : new string[0];
 
         /// <summary>O stand-in dos programas externos (stubs/Gravador), construído junto dos testes.</summary>
         public static byte[] Programa => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Gravador.exe"));

@@ -58,6 +58,9 @@ namespace GalteVan.Tests
         {
             var pontos = new[] { P(0, 0), P(1, 0), P(2, 0), P(3, 0), P(3, 3), P(3, 5) };
             Assert.Equal(new[] { P(0, 0), P(3, 0), P(3, 5) }, FuncoesGraficas.ReduzirPontos(pontos));
+            // no contorno fechado fica o último vértice antes da volta ao primeiro
+            var quadrado = new[] { P(0, 0), P(10, 0), P(10, 10), P(0, 10), P(0, 0) };
+            Assert.Equal(quadrado, FuncoesGraficas.ReduzirPontos(quadrado));
             var dois = new[] { P(0, 0), P(1, 1) };
             Assert.Same(dois, FuncoesGraficas.ReduzirPontos(dois));
         }

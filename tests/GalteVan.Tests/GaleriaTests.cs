@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -64,6 +66,7 @@ namespace GalteVan.Tests
             f.Show();
             var grade = painel.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).OfType<DataGridView>().Single();
             painel.abrirPasta(pasta, "*", "");
+            Assert.Equal(96, grade.Rows[0].Height); // imagem de 80 px + 20%
             var linhas = (List<PainelImagens>)grade.DataSource;
             Assert.Equal(2, linhas.Count); // duas colunas
             Assert.Equal("fig1.png fig2.png laudo.pdf", Nomes(linhas.SelectMany(p => new[] { p.Imagem1, p.Imagem2 }).Where(n => n != null)));
@@ -73,6 +76,17 @@ namespace GalteVan.Tests
 
             painel.abrirPasta(pasta, "png", "", "fig2");
             Assert.Equal("fig2.png", Path.GetFileName(((List<PainelImagens>)grade.DataSource).Single().Imagem1));
+            // "novos" recarrega a pasta com a mesma extensão
+            painel.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).OfType<CheckBox>().Single().Checked ^= true;
+            Assert.Equal("fig1.png fig2.png", Nomes(((List<PainelImagens>)grade.DataSource).SelectMany(p => new[] { p.Imagem1, p.Imagem2 }).Where(n => n != null)));
+
+            // a prévia fechada pelo usuário volta no próximo quadro
+            painel.ShowPreview = painel.PermiteArrastar = true;
+            Action entrar = () => typeof(DataGridView).GetMethod("OnCellMouseEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { new DataGridViewCellEventArgs(11, 0) });
+            entrar();
+            Application.OpenForms.Cast<Form>().Single(p => p.Name == "frmPreview").Close();
+            entrar();
+            Assert.True(Application.OpenForms.Cast<Form>().Single(p => p.Name == "frmPreview").Visible);
             f.Close();
         }
     }

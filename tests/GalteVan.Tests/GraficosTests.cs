@@ -56,6 +56,9 @@ namespace GalteVan.Tests
             }
             // a imagem que não existe fica marcada para o editor mostrar o nome
             Assert.Equal(".", falta.Estilo);
+            // o ponto marcado é achado entre desenhos sem Tag
+            g.Add(new Desenho { Tipo = TipoDesenho.pontoAnatomico, Tag = "03", X = 7, Y = 9 });
+            Assert.Equal(new Point(7, 9), g.getPontoXY(3));
         }
 
         [Fact]

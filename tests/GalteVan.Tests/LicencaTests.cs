@@ -56,10 +56,10 @@ namespace GalteVan.Tests
             Assert.False(File.Exists(Funcoes.pastaTORTEZA + "/lic64.json"));
 
             var pedidos = Externos.Pedidos().Skip(antes).ToList();
-            Assert.Equal(4, pedidos.Count(p => p.StartsWith("GET license.example/cli/p/validar.aspx?maquinaSerial=" + serial + "&")));
+            Assert.Equal(4, pedidos.Count(p => p.StartsWith("GET http://license.example/cli/p/validar.aspx?maquinaSerial=" + serial + "&")));
             Assert.Contains(pedidos, p => p.Contains("validar.aspx") && p.Contains("&c=CHAVE-TESTE"));
-            Assert.Single(pedidos, p => p.StartsWith("POST license.example/cli/wsClientes.asmx") && p.Contains("<appID>7</appID><serialMaquina>" + serial + "<"));
-            Assert.Single(pedidos, p => p.StartsWith("GET portal.vendor.example/cli/api/mobile/Licencas/GetLicenca/") && p.Contains("/9/64"));
+            Assert.Single(pedidos, p => p.StartsWith("POST http://license.example/cli/wsClientes.asmx") && p.Contains("<appID>7</appID><serialMaquina>" + serial + "<"));
+            Assert.Single(pedidos, p => p.StartsWith("GET http://portal.vendor.example/cli/api/mobile/Licencas/GetLicenca/") && p.Contains("/9/64"));
         }
     }
 }

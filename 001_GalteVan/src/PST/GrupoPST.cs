@@ -68,8 +68,9 @@ namespace GalteVan.PST
             // The file is named after Nome, e.g. "Rx" gives "[dados]\Rx.gpo".
             if (grupo._NomeArquivo == null || grupo._NomeArquivo == "")
                 grupo._NomeArquivo = @"[dados]\" + grupo.Nome + ".gpo";
-            // The group is written but never added to lista.
             base.Salvar(grupo, grupo._NomeArquivo);
+            if (!lista.Contains(grupo))
+                lista.Add(grupo);
         }
         public void Salvar(Grupo grupo, String nomeArq)
         {

@@ -16,6 +16,9 @@ namespace GalteVan.PST
         RelatorioTORTEZA RelatorioAtual = null;
         List<RelatorioTORTEZA> lista = null;
         string pastaPaciente;
+        // The report files being loaded, from the outermost down; a sub-report naming one of them
+        // is left empty.
+        List<string> carregando = new List<string>();
 
 
         public RelatorioCDTPST()
@@ -124,12 +127,14 @@ namespace GalteVan.PST
                 Relatorio._NomeArquivo = "[dados]/" + Relatorio.Nome + ".rel";
             Salvar(Relatorio, Relatorio._NomeArquivo);
 
-            // Pincel drawings are dropped from the object itself before the XML copy is written,
-            // so the caller's report loses them too; the binary file was already saved with them.
+            // The XML copy is written without the pincel drawings; the binary file was already saved
+            // with them, and the caller's report gets them back afterwards.
             if (Configuracoes.ativo.AppID != "40")
             {
+                List<Desenho> desenhos = Relatorio.Desenhos;
                 Relatorio.Desenhos = Relatorio.Desenhos.Where(d => d.Tipo != TipoDesenho.pincel).ToList();
                 SalvarXML(Relatorio, Relatorio._NomeArquivo + ".xml");
+                Relatorio.Desenhos = desenhos;
             }
         }
 
@@ -139,6 +144,7 @@ namespace GalteVan.PST
         {
             // Sub-report names with no directory are resolved next to the parent file.
             string fileName = Path.GetDirectoryName(relPai) + "/";
+            carregando.Add(Path.GetFullPath(relPai));
 
             foreach (Desenho des in pai.Desenhos)
             {
@@ -181,9 +187,9 @@ namespace GalteVan.PST
                         arq = fileName + des.Texto + ".rel";
                     }
 
-                    // A missing sub-report leaves an empty RelatorioTORTEZA, so the drawing gets the
-                    // empty report's drawings.
-                    if (File.Exists(arq))
+                    // A missing sub-report, or one that refers back to a report being loaded, leaves an
+                    // empty RelatorioTORTEZA, so the drawing gets the empty report's drawings.
+                    if (File.Exists(arq) && !carregando.Contains(Path.GetFullPath(arq), StringComparer.OrdinalIgnoreCase))
                     {
                         // The recursive load replaces this.pastaPaciente with the same value, and
                         // it also resolves the sub-report's own sub-reports.
@@ -193,6 +199,7 @@ namespace GalteVan.PST
                     des.setSubs(sub.Desenhos);
                 }
             }
+            carregando.Remove(Path.GetFullPath(relPai));
         }
 
         public void setPastaPaciente(string pasta)
@@ -231,8 +238,9 @@ namespace GalteVan.PST
                     }
                     if (achou)
                     {
-                        // The report is saved again right away, so the null entries are also
-                        // removed from the file.
+                        // The report is saved again right away, under the file it was read from, so
+                        // the null entries are also removed from the file.
+                        rel1._NomeArquivo = Path.GetFullPath(fileName);
                         Salvar(rel1);
                     }
                 }

@@ -212,7 +212,7 @@ namespace GalteVan.dmp
                 }
                 else
                 {
-                    String parametros = String.Format("/SN {0}  /Server {1} /CallingAE {2}  /CalledAE {3} /PrintFormat {4} /PrintOrientation {5} /FilmSize {6} /MediumType {7} /NomeArq {8} /Porta {9} /MinDensity {10} /MaxDensity {11} /Resolucao {12} /Copias {13}", serial, AServer, CallingAE, CalledAE, aPrintFormat, orientacao, aFilmSize, mediumType, arquivo, Aport, minDensity, maxDensity, Resolucao, copias);
+                    String parametros = String.Format("/SN \"{0}\"  /Server \"{1}\" /CallingAE \"{2}\"  /CalledAE \"{3}\" /PrintFormat \"{4}\" /PrintOrientation \"{5}\" /FilmSize \"{6}\" /MediumType \"{7}\" /NomeArq \"{8}\" /Porta {9} /MinDensity {10} /MaxDensity {11} /Resolucao {12} /Copias {13}", serial, AServer, CallingAE, CalledAE, aPrintFormat, orientacao, aFilmSize, mediumType, arquivo, Aport, minDensity, maxDensity, Resolucao, copias);
                     try
                     {
                         if (!String.IsNullOrEmpty(usuario) && !String.IsNullOrEmpty(senha))
@@ -223,7 +223,7 @@ namespace GalteVan.dmp
 
                             System.Diagnostics.ProcessStartInfo proc = new System.Diagnostics.ProcessStartInfo();
 
-                            proc.UseShellExecute = true;
+                            proc.UseShellExecute = false;
                             proc.UserName = usuario;
                             proc.Password = ss;
                             proc.Verb = "runas";
