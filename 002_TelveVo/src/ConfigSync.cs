@@ -107,9 +107,8 @@ namespace TelveVo
             ini.SalvaString("Config", "numServerConfigFX", numServerConfigFX);
             ini.salvaInteiro("Config", "uso", uso);
 
-            // This writes the current UTC time, not the UltimaVerificacao value that was loaded,
-            // so every save counts as a check. The "s" format has no time-zone suffix.
-            ini.SalvaString("Config", "UltimaVerificacao",      DateTime.UtcNow.ToString("s", CultureInfo.InvariantCulture));
+            // The time of the last check that was held (loaded, or set by a sync), in the "s" format.
+            ini.SalvaString("Config", "UltimaVerificacao",      UltimaVerificacao);
             ini.salvaInteiro("Config", "SyncImagens",     SyncImagens     ? 1 : 0);
             ini.salvaInteiro("Config", "ArquivoImpressao", ArquivoImpressao ? 1 : 0);
             ini.salvaInteiro("Config", "SyncTime",        SyncTime);

@@ -165,9 +165,9 @@ namespace TelveVo
 
                 await Task.WhenAll(tasks);
 
-                // Not awaited, so the completion message can appear before the web service call
-                // finishes and its failures are not caught here.
-                SetUltimoUpload();
+                // Awaited, so the completion message comes after the web service call and its
+                // failures are caught here.
+                await SetUltimoUpload();
 
                 watch.Stop();
                 SetStatus("Enviado!\r\nDuração: " + watch.Elapsed.TotalSeconds + " segundos");
@@ -208,9 +208,9 @@ namespace TelveVo
                 // "A.jpg" and matches the ".jpg" checks below.
                 var fileName = fileExtension == "" ? file.FullName : file.FullName.Replace(fileExtension, fileExtension.ToLower());
                 var fileNameFile = Path.GetFileName(fileName);
-                // Matching is by name suffix, so the first blob whose name ends the same way
+                // Matching is by file name, so the first blob with the same name in any folder
                 // counts as this file's remote copy. Blobs under dfx are ignored.
-                var remoteFile = blobs.FirstOrDefault(p => !p.Name.Contains("/dfx/") && p.Name.EndsWith(fileNameFile));
+                var remoteFile = blobs.FirstOrDefault(p => !p.Name.Contains("/dfx/") && p.Name.EndsWith("/" + fileNameFile));
 
                 var send = remoteFile == null;
                 if (!send)
@@ -275,7 +275,7 @@ namespace TelveVo
             return items;
         }
 
-        private async void SetUltimoUpload()
+        private async Task SetUltimoUpload()
         {
             string url = string.Format("{0}/api/v1/Atendimento/SetUltimoUpload", ConfigSync.ativo.BaseUrl);
             var qryParams = new { user, pwd, uid };
@@ -305,104 +305,113 @@ namespace TelveVo
 
         private async void btnReceber_Click(object sender, EventArgs e)
         {
-            SetStatus("Recebendo...\r\n");
-            Stopwatch watch = Stopwatch.StartNew();
-            var tasks = new Queue<Task>();
-            var gridList = new List<CloudFile>();
-
-
-            System.IO.Directory.CreateDirectory(pastaLocal);
-
-            var path = Path.Combine(seqAtend.ToString("000000"), uid, "dcm", numDicom);
-
-            var storage = new AzureStorageV12(idClinica);
-            var lista = await storage.ListBlobsHierarchicalAsync(path);
-            var pathImg = Path.Combine(seqAtend.ToString("000000"), uid, "img");
-            var listaImg = await storage.ListBlobsHierarchicalAsync(pathImg);
-            lista.AddRange(listaImg);
-
-            // Backup blobs are skipped and larger files are listed first.
-            foreach (var remoto in lista.Where(r => !r.Name.Contains("/bk/")).OrderByDescending(s => s.Properties.ContentLength))
+            try
             {
-                var caminho = remoto.Name.Replace(path.Replace("\\", "/"), "");
-                var caminhoImg = remoto.Name.Replace(pathImg.Replace("\\", "/"), "");
+                SetStatus("Recebendo...\r\n");
+                Stopwatch watch = Stopwatch.StartNew();
+                var tasks = new Queue<Task>();
+                var gridList = new List<CloudFile>();
 
-                var pasta = Path.GetDirectoryName(caminho);
-                if (remoto.Name.Contains("/img/"))
+
+                System.IO.Directory.CreateDirectory(pastaLocal);
+
+                var path = Path.Combine(seqAtend.ToString("000000"), uid, "dcm", numDicom);
+
+                var storage = new AzureStorageV12(idClinica);
+                var lista = await storage.ListBlobsHierarchicalAsync(path);
+                var pathImg = Path.Combine(seqAtend.ToString("000000"), uid, "img");
+                var listaImg = await storage.ListBlobsHierarchicalAsync(pathImg);
+                lista.AddRange(listaImg);
+
+                // Backup blobs are skipped and larger files are listed first.
+                foreach (var remoto in lista.Where(r => !r.Name.Contains("/bk/")).OrderByDescending(s => s.Properties.ContentLength))
                 {
-                    // Image blobs are grouped under a folder name ending in "img", which the
-                    // download loop recognizes as "\img".
-                    pasta = Path.GetDirectoryName(caminhoImg) + "img";
+                    var caminho = remoto.Name.Replace(path.Replace("\\", "/"), "");
+                    var caminhoImg = remoto.Name.Replace(pathImg.Replace("\\", "/"), "");
+
+                    var pasta = Path.GetDirectoryName(caminho);
+                    if (remoto.Name.Contains("/img/"))
+                    {
+                        // Image blobs are grouped under a folder name ending in "img", which the
+                        // download loop recognizes as "\img".
+                        pasta = Path.GetDirectoryName(caminhoImg) + "img";
+                    }
+
+                    // A dfx copy is skipped when another blob with the same name exists, so only one
+                    // copy is downloaded.
+                    if (pasta.EndsWith("dfx") && lista.Count(r => r.Name.EndsWith("/" + Path.GetFileName(remoto.Name))) > 1)
+                    {
+                        continue;
+                    }
+
+                    var nome = Path.GetFileName(remoto.Name);
+
+                    var arq = Path.Combine(pastaLocal + pasta, nome);
+
+                    if (remoto.Name.Contains("/img/"))
+                    {
+                        // Image files go to the configured image folder under the three-digit prefix,
+                        // not to the exam folder.
+                        arq = Path.Combine(Path.Combine(ConfigSync.ativo.CaminhoImagens, seqAtend.ToString("000000").Substring(0, 3)), nome);
+                    }
+
+                    var download = !File.Exists(arq);
+
+                    if (!download)
+                    {
+                        download = File.Exists(arq) && File.GetLastWriteTime(arq) < remoto.Properties.LastModified.Value.DateTime.ToLocalTime();
+                    }
+
+                    CloudFile file = new CloudFile() { Index = gridList.Count, Arquivo = nome, Pasta = pasta, Tamanho = remoto.Properties.ContentLength.Value, Progresso = download ? "Baixando..." : "Atualizado" };
+
+                    gridList.Add(file);
                 }
 
-                // A dfx copy is skipped when another blob with the same name exists, so only one
-                // copy is downloaded.
-                if (pasta.EndsWith("dfx") && lista.Count(r => r.Name.EndsWith(Path.GetFileName(remoto.Name))) > 1)
+                CarregaGrid(gridList);
+
+                foreach (var file in gridList.Where(f => f.Progresso != "Atualizado"))
                 {
-                    continue;
+                    string blobPath = path + file.Pasta;
+                    if (file.Pasta == Path.DirectorySeparatorChar + "img")
+                    {
+                        blobPath = pathImg;
+                    }
+                    var blob = storage.GetBlobClient(blobPath, file.Arquivo);
+
+                    // dfx blobs are saved into their parent local folder, without the dfx level.
+                    var localFile = pastaLocal + file.Pasta.Replace(Path.DirectorySeparatorChar + "dfx", "");
+                    if (file.Pasta == Path.DirectorySeparatorChar + "img")
+                    {
+                        localFile = Path.Combine(ConfigSync.ativo.CaminhoImagens, seqAtend.ToString("000000").Substring(0, 3));
+                    }
+
+                    System.IO.Directory.CreateDirectory(localFile);
+                    var arquivoLocal = Path.Combine(localFile, file.Arquivo);
+
+                    CustomWebClient client = new CustomWebClient();
+                    client.Index = file.Index;
+                    client.DownloadProgressChanged += DownloadProgress;
+                    tasks.Enqueue(client.DownloadFileTaskAsync(blob.Uri, arquivoLocal).ContinueWith(t =>
+                    {
+                        // A failed download leaves no file, so the next receive fetches it again, and
+                        // its error reaches the WhenAll below; only a finished one gets the blob's time.
+                        if (t.IsFaulted) File.Delete(arquivoLocal);
+                        t.GetAwaiter().GetResult();
+                        File.SetLastWriteTime(arquivoLocal, blob.GetProperties().Value.LastModified.DateTime.ToLocalTime());
+                        Progress_AtualizaProgress(file.Index, 100);
+                    }));
+
                 }
 
-                var nome = Path.GetFileName(remoto.Name);
-
-                var arq = Path.Combine(pastaLocal + pasta, nome);
-
-                if (remoto.Name.Contains("/img/"))
-                {
-                    // Image files go to the configured image folder under the three-digit prefix,
-                    // not to the exam folder.
-                    arq = Path.Combine(Path.Combine(ConfigSync.ativo.CaminhoImagens, seqAtend.ToString("000000").Substring(0, 3)), nome);
-                }
-
-                var download = !File.Exists(arq);
-
-                if (!download)
-                {
-                    download = File.Exists(arq) && File.GetLastWriteTime(arq) < remoto.Properties.LastModified.Value.DateTime.ToLocalTime();
-                }
-
-                CloudFile file = new CloudFile() { Index = gridList.Count, Arquivo = nome, Pasta = pasta, Tamanho = remoto.Properties.ContentLength.Value, Progresso = download ? "Baixando..." : "Atualizado" };
-
-                gridList.Add(file);
+                await Task.WhenAll(tasks);
+                watch.Stop();
+                SetStatus("Recebido!\r\nDuração: " + watch.Elapsed.TotalSeconds + " segundos");
+                MessageBox.Show("Concluído!");
             }
-
-            CarregaGrid(gridList);
-
-            foreach (var file in gridList.Where(f => f.Progresso != "Atualizado"))
+            catch (Exception ex)
             {
-                string blobPath = path + file.Pasta;
-                if (file.Pasta == Path.DirectorySeparatorChar + "img")
-                {
-                    blobPath = pathImg;
-                }
-                var blob = storage.GetBlobClient(blobPath, file.Arquivo);
-
-                // dfx blobs are saved into their parent local folder, without the dfx level.
-                var localFile = pastaLocal + file.Pasta.Replace(Path.DirectorySeparatorChar + "dfx", "");
-                if (file.Pasta == Path.DirectorySeparatorChar + "img")
-                {
-                    localFile = Path.Combine(ConfigSync.ativo.CaminhoImagens, seqAtend.ToString("000000").Substring(0, 3));
-                }
-
-                System.IO.Directory.CreateDirectory(localFile);
-                var arquivoLocal = Path.Combine(localFile, file.Arquivo);
-
-                CustomWebClient client = new CustomWebClient();
-                client.Index = file.Index;
-                client.DownloadProgressChanged += DownloadProgress;
-                tasks.Enqueue(client.DownloadFileTaskAsync(blob.Uri, arquivoLocal).ContinueWith(t =>
-                {
-                    // The continuation runs even when the download failed, so the timestamp and
-                    // the 100% mark are set regardless of the result.
-                    File.SetLastWriteTime(arquivoLocal, blob.GetProperties().Value.LastModified.DateTime.ToLocalTime());
-                    Progress_AtualizaProgress(file.Index, 100);
-                }));
-
+                MessageBox.Show("Erro: " + ex.Message);
             }
-
-            await Task.WhenAll(tasks);
-            watch.Stop();
-            SetStatus("Recebido!\r\nDuração: " + watch.Elapsed.TotalSeconds + " segundos");
-            MessageBox.Show("Concluído!");
         }
 
         private void DownloadProgress(object sender, DownloadProgressChangedEventArgs e)

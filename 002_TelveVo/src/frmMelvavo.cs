@@ -51,8 +51,6 @@ namespace TelveVo
 
         private void DownloadSO(string codigoNome, int acao)
         {
-            qtdiguais = 0;
-            qtdTransf = 0;
             if (txtPastaFW.Text != "" && txtUsuario.Text != "" && txtSenha.Text != "")
             {
                 if (ConfigSync.ativo.usuario + ConfigSync.ativo.senha + ConfigSync.ativo.CaminhoDicom + ConfigSync.ativo.pastaFW
@@ -68,8 +66,8 @@ namespace TelveVo
                     }
                 }
 
-                servidor = wc.DownloadString("http://sync-lookup.example/cli/p/so.ashx?so=" + txtPastaFW.Text + "&geturl=S");
-                if (servidor.StartsWith("http://"))
+                servidor = wc.DownloadString("https://sync-lookup.example/cli/p/so.ashx?so=" + txtPastaFW.Text + "&geturl=S");
+                if (servidor.StartsWith("http://") || servidor.StartsWith("https://"))
                 {
                     string url = servidor+ "/api/mobile/AgendamentoAtendimento/ListaPorLoginProcessoPendente/" + txtUsuario.Text + "/" + txtSenha.Text + "/" + codigoNome;
                     string lista = wc.DownloadString(url);
@@ -146,7 +144,7 @@ namespace TelveVo
             WebClient wc = new WebClient();
             wc.UploadProgressChanged += new System.Net.UploadProgressChangedEventHandler(DownloadProgressCallback4);
             wc.UploadFileCompleted += new UploadFileCompletedEventHandler(Client_UploadFileCompleted);
-            foreach (string pastaini in Directory.GetDirectories(pasta + seq + "/", "*.*", SearchOption.AllDirectories)) {
+            foreach (string pastaini in Directory.GetDirectories(pasta + seq + "/", "*.*", SearchOption.AllDirectories).Prepend(pasta + seq + "/")) {
                 try
                 {
                     foreach (FileInfo fi in new DirectoryInfo(pastaini).GetFiles("*.*"))
@@ -196,7 +194,7 @@ namespace TelveVo
 
                                     string url = servidor;
                                     string resp = "";
-                                    string urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, sourceBrimelin, seq, seq,
+                                    string urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(sourceBrimelin), seq, seq,
                                         System.IO.File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
 
                                     if ((fi.FullName.ToLower().Contains("volume.dcdt"))&&(chkDividir.Checked))
@@ -209,7 +207,7 @@ namespace TelveVo
                                             try
                                             {
                                                 string sourceBrimelinP = part.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
-                                                string urlArrP = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, sourceBrimelinP, seq, seq,
+                                                string urlArrP = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(sourceBrimelinP), seq, seq,
                                                                                        System.IO.File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
                                                 wc.UploadFile(urlArrP, part);
                                                 txtLog.Text = sourceBrimelinP + " -> " + resp + "\r\n" + txtLog.Text;
@@ -223,10 +221,11 @@ namespace TelveVo
                                             catch (Exception ex)
                                             {
                                                 txtErro.Text += ex.Message + "\r\n";
+                                                throw;
                                             }
 
                                         }
-                                        urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=J&lwt={4}", url, sourceBrimelin, seq, seq,
+                                        urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=J&lwt={4}", url, Uri.EscapeDataString(sourceBrimelin), seq, seq,
                                                                                        File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
 
                                         string respJunta = wc.DownloadString(urlArr);
@@ -380,7 +379,7 @@ namespace TelveVo
                     {
                         txtLog.Text = dir + "\\" + nomeArq + "\r\n" + txtLog.Text;
                         Application.DoEvents();
-                        string url = string.Format("{0}/p/getfile.aspx?err=S&atd={2}&cmp={1}&ex={3}", servidor, "@DCM/" + arq, seqAtend, Path.GetExtension(nomeArq));
+                        string url = string.Format("{0}/p/getfile.aspx?err=S&atd={2}&cmp={1}&ex={3}", servidor, Uri.EscapeDataString("@DCM/" + arq), seqAtend, Path.GetExtension(nomeArq));
                         wc.DownloadFile(url, Path.Combine(dir, nomeArq));
 
                         File.SetLastWriteTime(Path.Combine(dir, nomeArq), arqUTime);
@@ -415,6 +414,8 @@ namespace TelveVo
         {
             txtLog.Text = "Baixando...\r\n";
             txtErro.Text = "";
+            qtdiguais = 0;
+            qtdTransf = 0;
             if (txtNomePac.Text.EndsWith(";"))
                 txtNomePac.Text = txtNomePac.Text.Substring(0,txtNomePac.Text.Length-1);
             foreach (var codnom in txtNomePac.Text.Split(';'))
@@ -426,6 +427,8 @@ namespace TelveVo
         {
             txtLog.Text = "Enviando...\r\n";
             txtErro.Text = "";
+            qtdiguais = 0;
+            qtdTransf = 0;
             if (txtNomePac.Text.EndsWith(";"))
                 txtNomePac.Text = txtNomePac.Text.Substring(0, txtNomePac.Text.Length - 1);
             foreach (var codnom in txtNomePac.Text.Split(';'))

@@ -1,8 +1,8 @@
 """Stand-in dos servidores da clínica que o TelveVo e a GalteVan chamam (módulo do servidor.py).
 
-- http://sync-lookup.example e http://servidor.example: /cli/p/so.ashx?so=<app>&geturl=S (frmMelvavo,
-  GalteVan.AcessoSO) dá o endereço "http://..." do servidor da clínica do app, ou um texto de erro;
-- http://clinica.example (o endereço dado): /api/mobile/AgendamentoAtendimento/ListaPorLoginProcessoPendente/
+- sync-lookup.example e servidor.example: /cli/p/so.ashx?so=<app>&geturl=S (frmMelvavo por HTTPS,
+  GalteVan.AcessoSO) dá o endereço do servidor da clínica do app (apps.txt), ou um texto de erro;
+- clinica.example (o endereço dado, https://clinica.example para o app "clinica"): /api/mobile/AgendamentoAtendimento/ListaPorLoginProcessoPendente/
   <usuario>/<senha>/<código ou nome> (JSON de AtendimentoMobile), /p/ListDicom.aspx?atd=N (<arqs>),
   /p/getfile.aspx (o arquivo), /p/PostFile.aspx (grava o envio; ovr=J junta os "-part-N");
 - https://servico.example/api/v1/Atendimento/SetUltimoUpload (CysaFen): anota user, pwd e uid;
@@ -38,7 +38,7 @@ ENVELOPE = ('<s:Envelope xmlns:s="http://schemas.xmlsoap.org/soap/envelope/"><s:
 
 def pasta(cfg):
     raiz = os.path.join(cfg.dados, "clinica")
-    exemplo = {"apps.txt": b"clinica http://clinica.example\n1 http://clinica.example\n",
+    exemplo = {"apps.txt": b"clinica https://clinica.example\n1 http://clinica.example\n",
                "atendimentos.json": json.dumps([{"Id": 1, "SeqAtend": 42, "Paciente": "Maria Exemplo", "Status": "A",
                                                  "DataAtend": "2025-01-10T09:00:00", "Sexo": "F"}]).encode(),
                "exames/42/serie1/volume.dcdt": b"volume de exemplo\n", "exames/42/serie1/img0001.dcm": b"DICM exemplo\n",

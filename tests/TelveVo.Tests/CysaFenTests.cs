@@ -49,6 +49,10 @@ namespace TelveVo.Tests
             var antes = c.GetBlobs().Select(b => b.Properties.ETag).ToList();
             Assert.Equal(new[] { "Concluído!" }, Mensagens(() => Application.Run(new CysaFen(args)), true));
             Assert.Equal(antes, c.GetBlobs().Select(b => b.Properties.ETag).ToList());
+            // um blob mais novo cujo nome termina com o do arquivo (xa.dcm) não é a cópia de a.dcm
+            c.UploadBlob("000042/uid9/dcm/5/serie1/xa.dcm", new BinaryData("outro"));
+            Mensagens(() => Application.Run(new CysaFen(new[] { exame, "enviar", c.Name, "42", "uid9", "5" })), true);
+            Assert.True(c.GetBlobClient("000042/uid9/dcm/5/serie1/a.dcm").Exists().Value);
         }
 
         [Fact]
@@ -68,6 +72,18 @@ namespace TelveVo.Tests
             Assert.False(Directory.Exists(Path.Combine(exame, "bk")));
             Assert.Equal(c.GetBlobClient("000042/uid2/dcm/5/volume.dcdt").GetProperties().Value.LastModified.UtcDateTime,
                 File.GetLastWriteTimeUtc(Path.Combine(exame, "volume.dcdt")));
+
+            // o download que falha (contêiner sem leitura anônima) é avisado e não deixa arquivo; o próximo recebimento o baixa
+            var privado = new BlobContainerClient("UseDevelopmentStorage=true", "privado" + Guid.NewGuid().ToString("n").Substring(0, 8));
+            privado.Create();
+            privado.UploadBlob("000042/uid3/dcm/5/b.dcm", new BinaryData("b"));
+            string outro = Path.Combine(pasta, "exames", "dcm", "000043");
+            var receber = new[] { outro, "receber", privado.Name, "42", "uid3", "5" };
+            Assert.StartsWith("Erro: ", Mensagens(() => Application.Run(new CysaFen(receber)), true).Single());
+            Assert.False(File.Exists(Path.Combine(outro, "b.dcm")));
+            privado.SetAccessPolicy(Azure.Storage.Blobs.Models.PublicAccessType.Blob);
+            Assert.Equal(new[] { "Concluído!" }, Mensagens(() => Application.Run(new CysaFen(receber)), true));
+            Assert.Equal("b", File.ReadAllText(Path.Combine(outro, "b.dcm")));
         }
 
         [Fact]

@@ -49,19 +49,28 @@ namespace TelveVo.Tests
             int seq = Atendimento();
             string exame = Path.Combine(pasta, "dicom", seq.ToString().Substring(0, 3), seq.ToString("000000"));
             Arquivo(Path.Combine(exame, "serie1", "novo.dcm"), "novo");
+            Arquivo(Path.Combine(exame, "laudo 2.pdf"), "laudo");
             byte[] volume = new byte[10485760 + 1000];
             new Random(1).NextBytes(volume);
             Directory.CreateDirectory(Path.Combine(exame, "serie2"));
             File.WriteAllBytes(Path.Combine(exame, "serie2", "volume.dcdt"), volume);
             var f = Janela(pasta, seq);
             Campo<CheckBox>(f, "chkDividir").Checked = true;
-            Assert.Equal("Enviado(s) 2\nInalterado(s) :0 arq(s)!", Mensagens(() => Clicar(f, "UpLoad")).Last());
+            Assert.Equal("Enviado(s) 3\nInalterado(s) :0 arq(s)!", Mensagens(() => Clicar(f, "UpLoad")).Last());
             string servidor = Path.Combine(Clinica, "exames", seq.ToString());
             Assert.Equal(volume, File.ReadAllBytes(Path.Combine(servidor, "serie2", "volume.dcdt")));
             Assert.Equal("novo", File.ReadAllText(Path.Combine(servidor, "serie1", "novo.dcm")));
+            Assert.Equal("laudo", File.ReadAllText(Path.Combine(servidor, "laudo 2.pdf")));
             Assert.Empty(Directory.GetFiles(servidor, "*-part-*", SearchOption.AllDirectories).Concat(Directory.GetFiles(exame, "*-part-*", SearchOption.AllDirectories)));
             Assert.Equal("", Erros(f));
-            Assert.Equal("Enviado(s) 0\nInalterado(s) :2 arq(s)!", Mensagens(() => Clicar(f, "UpLoad")).Last());
+            Assert.Equal("Enviado(s) 0\nInalterado(s) :3 arq(s)!", Mensagens(() => Clicar(f, "UpLoad")).Last());
+
+            // uma parte recusada pelo servidor (no lugar da pasta serie2 há um arquivo) é avisada e o envio segue
+            int recusado = Atendimento("serie2", "arquivo");
+            File.WriteAllBytes(Arquivo(Path.Combine(pasta, "dicom", recusado.ToString().Substring(0, 3), recusado.ToString("000000"), "serie2", "volume.dcdt"), ""), new byte[1000]);
+            Campo<TextBox>(f, "txtNomePac").Text = recusado.ToString();
+            Assert.Equal("Enviado(s) 0\nInalterado(s) :0 arq(s)!", Mensagens(() => Clicar(f, "UpLoad")).Last());
+            Assert.Contains("volume.dcdt", Erros(f));
         }
 
         [Fact]
