@@ -46,10 +46,12 @@ namespace GalteVan
                     arq =  Funcoes.pastaTORTEZA + aplicacao + arq + ".log";
                 }
                 string data = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
-                StreamWriter w = new StreamWriter(arq, true);
-                w.WriteLine(data + " " + mensagem);
-                w.Flush();
-                w.Close();
+                using (StreamWriter w = new StreamWriter(arq, true))
+                {
+                    w.WriteLine(data + " " + mensagem);
+                    w.Flush();
+                    w.Close();
+                }
             }
             catch (Exception) { }
         }

@@ -36,7 +36,7 @@ namespace GalteVan
             lado1 = Math.Abs(YA - YB);
 
             if (lado2 != 0)
-                retAng = ((Math.Atan(lado1 / lado2) * 180) / 3.14);
+                retAng = ((Math.Atan(lado1 / lado2) * 180) / Math.PI);
 
             if (quadrante == 2)
                 retAng = 180 - retAng;

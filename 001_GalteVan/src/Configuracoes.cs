@@ -795,8 +795,8 @@ Nome da máquina: " + Environment.MachineName + @"
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(D));
-                TextReader textReader = new StreamReader(Funcoes.pastaTORTEZA + prefixoAPP + ".xml");
-                return (D)serializer.Deserialize(textReader);
+                using (TextReader textReader = new StreamReader(Funcoes.pastaTORTEZA + prefixoAPP + ".xml"))
+                    return (D)serializer.Deserialize(textReader);
             }
             catch (Exception) 
             {

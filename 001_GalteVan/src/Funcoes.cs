@@ -791,6 +791,8 @@ namespace GalteVan
             else if (dataNasc.Month == dataReferencia.Month && dataReferencia.Day < dataNasc.Day) { ai--; mr = 11; }
 
             if (mr < 0) mr = 12 - dataNasc.Month + dataReferencia.Month;
+            // before the birth day of the reference month, the month is not complete yet
+            if (dataNasc.Month != dataReferencia.Month && dataReferencia.Day < dataNasc.Day) mr--;
             if (Configuracoes.ativo.Cultura.ToLower() == "en-us")
                 return ai.ToString() + "y " + mr.ToString() + "m";
             else

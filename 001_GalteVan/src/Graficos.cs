@@ -940,7 +940,7 @@ namespace GalteVan
                 // their image.
                 if (d.Tipo == TipoDesenho.subrelatorio && (d.Texto ?? "") != "" && !d.Texto.ToLower().EndsWith(".pla"))
                 {
-                    desenharSubrelatorio(g, tt.X, tt.Y, d, zoom_, tt);
+                    desenharSubrelatorio(g, tt.X - MargemX, tt.Y - MargemY, d, zoom_, tt, escala);
                 }
             }
         }
@@ -1798,9 +1798,9 @@ namespace GalteVan
                     if (obj.Cortar)
                     {
                         RectangleF novoD = new RectangleF(((obj.CorteX - obj.X) / wIP),
-                                                            ((obj.CorteY - obj.Y) / wIP),
+                                                            ((obj.CorteY - obj.Y) / hIP),
                                                             ((obj.CorteX2 - obj.CorteX) / wIP),
-                                                            ((obj.CorteY2 - obj.CorteY) / wIP));
+                                                            ((obj.CorteY2 - obj.CorteY) / hIP));
                         g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                     }
                     else
@@ -1812,10 +1812,10 @@ namespace GalteVan
                     ultimaLarg = wShow;
                     if (obj.Cortar)
                     {
-                        RectangleF novoD = new RectangleF(((obj.CorteX - iX1) / wIP),
-                                                            ((obj.CorteY - iY1) / wIP),
-                                                            ((obj.CorteX2 - obj.CorteX) / wIP),
-                                                            ((obj.CorteY2 - obj.CorteY) / wIP));
+                        RectangleF novoD = new RectangleF(((obj.CorteX - iX1) / Math.Min(wIP, hIP)),
+                                                            ((obj.CorteY - iY1) / Math.Min(wIP, hIP)),
+                                                            ((obj.CorteX2 - obj.CorteX) / Math.Min(wIP, hIP)),
+                                                            ((obj.CorteY2 - obj.CorteY) / Math.Min(wIP, hIP)));
                         g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                     }
                     else
@@ -1831,7 +1831,7 @@ namespace GalteVan
                                                 .FirstOrDefault();
                     if (item != null && item.Tipo == TipoDesenho.subrelatorio && (item.Texto.ToLower().EndsWith(".pla") || item.Texto.ToLower().EndsWith(".pt")))
                     {
-                        desenharSubrelatorio(g, iX1, iY1, item, zoom, item, escalarPg);
+                        desenharSubrelatorio(g, iX1 - MargemX, iY1 - MargemY, item, zoom, item, escalarPg);
                     }
                 }
                 // Tag lines of the form "DX=type,x,y,x2,y2,...,text" are overlay vectors. At least
@@ -1839,6 +1839,8 @@ namespace GalteVan
                 if (obj.Tag != null && obj.Tag.Contains("DX="))
                 {
                     List<Desenho> L1 = new List<Desenho>();
+                    // The numbers have their dot turned into a comma, read the same on any machine.
+                    System.Globalization.CultureInfo virgula = new System.Globalization.CultureInfo("pt-BR");
                     string[] linhas = obj.Tag.Split('\n');
                     foreach (string l in linhas)
                     {
@@ -1849,10 +1851,10 @@ namespace GalteVan
                                 string[] numeros = l.Split(',');
                                 Desenho nova = new Desenho();
                                 nova.Tipo = (TipoDesenho)Convert.ToInt32(numeros[0].Replace("DX=", ""));
-                                nova.X = (int)(Convert.ToDouble((numeros[1]).Replace(".", ",")) * zoom / 100);
-                                nova.Y = (int)(Convert.ToDouble((numeros[2]).Replace(".", ",")) * zoom / 100);
-                                nova.X2 = (int)(Convert.ToDouble((numeros[3]).Replace(".", ",")) * zoom / 100);
-                                nova.Y2 = (int)(Convert.ToDouble((numeros[4]).Replace(".", ",")) * zoom / 100);
+                                nova.X = (int)(Convert.ToDouble((numeros[1]).Replace(".", ","), virgula) * zoom / 100);
+                                nova.Y = (int)(Convert.ToDouble((numeros[2]).Replace(".", ","), virgula) * zoom / 100);
+                                nova.X2 = (int)(Convert.ToDouble((numeros[3]).Replace(".", ","), virgula) * zoom / 100);
+                                nova.Y2 = (int)(Convert.ToDouble((numeros[4]).Replace(".", ","), virgula) * zoom / 100);
                                 nova.Cor = Color.Red.ToArgb();
                                 nova.Texto = numeros[8] ?? "";
                                 L1.Add(nova);
@@ -1862,10 +1864,10 @@ namespace GalteVan
                                 // half the coordinates.
                                 int mm0 = (int)((iX1 / 96.0) * 25.40);
                                 int mm20 = (int)((iY1 / 96.0) * 25.40);
-                                sbs.X = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[1]).Replace(".", ",")) / 2) * zoom / 100);
-                                sbs.Y = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[2]).Replace(".", ",")) / 2) * zoom / 100);
-                                sbs.X2 = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[3]).Replace(".", ",")) / 2) * zoom / 100);
-                                sbs.Y2 = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[4]).Replace(".", ",")) / 2) * zoom / 100);
+                                sbs.X = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[1]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.Y = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[2]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.X2 = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[3]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.Y2 = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[4]).Replace(".", ","), virgula) / 2) * zoom / 100);
                                 paraGravar.Add(sbs);
                                 // The whole list so far is painted on each DX line, so earlier
                                 // vectors are drawn again each time.
@@ -1938,9 +1940,9 @@ namespace GalteVan
             int nSp = 1;
             foreach (GalteVan.dmp.RelatorioTORTEZA page in paginas)
             {
-                // When there are several pages, "[pag]" becomes "Pg1", "Pg2" and so on, one per
+                // When there are numbered page files, "[pag]" becomes "Pg1", "Pg2" and so on, one per
                 // page in order.
-                if (nPg > 1) sufixoPagina = string.Format("Pg{0}", nSp++); else sufixoPagina = "";
+                if (nPg > 0) sufixoPagina = string.Format("Pg{0}", nSp++); else sufixoPagina = "";
                 // Missing values default to 96 DPI and an A4 page of 210x297 mm.
                 if (page.Resolucao == 0) page.Resolucao = 96;
                 if (page.Largura == 0) page.Largura = 210;

@@ -51,6 +51,7 @@ namespace GalteVan
                 // ARGB colour.
                 Brush myBrush = impRel.CorFundo == 0 ? Brushes.Black : new SolidBrush(Color.FromArgb(impRel.CorFundo));
                 e.Graphics.FillRectangle(myBrush, 0, 0, e.PageBounds.Right, e.PageBounds.Bottom);
+                if (impRel.CorFundo != 0) myBrush.Dispose();
 
                 Graficos desenho = new Graficos();
                 desenho.setModoVisualizar(true);
@@ -153,6 +154,7 @@ namespace GalteVan
                 printPreviewDialog1.PrintPreviewControl.Zoom = 1;
 
                 printPreviewDialog1.ShowDialog();
+                printPreviewDialog1.Dispose();
             }
             catch(Exception ex)
             {

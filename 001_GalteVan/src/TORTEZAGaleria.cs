@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using System.Linq;
 
 namespace GalteVan
 {
@@ -98,6 +99,11 @@ namespace GalteVan
         public void CarregarPasta(string nome, string extensao, string prefixo, bool validar)
         {
             panel1.AutoScroll = false;
+            foreach (Label l in panel1.Controls.OfType<Label>().ToList())
+            {
+                l.Image?.Dispose();
+                l.Dispose();
+            }
             panel1.Controls.Clear();
             adicionaPasta(nome, extensao, prefixo, validar);
             panel1.AutoScroll = true;

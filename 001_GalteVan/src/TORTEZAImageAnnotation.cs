@@ -2087,6 +2087,7 @@ namespace GalteVan
         {
             if (selecionados == null)
             {
+                if (des == null) return;
                 copia = des.clone(false);
                 Clipboard.SetData("Desenho", copia);
             }
@@ -2758,6 +2759,7 @@ namespace GalteVan
 
         private void mnuAtualizar_Click(object sender, EventArgs e)
         {
+            if (des == null) return;
             RelatorioCDTPST rel = new RelatorioCDTPST();
             dmp.RelatorioTORTEZA r = rel.Carregar(desenhos.TraduzTagsImagens(des.Texto));
             

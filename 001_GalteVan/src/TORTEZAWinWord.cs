@@ -99,7 +99,7 @@ namespace GalteVan
                 MoveWindow(wordWnd, -2 * bdrW,
                     -2 * bdrH - capH,
                     pnlWord.Bounds.Width + 4 * bdrW,
-                    pnlWord.Bounds.Height + capH - 4 * bdrH + wcapH, true);
+                    pnlWord.Bounds.Height + capH + 4 * bdrH + wcapH, true);
             }
         }
 

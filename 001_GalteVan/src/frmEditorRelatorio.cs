@@ -85,7 +85,7 @@ namespace GalteVan
 
         private void Salvar()
         {
-            // RelatorioCDTPST.Salvar troca a lista do modelo (tira o pincel do XML): a do controle é a que vale
+            // a lista do controle é a que vale
             rel.Desenhos = anotacao.getDesenhos();
             new RelatorioCDTPST().Salvar(rel);
         }

@@ -275,6 +275,7 @@ namespace GalteVan
                 if (c.Name != "lblTitRelatorios" && c.Name != "chkProtocolos")
                 {
                     lblTitRelatorios.Parent.Controls.Remove(c);
+                    c.Dispose();
                 }
             }
         }

@@ -112,6 +112,10 @@ namespace GalteVan.Tests
             a.Zoom = 200;
             a.SetaMargem(20, 20);
             Assert.Same(quadro, a.desenhos.selecionar(125 * 100 / 200, 125 * 100 / 200));
+            // sem desenho escolhido, copiar e atualizar (menu do clique direito no vazio) não fazem nada
+            a.DesenhoSelecionado = null;
+            a.copiar();
+            ((ToolStripMenuItem)typeof(TORTEZAImageAnnotation).GetField("mnuAtualizar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(a)).PerformClick();
             f.Close();
         }
 

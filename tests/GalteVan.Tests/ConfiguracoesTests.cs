@@ -72,6 +72,8 @@ namespace GalteVan.Tests
             cfg.SalvarXml<Traducao>(new Traducao { Controle = "frmA.Titulo", Texto = "Configuração" });
             Assert.True(File.Exists(Funcoes.pastaTORTEZA + "cfgxml.xml"));
             Assert.Equal("Configuração", ((Traducao)cfg.AbrirXml<Traducao>()).Texto);
+            // lido, o arquivo fica fechado
+            Assert.DoesNotContain("cfgxml.xml", Ambiente.Rodar("ls", "-l /proc/" + System.Diagnostics.Process.GetCurrentProcess().Id + "/fd"));
         }
 
         [Fact]

@@ -58,6 +58,7 @@ namespace GalteVan.Tests
         [InlineData("10/06/2020", "10/05/1990", "30a 1m")]
         [InlineData("09/05/2020", "10/05/1990", "29a 11m")]
         [InlineData("10/03/2020", "10/05/1990", "29a 10m")]
+        [InlineData("10/05/2020", "15/03/1990", "30a 1m")]
         public void calculaIdade_AnosEMeses(string referencia, string nascimento, string idade)
         {
             Assert.Equal(idade, Funcoes.calculaIdade(referencia, nascimento));

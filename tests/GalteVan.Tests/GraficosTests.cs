@@ -62,6 +62,60 @@ namespace GalteVan.Tests
         }
 
         [Fact]
+        public void Corte_SubrelatorioComMargemEVetoresDaImagem()
+        {
+            // metade de cima vermelha, de baixo azul
+            string img = Path.Combine(Ambiente.Pasta("graficos"), "metades.png");
+            using (var b = new Bitmap(100, 100))
+            {
+                using (var gr = Graphics.FromImage(b)) { gr.Clear(Color.Red); gr.FillRectangle(Brushes.Blue, 0, 50, 100, 50); }
+                b.Save(img);
+            }
+            // o corte da metade de baixo: no encaixe (caixa mais larga, escala da altura) e esticada (escalas diferentes)
+            var g = new Graficos();
+            g.Add(new Desenho { Tipo = TipoDesenho.imagem, Texto = img, X = 0, Y = 0, X2 = 400, Y2 = 100, Cortar = true, CorteX = 150, CorteY = 50, CorteX2 = 250, CorteY2 = 100 });
+            g.Add(new Desenho { Tipo = TipoDesenho.imagem, EstiloImagem = "P", Texto = img, X = 0, Y = 100, X2 = 200, Y2 = 200, Cortar = true, CorteX = 0, CorteY = 150, CorteX2 = 200, CorteY2 = 200 });
+            using (var bmp = Ambiente.Render(g, 400, 200))
+            {
+                Ambiente.Cor(Color.Blue, bmp, 200, 60);
+                Ambiente.Cor(Color.Blue, bmp, 50, 160);
+            }
+
+            // o sub-relatório fica na margem uma vez só, e na escala pedida
+            var sub = new Desenho { Tipo = TipoDesenho.subrelatorio, Texto = "sub", X = 10, Y = 10, X2 = 110, Y2 = 110 };
+            sub.setSubs(new List<Desenho> { new Desenho { Tipo = TipoDesenho.quadro, Estilo = "BF", Cor = Color.Blue.ToArgb(), X = 0, Y = 0, X2 = 40, Y2 = 40 } });
+            g = new Graficos { MargemX = 30, MargemY = 30 };
+            g.Add(sub);
+            using (var bmp = Ambiente.Render(g, 200, 200))
+            {
+                Ambiente.Cor(Color.Blue, bmp, 45, 45);
+                Ambiente.Cor(Color.White, bmp, 85, 85);
+            }
+            using (var bmp = new Bitmap(200, 200))
+            using (var gr = Graphics.FromImage(bmp))
+            {
+                gr.Clear(Color.White);
+                g.Desenhar(gr, 0, 0, g.Item, 0.5f);
+                Ambiente.Cor(Color.Blue, bmp, 40, 40);
+                Ambiente.Cor(Color.White, bmp, 55, 55);
+            }
+
+            // os vetores da imagem ("DX=tipo,x,y,x2,y2,...") leem o ponto decimal também numa máquina em inglês
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                g = new Graficos();
+                // na caixa de 200 a imagem encaixada começa em x = 50: a linha vai de 70 a 110, em y = 75, sobre o azul
+                g.Add(new Desenho { Tipo = TipoDesenho.imagem, EstiloImagem = "P", Texto = img, X = 0, Y = 0, X2 = 200, Y2 = 100,
+                    Tag = "DX=" + (int)TipoDesenho.linha + ",20.5,75.4,60.5,75.4,0,0,0,v" });
+                using (var bmp = Ambiente.Render(g, 200, 100))
+                    Ambiente.Cor(Color.Red, bmp, 90, 75);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+        }
+
+        [Fact]
         public void Campos_TrocamChavePeloValor()
         {
             var g = new Graficos();

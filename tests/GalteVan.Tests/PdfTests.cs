@@ -22,6 +22,9 @@ namespace GalteVan.Tests
             g.setDicionario(new Dictionary<string, string> { { "Nome", "Maria Souza" }, { "Idade", "30a 1m" } }, null);
             g.Add(Texto("Paciente: =Nome", 50));
             g.Add(new Desenho { Tipo = TipoDesenho.quadro, Estilo = "BF", Cor = Color.Red.ToArgb(), X = 50, Y = 200, X2 = 250, Y2 = 400 });
+            // uma imagem "[pag]" com um só arquivo numerado (fotopg1.png)
+            Ambiente.Salvar(Path.Combine(pasta, "fotopg1.png"), Color.Lime).Dispose();
+            g.Add(new Desenho { Tipo = TipoDesenho.imagem, EstiloImagem = "P", Texto = Path.Combine(pasta, "foto[pag].png"), X = 400, Y = 200, X2 = 600, Y2 = 400 });
             string pdf = Path.Combine(pasta, "relatorio.pdf");
             g.criaPDF(pdf, 210, 297);
 
@@ -33,6 +36,7 @@ namespace GalteVan.Tests
             {
                 Assert.Equal(new Size(794, 1123), bmp.Size);
                 Ambiente.Cor(Color.Red, bmp, 150, 300);
+                Ambiente.Cor(Color.Lime, bmp, 500, 300);
                 Ambiente.Cor(Color.White, bmp, 600, 900);
             }
         }

@@ -165,7 +165,7 @@ namespace GalteVan.PST
                 if (File.Exists(arq))
                 {
                     List<Traducao> listaPor = (List<Traducao>)CarregarLista(arq, VERSION);
-                    foreach (Traducao item in listaPor)
+                    foreach (Traducao item in listaPor ?? new List<Traducao>())
                     {
                         Traducao txt = lista.Where(p => p.Controle == item.Controle).FirstOrDefault();
                         if (txt == null)
@@ -216,6 +216,7 @@ namespace GalteVan.PST
         private void traduzirSubMenu(ToolStripItem item, string prefixoForm)
         {
             if (item.GetType().ToString().EndsWith("ToolStripSeparator")) return;
+            if (!(item is ToolStripMenuItem)) return;
             foreach (ToolStripItem filho in (item as ToolStripMenuItem).DropDownItems)
             {
                 try

@@ -196,8 +196,8 @@ namespace GalteVan.dmp
         {
             if (!System.IO.File.Exists(caminhoExe))// Caso não exista o arquivo dicomdp.exe, iremos baixá-lo
             {
-                System.Net.WebClient nwb = new System.Net.WebClient();
-                nwb.DownloadFile("https://downloads.example/install/digitals/dicomdp.exe.deploy", caminhoExe);
+                using (System.Net.WebClient nwb = new System.Net.WebClient())
+                    nwb.DownloadFile("https://downloads.example/install/digitals/dicomdp.exe.deploy", caminhoExe);
             }
             if (!System.IO.File.Exists(caminhoExe))// Caso ainda assim não exista, vamos abortar
             {

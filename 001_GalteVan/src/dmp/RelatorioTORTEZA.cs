@@ -83,8 +83,10 @@ namespace GalteVan.dmp
                         if (!jpg.Contains(".jpg"))
                             jpg += ".jpg";
                         Image imgRel = File.Exists(jpg) ? Image.FromFile(jpg) : new Bitmap(98, 126);
-                        tela.DrawImage(imgRel, 0, 0);
-                        icone = imgRel;
+                        tela.DrawImage(imgRel, 0, 0, 83, 117);
+                        tela.Dispose();
+                        imgRel.Dispose();
+                        icone = img;
                     }
                 return icone;
             }
