@@ -1491,7 +1491,8 @@ namespace GalteVan
         {
 
             string texto = System.IO.File.ReadAllText(caminho);
-            texto = texto.Replace("&", "E");
+            // only a bare "&" (not an entity reference) is replaced, so a valid file is written back unchanged
+            texto = System.Text.RegularExpressions.Regex.Replace(texto, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "E");
 
             System.IO.File.WriteAllText(caminho, texto);
 
@@ -1519,7 +1520,8 @@ namespace GalteVan
         public static D CarregarXml<D>(string caminhoXml)
         {
             var texto = System.IO.File.ReadAllText(caminhoXml);
-            texto = texto.Replace("&", "E");
+            // only a bare "&" (not an entity reference) is replaced, so a valid file is written back unchanged
+            texto = System.Text.RegularExpressions.Regex.Replace(texto, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "E");
             
             texto = new string(texto.Where(ch => System.Xml.XmlConvert.IsXmlChar(ch)).ToArray());
             System.IO.File.WriteAllText(caminhoXml, texto);

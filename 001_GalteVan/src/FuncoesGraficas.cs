@@ -42,6 +42,7 @@ namespace GalteVan
             }
             catch (Exception)
             {
+                g.Dispose();
             }
 
             return bmp;
@@ -173,6 +174,7 @@ namespace GalteVan
                 Osource.Save(destino, jpgEncoder, myEncoderParameters);
 
                 _g.Dispose();
+                sb.Dispose();
                 Osource.Dispose();
                 img.Dispose();
             }
@@ -342,6 +344,7 @@ namespace GalteVan
                                 new Rectangle(0, 0, ajustedImage.Width, ajustedImage.Height),
                                 0, 0, source.Width, source.Height,
                                 GraphicsUnit.Pixel, attributes);
+                    attributes.Dispose();
                     // The working bitmap is disposed by the using block, so a clone is handed to
                     // the caller, who owns it.
                     return (Image)ajustedImage.Clone();

@@ -1084,13 +1084,13 @@ namespace GalteVan
         }
 
         /// <summary>
-        /// Removing the cache entry makes the next paint reload the image from disk. The key here
-        /// has no "[pag]" substitution.
+        /// Removing the cache entry makes the next paint reload the image from disk. The key is
+        /// built as in carregarImagem, with "[pag]" replaced.
         /// </summary>
         public void atualizarImagem(Desenho obj)
         {
             if (obj.Texto == null) obj.Texto = "";
-            imagens.Remove(obj.Texto.ToLower());
+            imagens.Remove(obj.Texto.Replace("[pag]", sufixoPagina).ToLower());
         }
 
         /// <summary>

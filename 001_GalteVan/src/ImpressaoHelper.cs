@@ -114,6 +114,7 @@ namespace GalteVan
                 parametrosPagina();
                 printDocument1.Print();
             }
+            pd.Dispose();
         }
 
         public void ImprimirAuto(GalteVan.dmp.RelatorioTORTEZA rel, Dictionary<string, string> dicionario, int CodigoAtendimento, string caminhoImpressora)

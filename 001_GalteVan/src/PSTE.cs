@@ -177,9 +177,11 @@ namespace GalteVan
             try
             {
                 System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(objeto.GetType());
-                TextReader reader = new StreamReader(filename);
-                Funcoes.Mapear(objeto, ser.Deserialize(reader));
-                reader.Close();
+                using (TextReader reader = new StreamReader(filename))
+                {
+                    Funcoes.Mapear(objeto, ser.Deserialize(reader));
+                    reader.Close();
+                }
             }
             catch (Exception)
             {
@@ -217,6 +219,7 @@ namespace GalteVan
             }
             catch
             {
+                throw;
             }
             finally
             {

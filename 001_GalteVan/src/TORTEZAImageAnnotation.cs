@@ -70,6 +70,8 @@ namespace GalteVan
         private int ancx;
         private int ancy;
         private DateTime hClique = DateTime.Now;
+        // The alpha of the stamp or image being dragged was halved on MouseDown.
+        private bool alfaMetade = false;
         private string prefixoImagemAtendimento;
         private string prefixoTORTEZA;
         private string pastaTema;
@@ -984,12 +986,13 @@ namespace GalteVan
                         ancy = lY;
 
                         // While dragging, stamps and images are drawn at half their alpha so that
-                        // what lies beneath shows through. MouseUp doubles the alpha back. The 25
+                        // what lies beneath shows through. MouseUp doubles a halved alpha back. The 25
                         // floor stops a faint color from fading to near invisibility, and the 256
                         // cap in MouseUp stops the doubled value leaving the byte range.
                         if (des != null && (des.Tipo == TipoDesenho.referencia || des.Tipo == TipoDesenho.imagem))
                         {
                             Color c = Color.FromArgb(des.Cor);
+                            alfaMetade = c.A / 2 > 25;
                             if (c.A / 2 > 25) des.Cor = Color.FromArgb(c.A / 2, (int)c.R, (int)c.G, (int)c.B).ToArgb();
 
                         }
@@ -1200,7 +1203,7 @@ namespace GalteVan
                         catch (Exception) { }
                     }
                     else
-                        if (DateTime.Now.Subtract(hClique).Milliseconds > 200 && !editandoBezier)
+                        if (DateTime.Now.Subtract(hClique).TotalMilliseconds > 200 && !editandoBezier)
                     {
                         AddPontosBezier(lX, lY);
                         hClique = DateTime.Now;
@@ -1549,7 +1552,8 @@ namespace GalteVan
                         else
                         {
                             var c = Color.FromArgb(des.Cor);
-                            if (c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                            if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                            alfaMetade = false;
                             if (!des.Igual(desInicial)) desenhos.setAcaoDesenho("modificou", desInicial);
                             picImagem.Invalidate();
                             return;
@@ -1560,7 +1564,8 @@ namespace GalteVan
                 if (des != null && (des.Tipo == TipoDesenho.referencia || des.Tipo == TipoDesenho.imagem))
                 {
                     Color c = Color.FromArgb(des.Cor);
-                    if (c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                    if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                    alfaMetade = false;
 
                 }
 
