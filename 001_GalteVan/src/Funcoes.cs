@@ -1487,12 +1487,14 @@ namespace GalteVan
             return campos;
         }
 
+        // Only a bare "&" (not an entity reference) is replaced, so a valid file is written back unchanged.
+        private const string eComercialSolto = "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)";
+
         public static DataSet abreXML(string caminho)
         {
 
             string texto = System.IO.File.ReadAllText(caminho);
-            // only a bare "&" (not an entity reference) is replaced, so a valid file is written back unchanged
-            texto = System.Text.RegularExpressions.Regex.Replace(texto, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "E");
+            texto = System.Text.RegularExpressions.Regex.Replace(texto, eComercialSolto, "E");
 
             System.IO.File.WriteAllText(caminho, texto);
 
@@ -1520,8 +1522,7 @@ namespace GalteVan
         public static D CarregarXml<D>(string caminhoXml)
         {
             var texto = System.IO.File.ReadAllText(caminhoXml);
-            // only a bare "&" (not an entity reference) is replaced, so a valid file is written back unchanged
-            texto = System.Text.RegularExpressions.Regex.Replace(texto, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "E");
+            texto = System.Text.RegularExpressions.Regex.Replace(texto, eComercialSolto, "E");
             
             texto = new string(texto.Where(ch => System.Xml.XmlConvert.IsXmlChar(ch)).ToArray());
             System.IO.File.WriteAllText(caminhoXml, texto);

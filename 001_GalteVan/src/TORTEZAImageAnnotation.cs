@@ -2304,14 +2304,11 @@ namespace GalteVan
                     picImagem.Image.Save(arquivo, ImageFormat.Jpeg);
 
             }
-            catch (Exception)
+            finally
             {
-                // The caller is told the image was not saved; the viewer zoom is put back first.
+                // A failed save reaches the caller, with the viewer zoom put back.
                 desenhos.Zoom = zoomOriginal;
-                throw;
             }
-
-            desenhos.Zoom = zoomOriginal;
             GC.Collect();
             GC.WaitForPendingFinalizers();
         }
