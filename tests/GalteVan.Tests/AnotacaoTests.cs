@@ -41,7 +41,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G13_desenha_desfaz_muda_propriedade_e_salva_a_imagem()
+        public void desenha_desfaz_muda_propriedade_e_salva_a_imagem()
         {
             string pasta = Path.Combine(Path.GetTempPath(), "anotacao-" + Guid.NewGuid().ToString("n"));
             Directory.CreateDirectory(pasta);

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G4: verificação de versão, downloads e início do atualizador, com o site do fornecedor e o GalteVanUpdate.exe em stand-in.</summary>
+    /// <summary>Verificação de versão, downloads e início do atualizador, com o site do fornecedor e o GalteVanUpdate.exe em stand-in.</summary>
     [Collection("Formularios")]
     public class AtualizacaoTests
     {

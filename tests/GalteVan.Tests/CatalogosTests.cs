@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G18: aparelhos, complementos, imagens do sistema e impressoras Dry gravados numa pasta e relidos.</summary>
+    /// <summary>Aparelhos, complementos, imagens do sistema e impressoras Dry gravados numa pasta e relidos.</summary>
     public class CatalogosTests
     {
         // "[dados]" é a pasta do catálogo; o nome padrão dos registros usa "\" (Windows)
@@ -46,11 +46,11 @@ namespace GalteVan.Tests
             Assert.Equal(new[] { "dry sala 1", "dry sala 2" }, new DryPST(pasta).listaPorNome("sala").Select(d => d.Nome));
 
             // sem nome, o registro ganha "[dados]\<Id>" e é lido de volta por ele
-            var sem = new ComplementoPST(pasta);
+            var complementos = new ComplementoPST(pasta);
             var novo = new Complemento { ID = 13, DESCRICAO = "Lateral" };
-            sem.Salvar(novo);
+            complementos.Salvar(novo);
             Assert.Equal(@"[dados]\13.cmp", novo._NomeArquivo);
-            Assert.Equal("Lateral", sem.Carregar(novo._NomeArquivo).DESCRICAO);
+            Assert.Equal("Lateral", complementos.Carregar(novo._NomeArquivo).DESCRICAO);
 
             // um arquivo com um tipo que não é dos catálogos não é lido: o código dele não roda
             using (var fs = File.Create(Path.Combine(pasta, "sonda.cmp"))) new BinaryFormatter().Serialize(fs, new Sonda());

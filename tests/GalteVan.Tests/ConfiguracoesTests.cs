@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G5: pastas do atendimento, recentes, XML e seções da configuração, posição das janelas.</summary>
+    /// <summary>Pastas do atendimento, recentes, XML e seções da configuração, posição das janelas.</summary>
     public class ConfiguracoesTests
     {
         /// <summary>O programa deriva a sua configuração e aponta o INI dela.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G7: dicionário do paciente e licença lidos de XML, objetos gravados e lidos em XML.</summary>
+    /// <summary>Dicionário do paciente e licença lidos de XML, objetos gravados e lidos em XML.</summary>
     public class DicionarioXmlTests
     {
         static string Campo(string chave, string valor) => $"<campo><chave>{chave}</chave><valor>{valor}</valor></campo>";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G15: filme DICOM: a impressora Dry escolhida no SelecionaDry e o DicomDP.exe (stand-in) baixado e iniciado.</summary>
+    /// <summary>Filme DICOM: a impressora Dry escolhida no SelecionaDry e o DicomDP.exe (stand-in) baixado e iniciado.</summary>
     [Collection("Formularios")]
     public class DryTests
     {

@@ -28,7 +28,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G8_guia_lista_os_modelos_por_grupo_e_avisa_o_clicado()
+        public void guia_lista_os_modelos_por_grupo_e_avisa_o_clicado()
         {
             string dados = Dados();
             // o nome padrão do GrupoPST, "[dados]\Nome.gpo", tem barra invertida
@@ -58,7 +58,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G8_modelo_salvo_e_lido_guarda_o_pincel_e_o_subrelatorio_circular_fica_vazio()
+        public void modelo_salvo_e_lido_guarda_o_pincel_e_o_subrelatorio_circular_fica_vazio()
         {
             string dados = Dados();
             var rp = new RelatorioCDTPST(dados + "/modelos");
@@ -83,7 +83,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G12_editar_abre_o_modelo_no_editor_e_salva()
+        public void editar_abre_o_modelo_no_editor_e_salva()
         {
             string dados = Dados();
             new RelatorioCDTPST(dados + "/modelos").Salvar(Modelo("laudo", 2));

@@ -8,7 +8,7 @@ using ZXing;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G11: relatório em JPEG, compressão e brilho/contraste de imagens, redução de pontos, QR.</summary>
+    /// <summary>Relatório em JPEG, compressão e brilho/contraste de imagens, redução de pontos, QR.</summary>
     public class FuncoesGraficasTests
     {
         public FuncoesGraficasTests() { Ambiente.Iniciar(); }

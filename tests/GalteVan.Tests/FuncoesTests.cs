@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G2 chave offline e G21 utilitários de Funcoes, Calculos e ArqLog.</summary>
+    /// <summary>Chave offline e utilitários de Funcoes, Calculos e ArqLog.</summary>
     public class FuncoesTests
     {
         const string Confirmacao = "CHANGE_ME_CONFIRMATION";

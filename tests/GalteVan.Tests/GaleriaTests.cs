@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G14: as galerias mostram as imagens e a miniatura do PDF de uma pasta; a pesquisa restringe.</summary>
+    /// <summary>As galerias mostram as imagens e a miniatura do PDF de uma pasta; a pesquisa restringe.</summary>
     [Collection("Formularios")]
     public class GaleriaTests
     {
@@ -39,7 +39,7 @@ namespace GalteVan.Tests
         static string Nomes(IEnumerable<string> arquivos) => string.Join(" ", arquivos.Select(Path.GetFileName).OrderBy(n => n));
 
         [Fact]
-        public void G14_galeria_mostra_a_pasta_e_a_pesquisa_restringe()
+        public void galeria_mostra_a_pasta_e_a_pesquisa_restringe()
         {
             var f = new Form { ClientSize = new Size(400, 300) };
             var galeria = new TORTEZAGaleria { Dock = DockStyle.Fill };
@@ -57,7 +57,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G14_painel_mostra_a_pasta_e_a_pesquisa_restringe()
+        public void painel_mostra_a_pasta_e_a_pesquisa_restringe()
         {
             string pasta = Pasta("painel");
             var f = new Form { ClientSize = new Size(400, 300) };

@@ -9,7 +9,7 @@ using ZXing;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G9: páginas e anotações desenhadas num Bitmap; G16: importação de fichas .rtm.</summary>
+    /// <summary>Páginas e anotações desenhadas num Bitmap; importação de fichas .rtm.</summary>
     public class GraficosTests
     {
         public GraficosTests() { Ambiente.Iniciar(); }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G20: passagem para o DiagX: o fenleniaRel.dat com o laudo escolhido e o DiagX.exe (stand-in) aberto.</summary>
+    /// <summary>Passagem para o DiagX: o fenleniaRel.dat com o laudo escolhido e o DiagX.exe (stand-in) aberto.</summary>
     public class HandoffTests
     {
         public HandoffTests() { Ambiente.Iniciar(); }

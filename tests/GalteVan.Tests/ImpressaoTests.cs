@@ -13,8 +13,8 @@ using Xunit;
 namespace GalteVan.Tests
 {
     /// <summary>
-    /// G12: impressão na impressora PDF do CUPS (cups-pdf, padrão desta máquina; .ci/run) e pré-visualização;
-    /// G9: sharpen da impressão pela evolshared em stand-in (stubs/evolshared).
+    /// Impressão na impressora PDF do CUPS (cups-pdf, padrão desta máquina; .ci/run) e pré-visualização;
+    /// sharpen da impressão pela evolshared em stand-in (stubs/evolshared).
     /// </summary>
     [Collection("Formularios")]
     public class ImpressaoTests
@@ -43,7 +43,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G12_Imprimir_ImprimirAuto_Visualizar()
+        public void Imprimir_ImprimirAuto_Visualizar()
         {
             var obj = new { Atendimento = new { Medico = "Dr. Joao" } };
             string comDialogo = Impresso(() =>
@@ -74,7 +74,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G9_AplicarSharpen_RealcaABorda()
+        public void AplicarSharpen_RealcaABorda()
         {
             // degrau de cinza 80 | 170: o unsharp mask escurece o lado escuro e clareia o claro junto da borda
             var ms = new MemoryStream();

@@ -7,14 +7,14 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G1: licença com o servidor do fornecedor que sempre recusa; G3: serial da máquina pelo diskutil.</summary>
+    /// <summary>Licença com o servidor do fornecedor que sempre recusa; serial da máquina pelo diskutil.</summary>
     [Collection("Formularios")]
     public class LicencaTests
     {
         public LicencaTests() { Ambiente.Iniciar(); }
 
         [Fact]
-        public void G3_serialMaquina_VemDoVolumeUUID()
+        public void serialMaquina_VemDoVolumeUUID()
         {
             string id = File.ReadAllText("/etc/machine-id").Trim().ToUpper();
             string uuid = Regex.Replace(id, "^(.{8})(.{4})(.{4})(.{4})(.{12})$", "$1-$2-$3-$4-$5");
@@ -23,7 +23,7 @@ namespace GalteVan.Tests
         }
 
         [Fact]
-        public void G1_ServidorRecusa_NenhumaLicencaGravada()
+        public void ServidorRecusa_NenhumaLicencaGravada()
         {
             var cfg = new Configuracoes { AppID = "7", PrefixoAPP = "testes", CaminhoDados = Ambiente.Pasta("licenca") };
             Configuracoes.ativo = cfg;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G11: Graficos.ExportaPDFImagem, páginas do PDF em JPEG do tamanho pedido.</summary>
+    /// <summary>Graficos.ExportaPDFImagem, páginas do PDF em JPEG do tamanho pedido.</summary>
     public class PdfImagemTests
     {
         public PdfImagemTests() { Ambiente.Iniciar(); }

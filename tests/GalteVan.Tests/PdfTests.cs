@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G10: relatório em PDF (lido de volta com poppler); G11: páginas de PDF em imagem (Ghostscript).</summary>
+    /// <summary>Relatório em PDF (lido de volta com poppler); páginas de PDF em imagem (Ghostscript).</summary>
     public class PdfTests
     {
         public PdfTests() { Ambiente.Iniciar(); }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G17: contornos em bezier exportados para STL ASCII e lidos de volta.</summary>
+    /// <summary>Contornos em bezier exportados para STL ASCII e lidos de volta.</summary>
     public class StlTests
     {
         /// <summary>Os triângulos do arquivo: cada um com os (x, y, z) dos seus três vértices.</summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GalteVan.Tests
 {
-    /// <summary>G6: tradução de textos, menus e controles a partir dos arquivos .lan.</summary>
+    /// <summary>Tradução de textos, menus e controles a partir dos arquivos .lan.</summary>
     public class TraducaoTests
     {
         class FrmA : Form { }
