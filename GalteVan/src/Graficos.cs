@@ -258,7 +258,7 @@ namespace GalteVan
         /// measurements then fall back to the image DPI.
         /// </summary>
         private double dCalibragem = 1.0;
-        private double dpiImagemAtual = 96.0f;
+        private double dpiImagemAtual = 96.0;
 
         public double AlturaPagina;
         public double LarguraPagina;
@@ -361,8 +361,7 @@ namespace GalteVan
                         // The snapshot is cloned again so it is never shared with the live list
                         // and can be reused if the same state is restored twice.
                         lista[lista.FindIndex(d => d.Id == ultimo.objeto.Id)] = ultimo.objeto.clone(false);
-                        // Sub-drawings and points are copied over explicitly after the clone,
-                        // which suggests clone(false) does not carry them over in full.
+                        // Sub-drawings and points are then set again from the snapshot.
                         lista[lista.FindIndex(d => d.Id == ultimo.objeto.Id)].getSubs().Clear();
                         lista[lista.FindIndex(d => d.Id == ultimo.objeto.Id)].setSubs(ultimo.objeto.getSubs());
                         if (lista[lista.FindIndex(d => d.Id == ultimo.objeto.Id)].Pontos != null)
@@ -794,12 +793,9 @@ namespace GalteVan
         /// </summary>
         public void DesenharImagem(Graphics g, Bitmap originalImage, int brilho, int contraste, int gama)
         {
-            float brilho_ = 1.0f;
-            float contraste_ = 2.0f;
-            float gamma_ = 1.0f;
-            brilho_ = brilho / 100.0f;
-            contraste_ = contraste / 100.0f;
-            gamma_ = gama / 100.0f;
+            float brilho_ = brilho / 100.0f;
+            float contraste_ = contraste / 100.0f;
+            float gamma_ = gama / 100.0f;
 
             // Brightness goes in as a translation row, so 100 maps to an offset of 0.
             float tranX = brilho_ - 1;
@@ -830,8 +826,7 @@ namespace GalteVan
             fnt = new System.Drawing.Font("Arial", 8);
             foreach (Desenho d in lista)
             {
-                Desenho tt = new Desenho();
-                tt = d.clone(false);
+                Desenho tt = d.clone(false);
                 tt.X = iMedX + Convert.ToInt32(d.X * zoom_ / 100);
                 tt.X2 = iMedX + Convert.ToInt32(d.X2 * zoom_ / 100);
                 tt.Y = iMedY + Convert.ToInt32(d.Y * zoom_ / 100);
@@ -869,10 +864,9 @@ namespace GalteVan
             if (modoEditor) oLista = oLista.Where(d => d.Tipo != TipoDesenho.pincel).ToList();
             foreach (Desenho d in oLista)
             {
-                Desenho tt = new Desenho();
                 // The clone is scaled into screen space while d keeps page coordinates. Example:
                 // d.X 200 at zoom 150 with MargemX 10 gives tt.X 310.
-                tt = d.clone(false);
+                Desenho tt = d.clone(false);
                 tt.X = mX + MargemX + Convert.ToInt32(d.X * zoom_ / 100);
                 tt.X2 = mX + MargemX + Convert.ToInt32(d.X2 * zoom_ / 100);
                 tt.Y = mY + MargemY + Convert.ToInt32(d.Y * zoom_ / 100);
@@ -908,9 +902,9 @@ namespace GalteVan
                     // back. Sub-reports rotate inside desenharSubrelatorio instead.
                     if (d.Giro != 0 && d.Tipo != TipoDesenho.subrelatorio)
                     {
-                        g.TranslateTransform((float)((tt.X + tt.X2) / 2), (float)((tt.Y + tt.Y2) / 2));
-                        g.RotateTransform(Convert.ToSingle(d.Giro), System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                        g.TranslateTransform((float)(-(tt.X + tt.X2) / 2), (float)(-(tt.Y + tt.Y2) / 2));
+                        g.TranslateTransform((tt.X + tt.X2) / 2, (tt.Y + tt.Y2) / 2);
+                        g.RotateTransform(d.Giro, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                        g.TranslateTransform(-(tt.X + tt.X2) / 2, -(tt.Y + tt.Y2) / 2);
                         g.Flush(System.Drawing.Drawing2D.FlushIntention.Sync);
                     }
                     // The length is worked out in page pixels, not zoomed ones. Uncalibrated: 96
@@ -954,9 +948,9 @@ namespace GalteVan
             if (item.Giro != 0)
             {
                 g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
-                g.TranslateTransform((float)((comTamanho.X + comTamanho.X2) / 2), (float)((comTamanho.Y + comTamanho.Y2) / 2));
-                g.RotateTransform(Convert.ToSingle(item.Giro), System.Drawing.Drawing2D.MatrixOrder.Prepend);
-                g.TranslateTransform((float)(-(comTamanho.X + comTamanho.X2) / 2), (float)(-(comTamanho.Y + comTamanho.Y2) / 2));
+                g.TranslateTransform((comTamanho.X + comTamanho.X2) / 2, (comTamanho.Y + comTamanho.Y2) / 2);
+                g.RotateTransform(item.Giro, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+                g.TranslateTransform(-(comTamanho.X + comTamanho.X2) / 2, -(comTamanho.Y + comTamanho.Y2) / 2);
                 g.Flush(System.Drawing.Drawing2D.FlushIntention.Sync);
             }
             Desenhar(g, mX, mY, comTamanho.getSubs(), escala);
@@ -974,8 +968,7 @@ namespace GalteVan
         {
             if (des != null && des.Tipo != TipoDesenho.pincel)
             {
-                Desenho tt = new Desenho();
-                tt = des.clone(false);
+                Desenho tt = des.clone(false);
                 tt.X = MargemX + Convert.ToInt32(des.X * zoom / 100);
                 tt.X2 = MargemX + Convert.ToInt32(des.X2 * zoom / 100);
                 tt.Y = MargemY + Convert.ToInt32(des.Y * zoom / 100);
@@ -1142,8 +1135,8 @@ namespace GalteVan
                         // Thickness is read from the live drawing with the same Id and then scaled
                         // by zoom. If no drawing has that Id this throws, and the catch skips the
                         // drawing.
-                        var cenarioAlteracao = lista.Where(d => d.Id == obj.Id).FirstOrDefault();
-                        float Larg = cenarioAlteracao.Espessura * zoom / 100;
+                        var desenhoOriginal = lista.Where(d => d.Id == obj.Id).FirstOrDefault();
+                        float Larg = desenhoOriginal.Espessura * zoom / 100;
                         var lApont = new System.Drawing.Pen(Color.Black, Larg);
                         var cap = new System.Drawing.Drawing2D.AdjustableArrowCap(5, 5);
                         cap.Filled = false;
@@ -1336,11 +1329,11 @@ namespace GalteVan
 
                         double txtY = (obj.Y + Math.Sin(txtAnguloFim) * txtRaio * txtAnguloVer);
 
-                        double tetx = 2.0;
+                        double divisorLargura = 2.0;
                         // Lines that run leftward shift the label by Width/2.3 instead of Width/2,
                         // moving it slightly right.
-                        if (obj.X2 < obj.X) tetx = 2.3;
-                        Point txtPos = new Point((int)(txtX - (siz.Width / (tetx))), (int)(txtY - (siz.Height / 2.0)));
+                        if (obj.X2 < obj.X) divisorLargura = 2.3;
+                        Point txtPos = new Point((int)(txtX - (siz.Width / (divisorLargura))), (int)(txtY - (siz.Height / 2.0)));
                         //posição texto
                         g.DrawString(obj.Texto, f, Brushes.Black, txtPos.X + 1, txtPos.Y + 1);
                         g.DrawString(obj.Texto, f, new SolidBrush(Color.FromArgb(obj.Cor)), txtPos.X, txtPos.Y);
@@ -1351,12 +1344,12 @@ namespace GalteVan
                     if (obj.Texto == null || obj.Texto.Length == 0) g.DrawRectangle(p, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
                     else if (obj.Texto.Contains("*"))
                     {
-                        string strippedString = TraduzTagsImagens(obj.Texto);
+                        string caminho = TraduzTagsImagens(obj.Texto);
 
-                        string nomeArquivo = Path.GetFileName(strippedString);
-                        strippedString = Path.GetDirectoryName(strippedString);
+                        string nomeArquivo = Path.GetFileName(caminho);
+                        caminho = Path.GetDirectoryName(caminho);
 
-                        DirectoryInfo dir = new DirectoryInfo(strippedString);
+                        DirectoryInfo dir = new DirectoryInfo(caminho);
                         FileInfo[] files = dir.GetFiles(nomeArquivo);
                         double iLargTot = 0;
                         int iLinhaTot = 0;
@@ -1364,7 +1357,7 @@ namespace GalteVan
                         {
                             Desenho novo = new Desenho();
                             Funcoes.Mapear(novo, obj);
-                            novo.Texto = strippedString + "/" + fi.Name;
+                            novo.Texto = caminho + "/" + fi.Name;
                             novo.X = Convert.ToInt32(iLargTot) + obj.X;
                             novo.X2 = novo.X + 100;
                             novo.Y = obj.Y + iLinhaTot;
@@ -1438,8 +1431,8 @@ namespace GalteVan
                         else textoSaida = textoSaida.Replace("=data", DateTime.Now.Date.ToString("dd/MM/yyyy"));
                     }
                     if (textoSaida.Contains("=hora")) textoSaida = textoSaida.Replace("=hora", DateTime.Now.TimeOfDay.ToString(@"hh\:mm\:ss"));
-                    if (textoSaida.Contains("=nPg")) textoSaida = textoSaida.Replace("=nPg", nPg.ToString() ?? "");
-                    if (textoSaida.Contains("=pgAtual")) textoSaida = textoSaida.Replace("=pgAtual", pgAtual.ToString() ?? "");
+                    if (textoSaida.Contains("=nPg")) textoSaida = textoSaida.Replace("=nPg", nPg.ToString());
+                    if (textoSaida.Contains("=pgAtual")) textoSaida = textoSaida.Replace("=pgAtual", pgAtual.ToString());
                     // Keys are replaced as plain substrings in dictionary order. If one key is the
                     // prefix of another, "=Nome" also matches inside "=NomeMae". Empty values are
                     // left in place.
@@ -1545,8 +1538,7 @@ namespace GalteVan
 
         private static PropertyInfo[] GetProperties(object obj)
         {
-            Type type = obj.GetType();
-            return type.GetProperties();
+            return obj.GetType().GetProperties();
         }
 
         int pgAtual = 0;
@@ -1649,42 +1641,42 @@ namespace GalteVan
 
                 string sRetr = (obj.Texto ?? "");
                 sRetr = sRetr.Replace("[pag]", sufixoPagina);
-                Image img3 = imagens[sRetr.ToLower()];
+                Image img = imagens[sRetr.ToLower()];
                 // Flips are applied to the cached bitmap in place, so each drawing Id is tracked
                 // to flip exactly once and to flip back when the flag is cleared.
                 if (obj.EspelharHorizontal && !EspelhadasHorizontal.Contains(obj.Id))
                 {
-                    img3.RotateFlip(RotateFlipType.RotateNoneFlipX); EspelhadasHorizontal.Add(obj.Id);
+                    img.RotateFlip(RotateFlipType.RotateNoneFlipX); EspelhadasHorizontal.Add(obj.Id);
                 }
                 else
                     if (!obj.EspelharHorizontal && EspelhadasHorizontal.Contains(obj.Id))
                 {
-                    img3.RotateFlip(RotateFlipType.RotateNoneFlipX); EspelhadasHorizontal.Remove(obj.Id);
+                    img.RotateFlip(RotateFlipType.RotateNoneFlipX); EspelhadasHorizontal.Remove(obj.Id);
                 }
                 if (obj.EspelharVertical && !EspelhadasVertical.Contains(obj.Id))
                 {
-                    img3.RotateFlip(RotateFlipType.Rotate180FlipX); EspelhadasVertical.Add(obj.Id);
+                    img.RotateFlip(RotateFlipType.Rotate180FlipX); EspelhadasVertical.Add(obj.Id);
                 }
                 else
                     if (!obj.EspelharVertical && EspelhadasVertical.Contains(obj.Id))
                 {
-                    img3.RotateFlip(RotateFlipType.Rotate180FlipX); EspelhadasVertical.Remove(obj.Id);
+                    img.RotateFlip(RotateFlipType.Rotate180FlipX); EspelhadasVertical.Remove(obj.Id);
                 }
                 // The fit scale is the smaller of the two ratios. Example: a 200x100 box and a
                 // 400x100 image give 0.5 and 1, so 0.5 is used, the image shows at 200x50, and it
                 // is offset 25 down to centre it.
-                float wIP = wI / img3.Width;
-                float hIP = hI / img3.Height;
+                float wIP = wI / img.Width;
+                float hIP = hI / img.Height;
                 float escalarPg = 1;
                 if (wIP < hIP)
                 {
-                    wShow = img3.Width * wIP;
-                    hShow = img3.Height * wIP;
+                    wShow = img.Width * wIP;
+                    hShow = img.Height * wIP;
                 }
                 else
                 {
-                    wShow = img3.Width * hIP;
-                    hShow = img3.Height * hIP;
+                    wShow = img.Width * hIP;
+                    hShow = img.Height * hIP;
                 }
                 iX1 = obj.X + Convert.ToInt32((wI - wShow) / 2);
                 iY1 = obj.Y + Convert.ToInt32((hI - hShow) / 2);
@@ -1699,27 +1691,27 @@ namespace GalteVan
 
                         // Pixels over DPI gives inches, times device DPI gives pixels. Both axes
                         // use HorizontalResolution.
-                        int iwShow = Convert.ToInt32((img3.Width / img3.HorizontalResolution) * g.DpiX);
-                        int ihShow = Convert.ToInt32((img3.Height / img3.HorizontalResolution) * g.DpiY);
+                        int iwShow = Convert.ToInt32((img.Width / img.HorizontalResolution) * g.DpiX);
+                        int ihShow = Convert.ToInt32((img.Height / img.HorizontalResolution) * g.DpiY);
                         if (obj.Cortar)
                         {
                             // The source crop rectangle is the crop corner's offset from the box
                             // origin, taken as image pixels without scaling.
                             Rectangle novoD = new Rectangle(obj.CorteX - obj.X, obj.CorteY - obj.Y, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY);
-                            g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                            g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                         }
                         else
-                            g.DrawImage(img3, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
+                            g.DrawImage(img, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
                     }
                     else
                     {
                         if (obj.Cortar)
                         {
                             Rectangle novoD = new Rectangle(obj.CorteX - obj.X, obj.CorteY - obj.Y, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY);
-                            g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                            g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                         }
                         else
-                            g.DrawImage(img3, iX1, iY1);
+                            g.DrawImage(img, iX1, iY1);
                     }
                 }
                 else if (obj.EstiloImagem == "R" || obj.EstiloImagem == "E")
@@ -1732,17 +1724,17 @@ namespace GalteVan
                     {
                         RequestAmplicaoReducao(obj.Texto, ref escalaX, ref escalaY);
                     }
-                    int iwShow = Convert.ToInt32((img3.Width / img3.HorizontalResolution) * g.DpiX * escalaX * escalaY);
-                    int ihShow = Convert.ToInt32((img3.Height / img3.HorizontalResolution) * g.DpiY * escalaX * escalaY);
-                    escalarPg = img3.Width / img3.HorizontalResolution * g.DpiX / Convert.ToSingle(img3.Width);
+                    int iwShow = Convert.ToInt32((img.Width / img.HorizontalResolution) * g.DpiX * escalaX * escalaY);
+                    int ihShow = Convert.ToInt32((img.Height / img.HorizontalResolution) * g.DpiY * escalaX * escalaY);
+                    escalarPg = img.Width / img.HorizontalResolution * g.DpiX / img.Width;
                     if (modoVisualizar)
                     {
-                        iwShow = Convert.ToInt32((img3.Width / img3.HorizontalResolution) * 96 * escalaX * escalaY);
-                        ihShow = Convert.ToInt32((img3.Height / img3.HorizontalResolution) * 96 * escalaX * escalaY);
-                        escalarPg = img3.Width / img3.HorizontalResolution * 96 / Convert.ToSingle(img3.Width);
+                        iwShow = Convert.ToInt32((img.Width / img.HorizontalResolution) * 96 * escalaX * escalaY);
+                        ihShow = Convert.ToInt32((img.Height / img.HorizontalResolution) * 96 * escalaX * escalaY);
+                        escalarPg = img.Width / img.HorizontalResolution * 96 / img.Width;
                     }
                     // Style "E" halves the size of 96 DPI images.
-                    if (obj.EstiloImagem == "E" && img3.HorizontalResolution == 96)
+                    if (obj.EstiloImagem == "E" && img.HorizontalResolution == 96)
                     {
                         iwShow = iwShow / 2;
                         ihShow = ihShow / 2;
@@ -1753,7 +1745,7 @@ namespace GalteVan
                         iY1 = obj.Y + Convert.ToInt32((hI - Convert.ToInt32(ihShow * zoom / 100)) / 2);
                         if (obj.Cortar)
                         {
-                            float proporcao = img3.HorizontalResolution / 96;
+                            float proporcao = img.HorizontalResolution / 96;
                             // The crop offset is turned into source pixels by the image-DPI ratio
                             // and undone zoom. Example: 50 pixels at zoom 200 on a 192 DPI image
                             // gives 50.
@@ -1761,10 +1753,10 @@ namespace GalteVan
                                                                 ((obj.CorteY - obj.Y) * proporcao) * 100 / zoom,
                                                                 ((obj.CorteX2 - obj.CorteX) * proporcao) * 100 / zoom,
                                                                 ((obj.CorteY2 - obj.CorteY) * proporcao) * 100 / zoom);
-                            g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                            g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                         }
                         else
-                            g.DrawImage(img3, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
+                            g.DrawImage(img, iX1, iY1, Convert.ToInt32(iwShow * zoom / 100), Convert.ToInt32(ihShow * zoom / 100));
                     }
                     else
                     {
@@ -1772,15 +1764,15 @@ namespace GalteVan
                         iY1 = obj.Y + Convert.ToInt32((hI - ihShow) / 2);
                         if (obj.Cortar)
                         {
-                            float proporcao = img3.HorizontalResolution / 96;
+                            float proporcao = img.HorizontalResolution / 96;
                             RectangleF novoD = new RectangleF(((obj.CorteX - obj.X) * proporcao) * 100 / zoom,
                                                                 ((obj.CorteY - obj.Y) * proporcao) * 100 / zoom,
                                                                 ((obj.CorteX2 - obj.CorteX) * proporcao) * 100 / zoom,
                                                                 ((obj.CorteY2 - obj.CorteY) * proporcao) * 100 / zoom);
-                            g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                            g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                         }
                         else
-                            g.DrawImage(img3, iX1, iY1, iwShow, ihShow);
+                            g.DrawImage(img, iX1, iY1, iwShow, ihShow);
                     }
                     // At 100% zoom, style "E" writes the laid-out box back to the live drawing, so
                     // the stored frame matches the image.
@@ -1801,10 +1793,10 @@ namespace GalteVan
                                                             ((obj.CorteY - obj.Y) / hIP),
                                                             ((obj.CorteX2 - obj.CorteX) / wIP),
                                                             ((obj.CorteY2 - obj.CorteY) / hIP));
-                        g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                        g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                     }
                     else
-                        g.DrawImage(img3, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
+                        g.DrawImage(img, obj.X, obj.Y, obj.X2 - obj.X, obj.Y2 - obj.Y);
                 }
                 else
                 {
@@ -1816,10 +1808,10 @@ namespace GalteVan
                                                             ((obj.CorteY - iY1) / Math.Min(wIP, hIP)),
                                                             ((obj.CorteX2 - obj.CorteX) / Math.Min(wIP, hIP)),
                                                             ((obj.CorteY2 - obj.CorteY) / Math.Min(wIP, hIP)));
-                        g.DrawImage(img3, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
+                        g.DrawImage(img, new RectangleF(obj.CorteX, obj.CorteY, obj.CorteX2 - obj.CorteX, obj.CorteY2 - obj.CorteY), novoD, GraphicsUnit.Pixel);
                     }
                     else
-                        g.DrawImage(img3, iX1, iY1, wShow, hShow);
+                        g.DrawImage(img, iX1, iY1, wShow, hShow);
                 }
                 // An image named "x.jpg" picks up a sub-report "x.pla" or "x.pt" from the list and
                 // draws it anchored to the image's top-left.
@@ -1862,12 +1854,12 @@ namespace GalteVan
                                 // The image offset is turned from 96 DPI pixels to millimetres.
                                 // The vector copy kept for gravarVetores combines that offset with
                                 // half the coordinates.
-                                int mm0 = (int)((iX1 / 96.0) * 25.40);
-                                int mm20 = (int)((iY1 / 96.0) * 25.40);
-                                sbs.X = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[1]).Replace(".", ","), virgula) / 2) * zoom / 100);
-                                sbs.Y = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[2]).Replace(".", ","), virgula) / 2) * zoom / 100);
-                                sbs.X2 = (int)(mm0 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[3]).Replace(".", ","), virgula) / 2) * zoom / 100);
-                                sbs.Y2 = (int)(mm20 * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[4]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                int mmX = (int)((iX1 / 96.0) * 25.40);
+                                int mmY = (int)((iY1 / 96.0) * 25.40);
+                                sbs.X = (int)(mmX * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[1]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.Y = (int)(mmY * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[2]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.X2 = (int)(mmX * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[3]).Replace(".", ","), virgula) / 2) * zoom / 100);
+                                sbs.Y2 = (int)(mmY * 1.13 * zoom / 100 + (Convert.ToDouble((numeros[4]).Replace(".", ","), virgula) / 2) * zoom / 100);
                                 paraGravar.Add(sbs);
                                 // The whole list so far is painted on each DX line, so earlier
                                 // vectors are drawn again each time.
@@ -1884,7 +1876,7 @@ namespace GalteVan
             catch (Exception ex2) { ArqLog.GeraLog(ex2); ArqLog.GeraLog(obj.Texto ?? ""); }
         }
 
-        private PdfDocument s_document;
+        private PdfDocument documento;
 
         public void criaPDF(string nomeArqPDF, int largura, int altura)
         {
@@ -1931,11 +1923,11 @@ namespace GalteVan
             caminhoBaseComplemento = "";
             // The core build of PDFsharp has no GDI fonts: the resolver must be in place before the first XFont.
             ResolvedorFontesPDF.Registrar();
-            s_document = new PdfDocument();
-            s_document.Info.Title = "Relatório de Protocolo";
-            s_document.Info.Author = "TORTEZA Software";
-            s_document.Info.Subject = "Protocolo gerado pelo " + Configuracoes.ativo.PrefixoAPP;
-            s_document.Info.Keywords = "TORTEZA, Tomografia, Fenlenia 3D, Digital S, CydaRia";
+            documento = new PdfDocument();
+            documento.Info.Title = "Relatório de Protocolo";
+            documento.Info.Author = "TORTEZA Software";
+            documento.Info.Subject = "Protocolo gerado pelo " + Configuracoes.ativo.PrefixoAPP;
+            documento.Info.Keywords = "TORTEZA, Tomografia, Fenlenia 3D, Digital S, CydaRia";
 
             int nSp = 1;
             foreach (GalteVan.dmp.RelatorioTORTEZA page in paginas)
@@ -1950,15 +1942,14 @@ namespace GalteVan
                 XBrush fundo = new XSolidBrush(XColor.FromArgb(Cor));
                 if (Cor == 0) fundo = XBrushes.Black;
                 else if (Cor == 16777215) fundo = XBrushes.White;
-                PdfPage pag_ = new PdfPage();
-                pag_ = s_document.AddPage();
+                PdfPage pag_ = documento.AddPage();
                 if (page.Largura > page.Altura)
                     pag_.Orientation = PdfSharp.PageOrientation.Landscape;
 
                 pag_.Width = XUnit.FromMillimeter(page.Largura);
                 pag_.Height = XUnit.FromMillimeter(page.Altura);
-                XGraphics page_ = XGraphics.FromPdfPage(pag_);
-                page_.DrawRectangle(fundo, 0, 0, pag_.Width.Point, pag_.Height.Point);
+                XGraphics gfx = XGraphics.FromPdfPage(pag_);
+                gfx.DrawRectangle(fundo, 0, 0, pag_.Width.Point, pag_.Height.Point);
 
                 // Page pixels become PDF points at 72 per inch, with the margins added first.
                 double conv = 72.0 / page.Resolucao;
@@ -1989,19 +1980,19 @@ namespace GalteVan
                             sbs2.Y = Convert.ToInt32((tt.Y) + sbs2.Y * conv);
                             sbs2.X2 = Convert.ToInt32((tt.X) + sbs2.X2 * conv);
                             sbs2.Y2 = Convert.ToInt32((tt.Y) + sbs2.Y2 * conv);
-                            DesenhaObjPDF(page_, sbs2);
+                            DesenhaObjPDF(gfx, sbs2);
                         }
                     }
                     else
-                        DesenhaObjPDF(page_, tt);
+                        DesenhaObjPDF(gfx, tt);
                 }
                 pgAtual++;
-                page_.Dispose();
+                gfx.Dispose();
             }
             if (stm != null)
-                s_document.Save(stm, false);
+                documento.Save(stm, false);
             else
-                s_document.Save(nomeArqPDF);
+                documento.Save(nomeArqPDF);
             caminhoBaseComplemento = caminhoBC;
         }
 
@@ -2139,7 +2130,7 @@ namespace GalteVan
                         double wI = (obj.X2 - obj.X);
                         int iX1 = obj.X;
                         int iY1 = obj.Y;
-                        // The core build has no GDI Graphics to ask for its DPI: the GDI build measured the screen's 96.
+                        // The PDFsharp core build has no Graphics to ask for the screen's DPI, so 96 is used.
                         float dpiTela = 96;
 
                         string arquivo = TraduzTagsImagens(obj.Texto);
@@ -2329,7 +2320,7 @@ namespace GalteVan
             }
         }
         /// <summary>
-        /// Draws the caps that the GDI arrow pen had, in cap units of one pen width: at inicio (pointing away
+        /// Draws the caps of the GDI arrow pen that DesenhaObj uses, in cap units of one pen width: at inicio (pointing away
         /// from aposInicio) the 5 wide by 5 long arrow head, filled or, for "ST", only outlined; at fim
         /// (pointing away from antesFim) the open fork of "ST" or the ring of "SC".
         /// </summary>
@@ -2410,8 +2401,7 @@ namespace GalteVan
         public void setPastaAvulsa(string avulsas)
         {
             pastaImagensAvulsas = avulsas;
-            string arqSJ = System.IO.Path.Combine(avulsas, "FatoresCalc.json");
-            SetJsonObject(arqSJ);
+            SetJsonObject(System.IO.Path.Combine(avulsas, "FatoresCalc.json"));
             try
             {
                 if (File.Exists(avulsas + "/dicom.xml")) dicomInfo = Funcoes.CarregarXml<GalteVan.dmp.DicomInfo>(avulsas + "/dicom.xml");
@@ -2594,7 +2584,7 @@ namespace GalteVan
             {
                 string strRetr = (obj.Texto ?? "");
                 strRetr = strRetr.Replace("[pag]", sufixoPagina);
-                string arquivoTempB = TraduzTagsImagens(obj.Texto);
+                string arquivo = TraduzTagsImagens(obj.Texto);
                 float hI = (obj.Y2 - obj.Y);
                 float wI = (obj.X2 - obj.X);
                 if (strRetr.ToLower() == "[codigobarra]")
@@ -2622,38 +2612,38 @@ namespace GalteVan
                     // digits. Example: "[sel000]" takes the first entry.
                     for (int i = 0; i < selecao.Count; i++)
                     {
-                        arquivoTempB = arquivoTempB.Replace("[sel" + i.ToString("000") + "]", selecao[i]);
+                        arquivo = arquivo.Replace("[sel" + i.ToString("000") + "]", selecao[i]);
                     }
                     // Two fallbacks are tried in order: a missing "ftcad…pac.jpg" becomes the
                     // patient's "ffr.jpg", then the patient prefix is swapped for the
                     // complementary base path.
-                    if (!File.Exists(arquivoTempB) && arquivoTempB.Contains("ftcad") && arquivoTempB.Contains("pac.jpg"))
+                    if (!File.Exists(arquivo) && arquivo.Contains("ftcad") && arquivo.Contains("pac.jpg"))
                     {
-                        arquivoTempB = TraduzTagsImagens("[paciente]ffr.jpg");
+                        arquivo = TraduzTagsImagens("[paciente]ffr.jpg");
                     }
-                    if (!File.Exists(arquivoTempB) && (caminhoBaseComplemento ?? "") != "")
+                    if (!File.Exists(arquivo) && (caminhoBaseComplemento ?? "") != "")
                     {
-                        arquivoTempB = arquivoTempB.Replace(prefixoImagemAtendimento, caminhoBaseComplemento);
-                        arquivoTempB = arquivoTempB.Replace("[paciente]", caminhoBaseComplemento);
+                        arquivo = arquivo.Replace(prefixoImagemAtendimento, caminhoBaseComplemento);
+                        arquivo = arquivo.Replace("[paciente]", caminhoBaseComplemento);
                     }
-                    if (File.Exists(arquivoTempB))
+                    if (File.Exists(arquivo))
                     {
                         try
                         {
                             // Videos get a blank placeholder the size of the box.
-                            if (arquivoTempB.ToLower().Trim().EndsWith(".avi") || arquivoTempB.ToLower().Trim().EndsWith(".wmv"))
+                            if (arquivo.ToLower().Trim().EndsWith(".avi") || arquivo.ToLower().Trim().EndsWith(".wmv"))
                                 im2 = new System.Drawing.Bitmap(obj.X2 - obj.X, obj.Y2 - obj.Y);
                             else
                             {
                                 if (!imagens.ContainsKey(strRetr.ToLower()))
                                 {
-                                    if (arquivoTempB.EndsWith(".pdf"))
+                                    if (arquivo.EndsWith(".pdf"))
                                     {
-                                        im2 = Funcoes.GetPdfThumbnail(arquivoTempB);
+                                        im2 = Funcoes.GetPdfThumbnail(arquivo);
                                     }
-                                    else if (arquivoTempB.EndsWith(".jpg") || arquivoTempB.EndsWith(".png") || arquivoTempB.EndsWith(".bmp") || arquivoTempB.EndsWith(".gif"))
+                                    else if (arquivo.EndsWith(".jpg") || arquivo.EndsWith(".png") || arquivo.EndsWith(".bmp") || arquivo.EndsWith(".gif"))
                                     {
-                                        byte[] bytes = File.ReadAllBytes(arquivoTempB);
+                                        byte[] bytes = File.ReadAllBytes(arquivo);
                                         // Sharpening runs on the raw file bytes before decoding,
                                         // either always or only for prints that ask for it.
                                         if (AplicarSharpen || (ModoDry && obj.SharpenImpressao))
@@ -2703,12 +2693,12 @@ namespace GalteVan
                             ArqLog.GeraLog(ex);
                         }
                     }
-                    else if (arquivoTempB.ToLower().Contains("[qr]") && (Configuracoes.ativo.PastaFW ?? "") != "")
+                    else if (arquivo.ToLower().Contains("[qr]") && (Configuracoes.ativo.PastaFW ?? "") != "")
                     {
                         int codigo = Convert.ToInt32(dicionario["Codigo"]);
-                        im2 = FuncoesGraficas.geraQrMelvaVo(codigo, codigo, arquivoTempB.ToLower().Replace("[qr]", ""), Configuracoes.ativo.PastaFW ?? "");
+                        im2 = FuncoesGraficas.geraQrMelvaVo(codigo, codigo, arquivo.ToLower().Replace("[qr]", ""), Configuracoes.ativo.PastaFW ?? "");
                     }
-                    else if (arquivoTempB.ToLower().Contains("[qrapp]"))
+                    else if (arquivo.ToLower().Contains("[qrapp]"))
                     {
                         string codigo = dicionario["Paciente.ID"];
                         im2 = FuncoesGraficas.geraQrAppSO(codigo);
@@ -2754,15 +2744,15 @@ namespace GalteVan
         /// </summary>
         public Image giroHorario(Desenho obj)
         {
-            Image img3 = imagens[obj.Texto.ToLower()];
-            img3.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            return img3;
+            Image img = imagens[obj.Texto.ToLower()];
+            img.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            return img;
         }
         public Image giroAntiHorario(Desenho obj)
         {
-            Image img3 = imagens[obj.Texto.ToLower()];
-            img3.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            return img3;
+            Image img = imagens[obj.Texto.ToLower()];
+            img.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            return img;
         }
 
         /// <summary>
@@ -2798,58 +2788,58 @@ namespace GalteVan
             int idesenho = 1;
             for (int i = 0; i < linhas.Length; i++)
             {
-                string tSerapado = linhas[i].Trim();
+                string linha = linhas[i].Trim();
                 // Paper sizes are in thousandths of a millimetre. Example: 210000 becomes 210.
-                if (tSerapado.StartsWith("PrinterSetup.mmPaperWidth = ")) rt.Largura = (int.Parse(tSerapado.Split('=')[1]) / 1000);
-                else if (tSerapado.StartsWith("PrinterSetup.mmPaperHeight = ")) rt.Altura = (int.Parse(tSerapado.Split('=')[1]) / 1000);
-                else if (tSerapado.StartsWith("Template.DatabaseSettings.Name = ")) rt.Nome = ColocaAcentos(tSerapado.Split('=')[1].Trim());
-                else if (tSerapado.StartsWith("PrinterSetup.mmMarginBottom = ")) rt.MargemInf = int.Parse(tSerapado.Split('=')[1].Trim()) / 100;
-                else if (tSerapado.StartsWith("PrinterSetup.mmMarginLeft = ")) rt.MargemEsq = int.Parse(tSerapado.Split('=')[1].Trim()) / 100;
-                else if (tSerapado.StartsWith("PrinterSetup.mmMarginRight = ")) rt.MargemDir = int.Parse(tSerapado.Split('=')[1].Trim()) / 100;
-                else if (tSerapado.StartsWith("PrinterSetup.mmMarginTop = ")) rt.MargemSup = int.Parse(tSerapado.Split('=')[1].Trim()) / 100;
-                else if (tSerapado.EndsWith("TppHeaderBand"))
+                if (linha.StartsWith("PrinterSetup.mmPaperWidth = ")) rt.Largura = (int.Parse(linha.Split('=')[1]) / 1000);
+                else if (linha.StartsWith("PrinterSetup.mmPaperHeight = ")) rt.Altura = (int.Parse(linha.Split('=')[1]) / 1000);
+                else if (linha.StartsWith("Template.DatabaseSettings.Name = ")) rt.Nome = ColocaAcentos(linha.Split('=')[1].Trim());
+                else if (linha.StartsWith("PrinterSetup.mmMarginBottom = ")) rt.MargemInf = int.Parse(linha.Split('=')[1].Trim()) / 100;
+                else if (linha.StartsWith("PrinterSetup.mmMarginLeft = ")) rt.MargemEsq = int.Parse(linha.Split('=')[1].Trim()) / 100;
+                else if (linha.StartsWith("PrinterSetup.mmMarginRight = ")) rt.MargemDir = int.Parse(linha.Split('=')[1].Trim()) / 100;
+                else if (linha.StartsWith("PrinterSetup.mmMarginTop = ")) rt.MargemSup = int.Parse(linha.Split('=')[1].Trim()) / 100;
+                else if (linha.EndsWith("TppHeaderBand"))
                 {
                     // The header height is read two lines after the band line and added to the Y
                     // of every component once a detail band has been seen.
                     iATH = ConvertMmToPixel(linhas[i + 2].Split('=')[1].Trim());
                     i += 2;
                 }
-                else if (tSerapado.EndsWith("TppDetailBand"))
+                else if (linha.EndsWith("TppDetailBand"))
                 {
                     temCmp = true;
                 }
-                else if (tSerapado.EndsWith("TppSubReport"))
+                else if (linha.EndsWith("TppSubReport"))
                 {
                     temSRT = true;
-                    int Pulo_ = 1;
+                    int pulo = 1;
                     // The offset of a sub-report is read up to its child report and added to the
                     // following components until an "end" closes it.
-                    while (!linhas[i + Pulo_].Trim().EndsWith("TppChildReport"))
+                    while (!linhas[i + pulo].Trim().EndsWith("TppChildReport"))
                     {
-                        string ctemp__ = ColocaAcentos(linhas[i + Pulo_].Trim());
-                        if (ctemp__.StartsWith("mmLeft")) iXS = ConvertMmToPixel(ctemp__.Split('=')[1].Trim());
-                        else if (ctemp__.StartsWith("mmTop")) iYS = ConvertMmToPixel(ctemp__.Split('=')[1].Trim());
-                        Pulo_++;
+                        string ctemp = ColocaAcentos(linhas[i + pulo].Trim());
+                        if (ctemp.StartsWith("mmLeft")) iXS = ConvertMmToPixel(ctemp.Split('=')[1].Trim());
+                        else if (ctemp.StartsWith("mmTop")) iYS = ConvertMmToPixel(ctemp.Split('=')[1].Trim());
+                        pulo++;
                     }
-                    i += Pulo_;
+                    i += pulo;
                 }
-                else if (tSerapado.EndsWith("TppDBText") || tSerapado.EndsWith("TppLabel")
-                    || tSerapado.EndsWith("TppShape") || tSerapado.EndsWith("TppLine")
-                    || tSerapado.EndsWith("TppImage"))
+                else if (linha.EndsWith("TppDBText") || linha.EndsWith("TppLabel")
+                    || linha.EndsWith("TppShape") || linha.EndsWith("TppLine")
+                    || linha.EndsWith("TppImage"))
                 {
                     Desenho t1 = new Desenho();
-                    t1.Grupo = idesenho.ToString() ?? "";
+                    t1.Grupo = idesenho.ToString();
                     t1.Id = idesenho;
                     idesenho++;
                     t1.Cor = Color.Black.ToArgb();
-                    if (tSerapado.EndsWith("TppDBText") || tSerapado.EndsWith("TppLabel")) t1.Tipo = TipoDesenho.texto;
-                    if (tSerapado.EndsWith("TppShape"))
+                    if (linha.EndsWith("TppDBText") || linha.EndsWith("TppLabel")) t1.Tipo = TipoDesenho.texto;
+                    if (linha.EndsWith("TppShape"))
                     {
                         t1.Tipo = TipoDesenho.quadro;
                         t1.Espessura = 1;
                     }
-                    if (tSerapado.EndsWith("TppLine")) t1.Tipo = TipoDesenho.linha;
-                    if (tSerapado.EndsWith("TppImage"))
+                    if (linha.EndsWith("TppLine")) t1.Tipo = TipoDesenho.linha;
+                    if (linha.EndsWith("TppImage"))
                     {
                         t1.Tipo = TipoDesenho.imagem;
                         t1.Texto = "[TORTEZA]LogoTORTEZA.png";
@@ -2875,33 +2865,33 @@ namespace GalteVan
                         {
                             // Legacy field names are mapped to dictionary placeholders. Unknown
                             // names pass through as "=name".
-                            string vezeamorar__ = ctemp.Split('=')[1].Trim().Replace("'", "");
-                            if (vezeamorar__ == "NOME") t1.Texto = "=Nome";
-                            else if (vezeamorar__ == "NOMEINDIC" || vezeamorar__ == "TratamentoIndicacao") t1.Texto = "=Indicacao";
-                            else if (vezeamorar__ == "HORAATEND") t1.Texto = "=HoraAtend";
-                            else if (vezeamorar__ == "DATAATEND")
+                            string campo = ctemp.Split('=')[1].Trim().Replace("'", "");
+                            if (campo == "NOME") t1.Texto = "=Nome";
+                            else if (campo == "NOMEINDIC" || campo == "TratamentoIndicacao") t1.Texto = "=Indicacao";
+                            else if (campo == "HORAATEND") t1.Texto = "=HoraAtend";
+                            else if (campo == "DATAATEND")
                             {
                                 // A DATAATEND field with an hour format two lines down is treated
                                 // as a time.
                                 if (linhas[i + pulo + 2].Contains("h:nn")) t1.Texto = "=HoraAtend";
                                 else t1.Texto = "=DataAtendimento";
                             }
-                            else if (vezeamorar__ == "DATANASC") t1.Texto = "=DataNasc";
-                            else if (vezeamorar__ == "SEQATEND") t1.Texto = "=Codigo";
-                            else if (vezeamorar__ == "SEXO") t1.Texto = "=Sexo";
-                            else if (vezeamorar__.ToLower() == "idade") t1.Texto = "=Idade";
-                            else if (vezeamorar__ == "ENDERECO") t1.Texto = "=licEndereco";
-                            else if (vezeamorar__ == "BAIRRO") t1.Texto = "=licBairro";
-                            else if (vezeamorar__ == "CEP") t1.Texto = "=licCep";
-                            else if (vezeamorar__ == "CIDADE") t1.Texto = "=licCidade";
-                            else if (vezeamorar__ == "UF") t1.Texto = "=licEstado";
-                            else if (vezeamorar__ == "FONE") t1.Texto = "=licTelefone";
-                            else if (vezeamorar__ == "NOMECONV") t1.Texto = "=convenio";
-                            else if (vezeamorar__ == "QTDSERVICOS") t1.Texto = "=qtd";
-                            else if (vezeamorar__ == "NOMESERV") t1.Texto = "=servico";
-                            else if (vezeamorar__ == "INICIAISNOME") t1.Texto = "=Iniciais";
-                            else if (vezeamorar__ == "PREVISAOENTREGA") t1.Texto = "=PrevEntrega";
-                            else t1.Texto = "=" + vezeamorar__;
+                            else if (campo == "DATANASC") t1.Texto = "=DataNasc";
+                            else if (campo == "SEQATEND") t1.Texto = "=Codigo";
+                            else if (campo == "SEXO") t1.Texto = "=Sexo";
+                            else if (campo.ToLower() == "idade") t1.Texto = "=Idade";
+                            else if (campo == "ENDERECO") t1.Texto = "=licEndereco";
+                            else if (campo == "BAIRRO") t1.Texto = "=licBairro";
+                            else if (campo == "CEP") t1.Texto = "=licCep";
+                            else if (campo == "CIDADE") t1.Texto = "=licCidade";
+                            else if (campo == "UF") t1.Texto = "=licEstado";
+                            else if (campo == "FONE") t1.Texto = "=licTelefone";
+                            else if (campo == "NOMECONV") t1.Texto = "=convenio";
+                            else if (campo == "QTDSERVICOS") t1.Texto = "=qtd";
+                            else if (campo == "NOMESERV") t1.Texto = "=servico";
+                            else if (campo == "INICIAISNOME") t1.Texto = "=Iniciais";
+                            else if (campo == "PREVISAOENTREGA") t1.Texto = "=PrevEntrega";
+                            else t1.Texto = "=" + campo;
                         }
                         else if (ctemp.StartsWith("Font.Name")) t1.Fonte = ctemp.Split('=')[1].Trim().Replace("'", "");
                         else if (ctemp.StartsWith("Font.Size")) t1.TamanhoFonte = float.Parse(ctemp.Split('=')[1].Trim());
@@ -2942,7 +2932,7 @@ namespace GalteVan
                     t1.X2 += t1.X;
                     t1.Y2 += t1.Y;
                     // A line keeps its width but is made horizontal.
-                    if (tSerapado.EndsWith("TppLine")) t1.Y2 = t1.Y;
+                    if (linha.EndsWith("TppLine")) t1.Y2 = t1.Y;
                     rt.Desenhos.Add(t1);
                     i += pulo;
                 }
@@ -3045,11 +3035,11 @@ namespace GalteVan
             if (paraGravar.Count > 0)
             {
                 PST.RelatorioCDTPST rtPST = new PST.RelatorioCDTPST();
-                dmp.RelatorioTORTEZA tek = new dmp.RelatorioTORTEZA();
-                tek.Resolucao = 320;
-                tek.Desenhos = paraGravar;
-                tek._NomeArquivo = nomeArq;
-                rtPST.Salvar(tek);
+                dmp.RelatorioTORTEZA relatorio = new dmp.RelatorioTORTEZA();
+                relatorio.Resolucao = 320;
+                relatorio.Desenhos = paraGravar;
+                relatorio._NomeArquivo = nomeArq;
+                rtPST.Salvar(relatorio);
             }
         }
 
