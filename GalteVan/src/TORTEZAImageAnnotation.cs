@@ -340,7 +340,7 @@ namespace GalteVan
         public void AddDesenho(Desenho des)
         {
             // Each added drawing gets its own group number, and the counter then moves on.
-            des.Grupo = igrupo.ToString()+"";
+            des.Grupo = igrupo.ToString();
             desenhos.Item.Add(des);
             igrupo++;
         }
@@ -441,7 +441,6 @@ namespace GalteVan
                     if (exibirQuadro)
                     {
                         var quadro = Graphics.FromImage(picImagem.Image);
-                        var pen = new Pen(Color.White, 1);
                         var brush = new SolidBrush(picImagem.BackColor == Color.Black ? Color.White : Color.Black);
                         // Dot spacing is the grid size in millimetres converted to 96-DPI pixels
                         // and then zoomed. A step that rounds to 0 draws no dots, since the loops
@@ -511,7 +510,7 @@ namespace GalteVan
                 {
                     using (Image original = Image.FromStream(fs))
                     {
-                        abrir((Image)original, true);
+                        abrir(original, true);
                     }
                 }
                 caminhoImagem = Path.GetFullPath(arquivo.ToLower());
@@ -550,7 +549,7 @@ namespace GalteVan
 
                 // In the fixed-size mode, zoom is chosen so that the image is 698 pixels tall. A
                 // 1396 px tall image gives zoom 50.
-                if (tamanhoImgPadrao) Zoom = Convert.ToInt32((698) / (float)imgOriginal.Height * 100);
+                if (tamanhoImgPadrao) Zoom = Convert.ToInt32(698 / (float)imgOriginal.Height * 100);
                 Size size = new Size(Convert.ToInt32(imgOriginal.Size.Width * (zoom / 100d)), Convert.ToInt32(imgOriginal.Size.Height * (zoom / 100d)));
 
 
@@ -789,7 +788,7 @@ namespace GalteVan
            this.picImagem.Left = (this.Width - picImagem.Width) / 2;
            this.picImagem.Top = (this.Height - picImagem.Height) / 2;
         }
-            private void TORTEZAImageAnnotation_MouseDown(object sender, MouseEventArgs e)
+        private void TORTEZAImageAnnotation_MouseDown(object sender, MouseEventArgs e)
         {
             // Mouse coordinates arrive in zoomed screen pixels; dividing by zoom/100 maps them
             // back to image pixels, which is the space every drawing's X, Y, X2 and Y2 are stored
@@ -932,7 +931,7 @@ namespace GalteVan
                         if (!Configuracoes.ativo.SelecionarComControl | ctrl)
                         {
                             // The selected drawing is moved to the end of the list for the hit
-                            // test, apparently so that it wins when drawings overlap. Afterwards
+                            // test, so that it wins when drawings overlap. Afterwards
                             // it goes back to its old index, saved in UltimoDesenho, so the
                             // z-order does not change.
                             Desenho temp = null;
@@ -993,7 +992,7 @@ namespace GalteVan
                         {
                             Color c = Color.FromArgb(des.Cor);
                             alfaMetade = c.A / 2 > 25;
-                            if (c.A / 2 > 25) des.Cor = Color.FromArgb(c.A / 2, (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                            if (c.A / 2 > 25) des.Cor = Color.FromArgb(c.A / 2, c.R, c.G, c.B).ToArgb();
 
                         }
 
@@ -1033,7 +1032,7 @@ namespace GalteVan
 
 
 
-                        des.Grupo = igrupo.ToString()+"";
+                        des.Grupo = igrupo.ToString();
 
                         des.Cor = corAtual;
                         if (des.Tipo == TipoDesenho.medida && listaCores != null && listaCores.Count > 0)
@@ -1065,13 +1064,13 @@ namespace GalteVan
                                 {
                                     using (FileStream fs = File.Open(CaminhoCarimbo + "/" + referenciaAtual + ".png", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                                     {
-                                        using (Image oi = Image.FromStream(fs))
+                                        using (Image imagemCarimbo = Image.FromStream(fs))
                                         {
                                             // The scale 0.0039 is about 1/255, so this maps the
                                             // alpha byte 0..255 to an opacity of about 0..1. Alpha
                                             // 255 gives 0.99.
-                                            desenhos.ImagensCarimbo.Add(referenciaAtual.ToLower() + des.Cor.ToString(), Funcoes.ChangeOpacity((Image)oi.Clone(), 0.0039f * Color.FromArgb(des.Cor).A));
-                                            oi.Dispose();
+                                            desenhos.ImagensCarimbo.Add(referenciaAtual.ToLower() + des.Cor.ToString(), Funcoes.ChangeOpacity((Image)imagemCarimbo.Clone(), 0.0039f * Color.FromArgb(des.Cor).A));
+                                            imagemCarimbo.Dispose();
                                         }
 
                                     }
@@ -1250,7 +1249,7 @@ namespace GalteVan
 
                             if (des != null)
                             {
-                                if (des.Pontos != null && des.Pontos.Count > 0 && des.Tipo == TipoDesenho.seta3pontos && ((pontaSelecionada == 10 || pontaSelecionada == 0)))
+                                if (des.Pontos != null && des.Pontos.Count > 0 && des.Tipo == TipoDesenho.seta3pontos && (pontaSelecionada == 10 || pontaSelecionada == 0))
                                 {
                                     Point t = des.Pontos[0];
                                     t.X += lX - ancx;
@@ -1264,7 +1263,7 @@ namespace GalteVan
                                     catch (Exception) { }
 
                                 }
-                                if (des.Pontos != null && des.Pontos.Count > 0 && (des.Pontos.Count > 0) && des.Tipo == TipoDesenho.medida && ((pontaSelecionada == 11 || pontaSelecionada == 0)))
+                                if (des.Pontos != null && des.Pontos.Count > 0 && des.Tipo == TipoDesenho.medida && (pontaSelecionada == 11 || pontaSelecionada == 0))
                                 {
                                     Point t = des.Pontos[0];
                                     t.X += lX - ancx;
@@ -1298,16 +1297,13 @@ namespace GalteVan
                                     // millimetres times 96/25.4. A 2 mm grid gives
                                     // Convert.ToInt32(7.56) = 8 px.
                                     int tamQuadro = Convert.ToInt32(tamanhoQuadro * 96 / 25.4);
-                                    bool z = System.Windows.Forms.Control.ModifierKeys == Keys.Z;
-                                    bool x = System.Windows.Forms.Control.ModifierKeys == Keys.X;
 
                                     // X held locks horizontal motion and Z held locks vertical
                                     // motion. Each axis snaps to the grid only while it is free,
                                     // and the locked axis keeps its old coordinates below.
                                     if (!xPress)
                                     {
-                                        double g = ((double)newx / (double)tamQuadro);
-                                        newx = Convert.ToInt32(g) * tamQuadro;
+                                        newx = Convert.ToInt32((double)newx / tamQuadro) * tamQuadro;
 
                                         // The start corner snaps to the grid and the end corner
                                         // moves with it, so the size of the drawing stays the
@@ -1318,8 +1314,7 @@ namespace GalteVan
 
                                     if (!zPress)
                                     {
-                                        double gg = ((double)newy / (double)tamQuadro);
-                                        newy = Convert.ToInt32(gg) * tamQuadro;
+                                        newy = Convert.ToInt32((double)newy / tamQuadro) * tamQuadro;
                                         Y = Convert.ToInt32((des.Y + (newy - ancy)) / (double)tamQuadro) * tamQuadro;
                                         Y2 = Y + des.Y2 - des.Y;
                                     }
@@ -1427,7 +1422,7 @@ namespace GalteVan
                     des.X = lX;
                     des.Y = lY;
 
-                    des.Grupo = igrupo.ToString()+"";
+                    des.Grupo = igrupo.ToString();
                     des.Cor = corAtual;
                     des.Espessura = espessuraAtual;
                     // A new stroke segment copies the Tag of the last drawing in the list, so all
@@ -1552,7 +1547,7 @@ namespace GalteVan
                         else
                         {
                             var c = Color.FromArgb(des.Cor);
-                            if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                            if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(c.A * 2, c.R, c.G, c.B).ToArgb();
                             alfaMetade = false;
                             if (!des.Igual(desInicial)) desenhos.setAcaoDesenho("modificou", desInicial);
                             picImagem.Invalidate();
@@ -1564,7 +1559,7 @@ namespace GalteVan
                 if (des != null && (des.Tipo == TipoDesenho.referencia || des.Tipo == TipoDesenho.imagem))
                 {
                     Color c = Color.FromArgb(des.Cor);
-                    if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(Convert.ToInt32(c.A * 2), (int)c.R, (int)c.G, (int)c.B).ToArgb();
+                    if (alfaMetade && c.A * 2 < 256) des.Cor = Color.FromArgb(c.A * 2, c.R, c.G, c.B).ToArgb();
                     alfaMetade = false;
 
                 }
@@ -1682,8 +1677,8 @@ namespace GalteVan
                                 if (des.X2 == des.X && des.Y2 < des.Y) { h = -1; }
                                 if (des.X2 == des.X && des.Y2 > des.Y) { h = -1; }
 
-                                px = des.X + (double)Math.Cos(ang + k) * espTexto * h;
-                                py = des.Y + (double)Math.Sin(ang + k) * espTexto * h;
+                                px = des.X + Math.Cos(ang + k) * espTexto * h;
+                                py = des.Y + Math.Sin(ang + k) * espTexto * h;
                                 double di = 2;
                                 if(des.X2 < des.X) di = 2.3;
 
@@ -1854,8 +1849,8 @@ namespace GalteVan
                     foreach (Point p in des.Pontos)
                     {
 
-                        int x = Convert.ToInt32(6.5 * zoom / 100);
-                        e.Graphics.FillEllipse(Brushes.LawnGreen, Convert.ToInt32((p.X - 4) * zoom / 100), Convert.ToInt32((p.Y - 4) * zoom / 100), x, x);
+                        int diametro = Convert.ToInt32(6.5 * zoom / 100);
+                        e.Graphics.FillEllipse(Brushes.LawnGreen, Convert.ToInt32((p.X - 4) * zoom / 100), Convert.ToInt32((p.Y - 4) * zoom / 100), diametro, diametro);
                     }
 
                     if (iPernaBz >= 0)
@@ -1863,10 +1858,10 @@ namespace GalteVan
                         // Rounding the clicked point's index down to a multiple of 3 gives the
                         // start of its segment; the two handle lines are drawn from point i to i+1
                         // and from i+2 to i+3.
-                        int i = (int)(iPernaBz / 3) * 3;
+                        int i = iPernaBz / 3 * 3;
                         // A full segment needs points i through i+3 to exist, so i may be at most
                         // Count - 4, which this bound enforces.
-                        if (i >= 0 && !(i > des.Pontos.Count - 3))
+                        if (i >= 0 && i <= des.Pontos.Count - 3)
                         {
                             try
                             {
@@ -2121,7 +2116,7 @@ namespace GalteVan
                     copia = d.clone(false);
                     copia.X += 30;
                     copia.X2 += 30;
-                    copia.Grupo = igrupo.ToString()+"";
+                    copia.Grupo = igrupo.ToString();
                     desenhos.Add(copia);
 
                 }
@@ -2132,7 +2127,7 @@ namespace GalteVan
                 if (copia == null) return;
                 copia.X += 30;
                 copia.X2 += 30;
-                copia.Grupo = igrupo.ToString()+"";
+                copia.Grupo = igrupo.ToString();
                 desenhos.Add(copia);
                 // The pasted object is already in the list, so copia is re-cloned; otherwise a
                 // later paste from this field would change the same instance.
@@ -2209,7 +2204,7 @@ namespace GalteVan
         {
             var g = Graphics.FromImage(picImagem.Image);
             var b = new SolidBrush(Color.FromArgb(corAtual));
-            // Corado 0 is transparent black, so black is used as the fill in that case.
+            // corAtual 0 is transparent black, so black is used as the fill in that case.
             if (corAtual == 0) b = (SolidBrush)Brushes.Black; //preto como padrão nao acontece de fato o preenchimento
 
             g.FillRectangle(b, 0, 0, picImagem.Image.Width, picImagem.Image.Height);
@@ -2219,7 +2214,7 @@ namespace GalteVan
             {
                 // The thumbnail is one tenth of the current image size, and the image is then
                 // replaced with a blank bitmap of the same size.
-                picImagem.Image.GetThumbnailImage(Convert.ToInt32(picImagem.Image.Width / (float)10), Convert.ToInt32(picImagem.Image.Height / (float)10), null, IntPtr.Zero).Save(arquivo, ImageFormat.Jpeg);
+                picImagem.Image.GetThumbnailImage(Convert.ToInt32(picImagem.Image.Width / 10f), Convert.ToInt32(picImagem.Image.Height / 10f), null, IntPtr.Zero).Save(arquivo, ImageFormat.Jpeg);
                 picImagem.Image = new Bitmap(picImagem.Image.Width, picImagem.Image.Height);
             }
             catch (Exception) { }
@@ -2230,7 +2225,7 @@ namespace GalteVan
 
         public Image getMiniatura()
         {
-            return picImagem.Image.GetThumbnailImage(Convert.ToInt32(picImagem.Image.Width / (float)10), Convert.ToInt32(picImagem.Image.Height / (float)10), null, IntPtr.Zero);
+            return picImagem.Image.GetThumbnailImage(Convert.ToInt32(picImagem.Image.Width / 10f), Convert.ToInt32(picImagem.Image.Height / 10f), null, IntPtr.Zero);
         }
 
         public void salvaImagem(string arquivo)
@@ -2265,7 +2260,7 @@ namespace GalteVan
                                     {
                                         System.Drawing.Imaging.Encoder iEncoder = System.Drawing.Imaging.Encoder.Quality;
                                         EncoderParameters iParams = new EncoderParameters(1);
-                                        EncoderParameter iParam = new EncoderParameter(iEncoder, (long)95);
+                                        EncoderParameter iParam = new EncoderParameter(iEncoder, 95L);
                                         iParams.Param[0] = iParam;
                                         ImageCodecInfo jGEncoder = ImageCodecInfo.GetImageDecoders().Where(c => c.FormatID == ImageFormat.Jpeg.Guid).FirstOrDefault();
 
@@ -2688,9 +2683,9 @@ namespace GalteVan
             {
                 // The "pg" part of the file name, between underscores, is replaced with [pag], so
                 // the text names every page of the series.
-                string[] n = ndes.Texto.Replace(".jpg", "").Split('_');
-                string l = n.FirstOrDefault(s => s.StartsWith("pg")) ?? "";
-                ndes.Texto = ndes.Texto.Replace(l, "[pag]");
+                string[] partes = ndes.Texto.Replace(".jpg", "").Split('_');
+                string parteDaPagina = partes.FirstOrDefault(s => s.StartsWith("pg")) ?? "";
+                ndes.Texto = ndes.Texto.Replace(parteDaPagina, "[pag]");
 
             }
             catch (Exception)
@@ -2733,15 +2728,15 @@ namespace GalteVan
             {
                 if (desenhos.TeveAlteracao)
                 {
-                    var x = MessageBox.Show(this, "Salvar?", "Salvar", MessageBoxButtons.YesNoCancel);
+                    var resposta = MessageBox.Show(this, "Salvar?", "Salvar", MessageBoxButtons.YesNoCancel);
 
 
-                    if (x == System.Windows.Forms.DialogResult.Cancel)
+                    if (resposta == System.Windows.Forms.DialogResult.Cancel)
                     {
                         return;
                     }
 
-                    if (x == System.Windows.Forms.DialogResult.Yes && EventoSalvar != null)
+                    if (resposta == System.Windows.Forms.DialogResult.Yes && EventoSalvar != null)
                     {
                         EventoSalvar();
                     }
