@@ -415,11 +415,9 @@ namespace GalteVan
         public string ImagensAtendimento(int codigoAtendimento, bool isDicom = false)
         {
             if (isDicom) return DicomsAtendimento(codigoAtendimento);
-            string caminho = "";
             if (caminhoImagens == "") throw new Exception("Caminho de Imagens inválido");
-            caminho = Path.GetFullPath(CaminhoImagens + Path.DirectorySeparatorChar + codigoAtendimento.ToString("000000").Substring(0,3) + 
+            return Path.GetFullPath(CaminhoImagens + Path.DirectorySeparatorChar + codigoAtendimento.ToString("000000").Substring(0,3) + 
                 Path.DirectorySeparatorChar + codigoAtendimento.ToString("000000"));
-            return caminho;
         }
 
         public string DicomsAtendimento(int codigoAtendimento)

@@ -44,12 +44,12 @@ namespace GalteVan
             foreach (System.Reflection.PropertyInfo pi in tipoOrigem.GetProperties())
             {
                 String nome = pi.Name;
-                System.Reflection.PropertyInfo piOrigem = tipoDestino.GetProperty(nome);
+                System.Reflection.PropertyInfo piDestino = tipoDestino.GetProperty(nome);
                 object valor = pi.GetValue(origem, null);
                 try
                 {
-                    if (pi.CanWrite && piOrigem != null)
-                        piOrigem.SetValue(destino, valor, null);
+                    if (pi.CanWrite && piDestino != null)
+                        piDestino.SetValue(destino, valor, null);
                 }
                 catch (Exception) { }
             }
@@ -61,13 +61,13 @@ namespace GalteVan
             foreach (System.Reflection.PropertyInfo pi in tipoOrigem.GetProperties().Where(p => p.CanWrite && p.Name != "ID" && p.PropertyType.FullName.Contains("ZalterexXData") == false))
             {
                 String nome = pi.Name;
-                System.Reflection.PropertyInfo piOrigem = tipoDestino.GetProperty(nome);
+                System.Reflection.PropertyInfo piDestino = tipoDestino.GetProperty(nome);
                 try
                 {
-                    if (piOrigem != null)
+                    if (piDestino != null)
                     {
                         object valor = pi.GetValue(origem, null);
-                        piOrigem.SetValue(destino, valor, null);
+                        piDestino.SetValue(destino, valor, null);
                     }
                 }
                 catch { }
@@ -96,14 +96,14 @@ namespace GalteVan
             int destHeight = (int)(sourceHeight * nPercent);
 
             System.Drawing.Bitmap b = new System.Drawing.Bitmap(destWidth, destHeight);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage((System.Drawing.Image)b);
+            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b);
 
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
 
             g.Dispose();
-            return (System.Drawing.Image)b;
+            return b;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace GalteVan
             int destWidth = (int)(sourceWidth * nPercent);
             int destHeight = (int)(sourceHeight * nPercent);
 
-            System.Drawing.Bitmap b = new System.Drawing.Bitmap(destWidth, destHeight); System.Drawing.Graphics g = System.Drawing.Graphics.FromImage((System.Drawing.Image)b);
+            System.Drawing.Bitmap b = new System.Drawing.Bitmap(destWidth, destHeight); System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
@@ -145,7 +145,7 @@ namespace GalteVan
 
             g.Dispose();
             imgToResize.Dispose();
-            return (System.Drawing.Image)b;
+            return b;
         }
 
         /// <summary>
@@ -194,18 +194,18 @@ namespace GalteVan
             }
             try
             {
-                var teste = bmp.Clone(new System.Drawing.Rectangle(minx, miny, maxx - minx, maxy - miny), bmp.PixelFormat);
+                var recorte = bmp.Clone(new System.Drawing.Rectangle(minx, miny, maxx - minx, maxy - miny), bmp.PixelFormat);
                 img.Dispose();
-                teste.Save(nomeImg.Replace(".jpg", ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                recorte.Save(nomeImg, System.Drawing.Imaging.ImageFormat.Jpeg);
                 if (miniatura != "" && System.IO.File.Exists(miniatura)==false)
-                    teste.GetThumbnailImage(50, 50, null, IntPtr.Zero).Save(miniatura);
+                    recorte.GetThumbnailImage(50, 50, null, IntPtr.Zero).Save(miniatura);
 
                 string miniaturaMaior = miniatura.ToLower().Replace(".bmp", "A.bmp");
                 if (miniaturaMaior != "" && System.IO.File.Exists(miniaturaMaior) == false)
-                    teste.GetThumbnailImage(150, 150, null, IntPtr.Zero).Save(miniaturaMaior);
+                    recorte.GetThumbnailImage(150, 150, null, IntPtr.Zero).Save(miniaturaMaior);
 
                 if (imgFiltro != "" && System.IO.File.Exists(imgFiltro)==false)
-                    teste.GetThumbnailImage(50, 50, null, IntPtr.Zero).Save(imgFiltro);
+                    recorte.GetThumbnailImage(50, 50, null, IntPtr.Zero).Save(imgFiltro);
             }
             catch
             {
@@ -229,8 +229,8 @@ namespace GalteVan
         
         public static bool isMacOS()
         {
-            if ((((int)Environment.OSVersion.Platform) == 4) ||
-                      (((int)Environment.OSVersion.Platform) == 6) ||
+            if ((Environment.OSVersion.Platform == PlatformID.Unix) ||
+                      (Environment.OSVersion.Platform == PlatformID.MacOSX) ||
                       (((int)Environment.OSVersion.Platform) == 128))
             {
                 return true;
@@ -1066,8 +1066,8 @@ namespace GalteVan
                 }
                 var folderUri = new Uri(folder);
 
-                string rForld = rewriteNameWithFolder ? folder : "";
-                return rForld + Uri.UnescapeDataString(
+                string prefixo = rewriteNameWithFolder ? folder : "";
+                return prefixo + Uri.UnescapeDataString(
                   folderUri.MakeRelativeUri(pathUri).ToString().Replace('/', Path.DirectorySeparatorChar));
             }
             catch (Exception)
@@ -1243,10 +1243,10 @@ namespace GalteVan
                     GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb(caminhoPdf, img1, 1, 72, 72, 256, 256);
                 using (var stream = new FileStream(img1, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
-                    using (var temp1 = System.Drawing.Image.FromStream(stream))
+                    using (var imagemLida = System.Drawing.Image.FromStream(stream))
                     {
-                        img = (Bitmap)temp1.Clone();
-                        temp1.Dispose();
+                        img = (Bitmap)imagemLida.Clone();
+                        imagemLida.Dispose();
                         stream.Dispose();
                     }
                 }
@@ -1305,7 +1305,7 @@ namespace GalteVan
                     {
                         string campo = ds.Tables[0].Columns[i].ColumnName;
                         string valor = dr[i] + "";
-                        switch (campo ?? "")
+                        switch (campo)
                         {
                             case "DataNasc":
                                 try

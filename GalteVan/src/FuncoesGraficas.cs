@@ -143,14 +143,13 @@ namespace GalteVan
                 // 25.4 * 320 = 2646 by 297 / 25.4 * 320 = 3742 px.
                 Bitmap img = new Bitmap(Convert.ToInt32((rel.Largura / 25.4) * rez), Convert.ToInt32((rel.Altura / 25.4) * rez));
                 img.SetResolution((int)rez, (int)rez);
-                Image Osource = img;
 
-                Graphics _g = Graphics.FromImage(Osource);
+                Graphics _g = Graphics.FromImage(img);
                 System.Drawing.Brush sb = (new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(rel.CorFundo)));
 
                 // A background colour of 0 would be fully transparent ARGB, so it is painted black
                 // instead.
-                _g.FillRectangle(rel.CorFundo == 0 ? System.Drawing.Brushes.Black : sb, 0, 0, Osource.Width, Osource.Height);
+                _g.FillRectangle(rel.CorFundo == 0 ? System.Drawing.Brushes.Black : sb, 0, 0, img.Width, img.Height);
                 grafico.PrefixoImagemAtendimento = Configuracoes.ativo.ImagensAtendimento(seqAtend, false);
                 grafico.ModoEditor = false;
                 grafico.Item = rel.Desenhos;
@@ -170,12 +169,10 @@ namespace GalteVan
                 myEncoderParameters.Param[0] = myEncoderParameter;
 
                 var jpgEncoder = System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders().Where(c => c.FormatID == System.Drawing.Imaging.ImageFormat.Jpeg.Guid).FirstOrDefault();
-                myEncoderParameters.Param[0] = myEncoderParameter;
-                Osource.Save(destino, jpgEncoder, myEncoderParameters);
+                img.Save(destino, jpgEncoder, myEncoderParameters);
 
                 _g.Dispose();
                 sb.Dispose();
-                Osource.Dispose();
                 img.Dispose();
             }
             catch (Exception ex)
@@ -194,12 +191,12 @@ namespace GalteVan
         {
             try
             {
-                using (Bitmap walk = new Bitmap(Graficos.Dpi96(image), new Size(image.Width, image.Height)))
+                using (Bitmap copia = new Bitmap(Graficos.Dpi96(image), new Size(image.Width, image.Height)))
                 using (var stream = new MemoryStream())
                 {
                     // The copy would otherwise get default dpi. Keeping the source resolution
                     // preserves the physical print size.
-                    walk.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                    copia.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 
                     System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
 
@@ -210,10 +207,9 @@ namespace GalteVan
                     myEncoderParameters.Param[0] = myEncoderParameter;
 
                     var jpgEncoder = System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders().Where(c => c.FormatID == System.Drawing.Imaging.ImageFormat.Jpeg.Guid).FirstOrDefault();
-                    myEncoderParameters.Param[0] = myEncoderParameter;
-                    walk.Save(stream, jpgEncoder, myEncoderParameters);
+                    copia.Save(stream, jpgEncoder, myEncoderParameters);
                     // An empty file name skips writing to disk, and only the bytes are returned.
-                    if (arquivo != "") walk.Save(arquivo, jpgEncoder, myEncoderParameters);
+                    if (arquivo != "") copia.Save(arquivo, jpgEncoder, myEncoderParameters);
                     return stream.ToArray();
                 }
             }
