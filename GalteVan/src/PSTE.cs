@@ -98,8 +98,8 @@ namespace GalteVan
             {
                 try
                 {
-				D tmpd = (D)Carregar(nomeArq, 1);
-				((tmpd as GalteVan.PST.Persiste)._NomeArquivo)= nomeArq;
+                D tmpd = (D)Carregar(nomeArq, 1);
+                (tmpd as GalteVan.PST.Persiste)._NomeArquivo = nomeArq;
                 (lista as List<D>).Add(tmpd);
 
                 }
@@ -159,9 +159,9 @@ namespace GalteVan
                 if (dados != null)
                 {
                     if ((caminho??"")=="")
-                        ((dados as GalteVan.PST.Persiste)._NomeArquivo) = fileName.ToLower(); 
+                        (dados as GalteVan.PST.Persiste)._NomeArquivo = fileName.ToLower();
                     else
-                        ((dados as GalteVan.PST.Persiste)._NomeArquivo) =  fileName.ToLower().Replace(caminho.ToLower(), "[dados]");
+                        (dados as GalteVan.PST.Persiste)._NomeArquivo = fileName.ToLower().Replace(caminho.ToLower(), "[dados]");
                 }
 
             }

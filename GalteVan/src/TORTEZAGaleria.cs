@@ -332,7 +332,7 @@ namespace GalteVan
                 {
                     if (o is Label)
                     {
-                        if ((Label)o == (Label)sender)
+                        if (o == sender)
                             (o as Label).BackColor = Color.Blue;
                         else
                             (o as Label).BackColor = Color.Transparent;

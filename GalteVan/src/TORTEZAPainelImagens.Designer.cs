@@ -140,8 +140,8 @@ namespace GalteVan
             this.cmbPesquisa.Size = new System.Drawing.Size(59, 21);
             this.cmbPesquisa.TabIndex = 3;
             this.cmbPesquisa.SelectedIndexChanged += new System.EventHandler(this.cmbPesquisa_SelectedIndexChanged);
-            this.cmbPesquisa.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPesquisa_KeyPress);
-            this.cmbPesquisa.Validated += new System.EventHandler(this.txtPesquisa_Validated);
+            this.cmbPesquisa.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmbPesquisa_KeyPress);
+            this.cmbPesquisa.Validated += new System.EventHandler(this.cmbPesquisa_Validated);
             // 
             // TORTEZAPainelImagens
             // 

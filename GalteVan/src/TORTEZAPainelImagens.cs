@@ -237,7 +237,7 @@ namespace GalteVan
         {
             get
             {
-                return grdPainel.BackgroundColor; ;
+                return grdPainel.BackgroundColor;
             }
             set
             {
@@ -368,7 +368,7 @@ namespace GalteVan
             abrirPasta(ultimaPasta, ultimaExtensao, ultimoPrefixo, cmbPesquisa.Text, chkNovos.Checked ? 1 : 0);
             Refresh();
         }
-        private void txtPesquisa_Validated(object sender, EventArgs e)
+        private void cmbPesquisa_Validated(object sender, EventArgs e)
         {
         }
         private void chkNovos_CheckedChanged(object sender, EventArgs e)
@@ -376,9 +376,9 @@ namespace GalteVan
             atualizarControles();
         }
 
-        private void txtPesquisa_KeyPress(object sender, KeyPressEventArgs e)
+        private void cmbPesquisa_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
                 atualizarControles();
         }
 

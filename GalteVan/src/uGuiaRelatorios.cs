@@ -259,9 +259,6 @@ namespace GalteVan
                 Carregar();
                 precisaAtualizar = false;
             }
-            else
-            {
-            }
         }
 
         public void RemoveControles()
@@ -316,7 +313,7 @@ namespace GalteVan
         {
             foreach (Control c in lblTitRelatorios.Parent.Controls)
             {
-                if (c.GetType().Name == "CheckBox" && (c as CheckBox).Checked == true)
+                if (c.GetType().Name == "CheckBox" && (c as CheckBox).Checked)
                 {
                     frmEditorRelatorio f = new frmEditorRelatorio();
                     f.Abrir((c.Tag as RelatorioTORTEZA)._NomeArquivo);

@@ -41,7 +41,7 @@ namespace GalteVan.PST
             Desfazer des = new Desfazer();
             des.Tipo = tipo;
             lista.Add(des);
-            return (des);
+            return des;
         }
         public Desfazer desempilhar()
         {

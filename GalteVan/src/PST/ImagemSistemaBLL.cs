@@ -40,7 +40,7 @@ namespace GalteVan.PST
             setaCaminho<ImagemSistema>(caminho, lista,"ims");
         }
 
-        public new void Salvar(ImagemSistema dados)
+        public void Salvar(ImagemSistema dados)
         {
             // A new image with no file name gets "[dados]\<Id>.ims", so two images sharing an Id
             // resolve to the same file.
@@ -48,15 +48,15 @@ namespace GalteVan.PST
             Salvar(dados, dados._NomeArquivo);
         }
 
-        public void setaObjeto(ImagemSistema user)
+        public void setaObjeto(ImagemSistema imagem)
         {
-            Atual = user;
+            Atual = imagem;
         }
 
-        public void Deleta(ImagemSistema user)
+        public void Deleta(ImagemSistema imagem)
         {
             // Only the file is removed; the object stays in the list returned by listar.
-            File.Delete(user._NomeArquivo);
+            File.Delete(imagem._NomeArquivo);
         }
     }
 

@@ -74,7 +74,7 @@ public class PontosCalculadosBLL
         string chave;
         string TipoCalculo;
         double Parametro1, Parametro2, Parametro3, Parametro4;
-        double w = 0, x = 0, y = 0, z = 0;
+        double w = 0, x = 0;
 
         chave = "P" + intQualPonto.ToString();
         // An unknown point number gives null, and the next line then throws.
@@ -152,8 +152,8 @@ public class PontosCalculadosBLL
 
         // Each offset is scaled by 2.7/1.28*2 ≈ 4.22, e.g. XP1 100 with offset 10 gives 142.
         // Convert.ToInt32 rounds halves to even.
-        ret.X = Convert.ToInt32(XP1 + ((((DeslocamentoX / 1.28) * 2.7)*2)));
-        ret.Y = Convert.ToInt32(YP2 + ((((DeslocamentoY / 1.28) * 2.7)*2)));
+        ret.X = Convert.ToInt32(XP1 + DeslocamentoX / 1.28 * 2.7 * 2);
+        ret.Y = Convert.ToInt32(YP2 + DeslocamentoY / 1.28 * 2.7 * 2);
 
         return ret;
     }
@@ -161,7 +161,7 @@ public class PontosCalculadosBLL
     double Proporcao()
     {
         // Always 1, so the scaling in CalculaPonto has no effect.
-        return ((1));
+        return 1;
     }
 }
 }

@@ -121,7 +121,7 @@ namespace GalteVan.PST
             RelatorioAtual = des;
         }
 
-        public new void Salvar(RelatorioTORTEZA Relatorio)
+        public void Salvar(RelatorioTORTEZA Relatorio)
         {
             if ((Relatorio._NomeArquivo??"")=="")
                 Relatorio._NomeArquivo = "[dados]/" + Relatorio.Nome + ".rel";
@@ -143,7 +143,7 @@ namespace GalteVan.PST
         public void carregaSubs(string relPai, RelatorioTORTEZA pai)
         {
             // Sub-report names with no directory are resolved next to the parent file.
-            string fileName = Path.GetDirectoryName(relPai) + "/";
+            string pastaPai = Path.GetDirectoryName(relPai) + "/";
             carregando.Add(Path.GetFullPath(relPai));
 
             foreach (Desenho des in pai.Desenhos)
@@ -184,7 +184,7 @@ namespace GalteVan.PST
                     else
                     if (!arq.Contains(Path.DirectorySeparatorChar))
                     {
-                        arq = fileName + des.Texto + ".rel";
+                        arq = pastaPai + des.Texto + ".rel";
                     }
 
                     // A missing sub-report, or one that refers back to a report being loaded, leaves an
@@ -276,8 +276,7 @@ namespace GalteVan.PST
                         d.Texto = d.Texto.ToLower().Replace("c:\\torteza\\imagens\\base\\", "[paciente]");
                     }
                 }
-                var lret = geraIDs(dados);
-                return lret;
+                return geraIDs(dados);
             }
             catch (Exception ex)
             {
@@ -298,8 +297,7 @@ namespace GalteVan.PST
                         d.Texto = d.Texto.ToLower().Replace("c:\\torteza\\imagens\\base\\", "[paciente]");
                     }
                 }
-                var lret = geraIDs(ns);
-                return lret;
+                return geraIDs(ns);
             }
 
 
@@ -309,7 +307,6 @@ namespace GalteVan.PST
         public RelatorioTORTEZA geraIDs(RelatorioTORTEZA rel)
         {
 
-            var dados = rel;
             // DiagX reports keep their stored ids.
             if (Configuracoes.ativo.PrefixoAPP == "DiagX")
             {
@@ -320,8 +317,8 @@ namespace GalteVan.PST
                 List<Desenho> jaCarregou = new List<Desenho>();
                 // Renumbering starts above the report's largest id plus the running counter. Max
                 // throws on an empty list, and the empty catch then leaves the ids unchanged.
-                int d3 = dados.Desenhos.Max(d => d.Id) + 1;
-                countDesenhos = countDesenhos + d3;
+                int proximoId = rel.Desenhos.Max(d => d.Id) + 1;
+                countDesenhos = countDesenhos + proximoId;
                 foreach (Desenho des in rel.Desenhos)
                 {
                     // Zero ids and repeated ids get fresh numbers; the first drawing with a given

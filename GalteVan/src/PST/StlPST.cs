@@ -89,7 +89,7 @@ namespace GalteVan.PST
                     }
                     // Centre of the start points' bounding box, using integer division. X from 10
                     // to 31 gives 41 / 2 = 20.
-                    Point ptMascara = new Point(Convert.ToInt32((lista.Max(x => x.X) + lista.Min(x => x.X)) / 2), Convert.ToInt32((lista.Max(y => y.Y) + lista.Min(y => y.Y)) / 2));
+                    Point ptMascara = new Point((lista.Max(x => x.X) + lista.Min(x => x.X)) / 2, (lista.Max(y => y.Y) + lista.Min(y => y.Y)) / 2);
                     // Reverses the whole point list when the first start point's quadrant around
                     // ptMascara and the rise or fall of Y toward the next start point match one of
                     // these four cases. This gives every outline one traversal direction, which
@@ -148,7 +148,7 @@ namespace GalteVan.PST
                     {
                         lista.Add(listaPontos[i]);
                     }
-                    Point ptMascara = new Point(Convert.ToInt32((lista.Max(x => x.X) + lista.Min(x => x.X)) / 2), Convert.ToInt32((lista.Max(y => y.Y) + lista.Min(y => y.Y)) / 2));
+                    Point ptMascara = new Point((lista.Max(x => x.X) + lista.Min(x => x.X)) / 2, (lista.Max(y => y.Y) + lista.Min(y => y.Y)) / 2);
                     if ((lista[0].X < ptMascara.X && lista[0].Y < ptMascara.Y && lista[0].Y > lista[1].Y) || (lista[0].X > ptMascara.X && lista[0].Y < ptMascara.Y && lista[0].Y < lista[1].Y) || (lista[0].X > ptMascara.X && lista[0].Y > ptMascara.Y && lista[0].Y < lista[1].Y) || (lista[0].X < ptMascara.X && lista[0].Y > ptMascara.Y && lista[0].Y > lista[1].Y))
                     {
                         listaPontos = item.Pontos.ToArray().Reverse().ToList();

@@ -136,8 +136,7 @@ namespace GalteVan.PST
 
         public Traducao Carregar(string fileName)
         {
-            Traducao Traducao = (Traducao)Carregar(fileName, VERSION);
-            return Traducao;
+            return (Traducao)Carregar(fileName, VERSION);
         }
         public void CarregarLista(string filename)
         {
@@ -281,7 +280,6 @@ namespace GalteVan.PST
                             case "PictureBox":
                                 break;
                             default:
-                                item.Texto = item.Texto;
                                 item.Portugues = item.Texto;
                                 break;
                         }

@@ -9,14 +9,14 @@ namespace GalteVan.dmp
     [Serializable]
     public class Aparelho : PST.Persiste
     {
-        /// <summary>
-        /// Imagens is not initialised here, so it is null until assigned.
-        /// </summary>
         private int id;
         private string nome;
         private string mensagem;
         private double fatorCalibracao;
         private bool aparelhoPadrao;
+        /// <summary>
+        /// Imagens is not initialised here, so it is null until assigned.
+        /// </summary>
         private List<AparelhoImagens> imagens;
 
         public int Id { get => id; set => id = value; }

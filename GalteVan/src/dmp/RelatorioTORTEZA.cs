@@ -199,7 +199,7 @@ namespace GalteVan.dmp
 
         public override string ToString()
         {
-            return (nome ?? "").ToString();
+            return nome ?? "";
         }
 
         public bool IsCefX
