@@ -37,7 +37,7 @@ namespace TelveVo.Tests
         }
 
         [Fact]
-        public void T1_enviar_sobe_o_que_e_novo_com_miniaturas_e_avisa_o_servico()
+        public void enviar_sobe_o_que_e_novo_com_miniaturas_e_avisa_o_servico()
         {
             string pasta = Pasta();
             var c = Conteiner();
@@ -56,7 +56,7 @@ namespace TelveVo.Tests
         }
 
         [Fact]
-        public void T2_receber_baixa_o_que_e_mais_novo_na_pasta_do_exame_e_nas_imagens()
+        public void receber_baixa_o_que_e_mais_novo_na_pasta_do_exame_e_nas_imagens()
         {
             string pasta = Pasta();
             var c = Conteiner();
@@ -87,7 +87,7 @@ namespace TelveVo.Tests
         }
 
         [Fact]
-        public void T7_fenleniasync_abre_o_cysafen_com_o_exame_dado()
+        public void fenleniasync_abre_o_cysafen_com_o_exame_dado()
         {
             string pasta = Pasta();
             var c = Conteiner();

@@ -25,7 +25,7 @@ namespace TelveVo.Tests
         static string Erros(Form f) => Campo<TextBox>(f, "txtErro").Text;
 
         [Fact]
-        public void T3_download_baixa_os_arquivos_do_atendimento_com_a_hora_do_servidor()
+        public void download_baixa_os_arquivos_do_atendimento_com_a_hora_do_servidor()
         {
             string pasta = Pasta();
             int seq = Atendimento("serie1/a.dcm", "dicom", "laudo.pdf", "laudo", "programa.exe", "nao");
@@ -43,7 +43,7 @@ namespace TelveVo.Tests
         }
 
         [Fact]
-        public void T4_upload_envia_os_arquivos_e_o_volume_dividido_em_partes()
+        public void upload_envia_os_arquivos_e_o_volume_dividido_em_partes()
         {
             string pasta = Pasta();
             int seq = Atendimento();

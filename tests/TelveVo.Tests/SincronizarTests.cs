@@ -20,7 +20,7 @@ namespace TelveVo.Tests
         static string Log(frmSincronizar f) => Campo<TextBox>(f, "txtLog").Text;
 
         [Fact]
-        public void T5_fw_sincroniza_pela_janela()
+        public void fw_sincroniza_pela_janela()
         {
             string pasta = Pasta(), nome = Imagem();
             var f = new frmSincronizar();
@@ -47,7 +47,7 @@ namespace TelveVo.Tests
         }
 
         [Fact]
-        public void T6_sem_argumento_o_relogio_sincroniza_com_a_janela_escondida()
+        public void sem_argumento_o_relogio_sincroniza_com_a_janela_escondida()
         {
             string pasta = Pasta(), nome = Imagem();
             var f = new frmSincronizar();
