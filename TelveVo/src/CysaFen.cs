@@ -152,10 +152,10 @@ namespace TelveVo
                     .ContinueWith(async task =>
                     {
                         var ur = await task;
-                        var mymeType = MimeMapping.GetMimeMapping(file.Arquivo);
+                        var mimeType = MimeMapping.GetMimeMapping(file.Arquivo);
                         // Content type and hash are set after the upload so the blob gets a MIME
                         // type derived from the file extension.
-                        await blockBlob.SetHttpHeadersAsync(new BlobHttpHeaders() { ContentType = mymeType, ContentHash = ur.Value.ContentHash });
+                        await blockBlob.SetHttpHeadersAsync(new BlobHttpHeaders() { ContentType = mimeType, ContentHash = ur.Value.ContentHash });
                         // The local write time is set to the blob's modification time so the next
                         // comparison does not treat the file as newer and send it again.
                         File.SetLastWriteTime(arquivoLocal, ur.Value.LastModified.DateTime.ToLocalTime());
@@ -206,11 +206,11 @@ namespace TelveVo
                 var fileExtension = Path.GetExtension(file.Name);
                 // Only the extension is lowercased in the name used remotely, so "A.JPG" becomes
                 // "A.jpg" and matches the ".jpg" checks below.
-                var fileName = fileExtension == "" ? file.FullName : file.FullName.Replace(fileExtension, fileExtension.ToLower());
-                var fileNameFile = Path.GetFileName(fileName);
+                var fullName = fileExtension == "" ? file.FullName : file.FullName.Replace(fileExtension, fileExtension.ToLower());
+                var fileName = Path.GetFileName(fullName);
                 // Matching is by file name, so the first blob with the same name in any folder
                 // counts as this file's remote copy. Blobs under dfx are ignored.
-                var remoteFile = blobs.FirstOrDefault(p => !p.Name.Contains("/dfx/") && p.Name.EndsWith("/" + fileNameFile));
+                var remoteFile = blobs.FirstOrDefault(p => !p.Name.Contains("/dfx/") && p.Name.EndsWith("/" + fileName));
 
                 var send = remoteFile == null;
                 if (!send)
@@ -218,32 +218,32 @@ namespace TelveVo
                     send = remoteFile.Properties.LastModified.Value.DateTime.ToLocalTime() < file.LastWriteTime;
                 }
 
-                CloudFile file1 = new CloudFile() { Index = fileCount, Arquivo = fileNameFile, Tamanho = file.Length, Progresso = send ? "Enviando..." : "Atualizado" };
-                file1.LocalPath = localPath;
-                file1.UploadPath = uploadPath;
+                CloudFile item = new CloudFile() { Index = fileCount, Arquivo = fileName, Tamanho = file.Length, Progresso = send ? "Enviando..." : "Atualizado" };
+                item.LocalPath = localPath;
+                item.UploadPath = uploadPath;
 
-                file1.Pasta = Path.GetFileName(uploadPath);
-                if (file1.Pasta != "img")
+                item.Pasta = Path.GetFileName(uploadPath);
+                if (item.Pasta != "img")
                 {
                     // The sub-folder below the local root, for example "\series1", is appended to
                     // both local and remote paths, so files keep their folder structure.
-                    var pasta = fileName.ToLower().Replace(dirInfo.FullName.ToLower(), "");
-                    file1.Pasta = Path.GetDirectoryName(pasta);
+                    var pasta = fullName.ToLower().Replace(dirInfo.FullName.ToLower(), "");
+                    item.Pasta = Path.GetDirectoryName(pasta);
 
-                    file1.LocalPath = Path.GetDirectoryName(file.FullName);
-                    file1.UploadPath = uploadPath + file1.Pasta;
+                    item.LocalPath = Path.GetDirectoryName(file.FullName);
+                    item.UploadPath = uploadPath + item.Pasta;
                 }
 
-                items.Add(file1);
+                items.Add(item);
                 fileCount++;
 
                 //Jpg
-                if (file1.Arquivo.EndsWith(".jpg"))
+                if (item.Arquivo.EndsWith(".jpg"))
                 {
                     try
                     {
-                        var arquivoLocalThumb = file1.Arquivo.Replace(".jpg", "_m.jpg");
-                        var arquivoLocalThumbPath = Path.Combine(file1.LocalPath, arquivoLocalThumb);
+                        var arquivoLocalThumb = item.Arquivo.Replace(".jpg", "_m.jpg");
+                        var arquivoLocalThumbPath = Path.Combine(item.LocalPath, arquivoLocalThumb);
                         // A thumbnail is rebuilt when its source is being sent or it is missing,
                         // and producing one forces that thumbnail to be sent.
                         if (send || !File.Exists(arquivoLocalThumbPath))
@@ -263,8 +263,8 @@ namespace TelveVo
                             }
                         }
 
-                        CloudFile file2 = new CloudFile() { Index = fileCount, Arquivo = arquivoLocalThumb, Tamanho = new FileInfo(arquivoLocalThumbPath).Length, Progresso = send ? "Enviando..." : "Atualizado", Pasta = file1.Pasta, LocalPath = file1.LocalPath, UploadPath = file1.UploadPath };
-                        items.Add(file2);
+                        CloudFile itemMiniatura = new CloudFile() { Index = fileCount, Arquivo = arquivoLocalThumb, Tamanho = new FileInfo(arquivoLocalThumbPath).Length, Progresso = send ? "Enviando..." : "Atualizado", Pasta = item.Pasta, LocalPath = item.LocalPath, UploadPath = item.UploadPath };
+                        items.Add(itemMiniatura);
                         fileCount++;
                     }
                     catch { }

@@ -73,13 +73,13 @@ namespace TelveVo
                     string lista = wc.DownloadString(url);
                     if (lista.StartsWith("[{\""))
                     {
-                        List<AtendimentoMobile> cs = JsonConvert.DeserializeObject<List<AtendimentoMobile>>(lista);
-                        foreach (AtendimentoMobile pac in cs)
+                        List<AtendimentoMobile> atendimentos = JsonConvert.DeserializeObject<List<AtendimentoMobile>>(lista);
+                        foreach (AtendimentoMobile pac in atendimentos)
                         {
                             try
                             {
-                                string o = pac.SeqAtend.Value.ToString("000000");
-                                string pasta = txtCaminhoDicom.Text + "/" + o.Substring(0, 3) + "/";
+                                string seq = pac.SeqAtend.Value.ToString("000000");
+                                string pasta = txtCaminhoDicom.Text + "/" + seq.Substring(0, 3) + "/";
 
                                 lista =  wc.DownloadString(servidor + "/p/ListDicom.aspx?atd=" + pac.SeqAtend.ToString());
                                 if (lista.Contains("<arqs"))
@@ -104,12 +104,12 @@ namespace TelveVo
                                     }
                                     if (acao == 2)
                                     {
-                                        enviarArqs(pasta, o, dt);
+                                        enviarArqs(pasta, seq, dt);
                                     }
                                 }
                                 else
                                 {
-                                    txtErro.Text += o + " -> Houve um erro ao baixar lista de arquivos\r\nVerfique a internet\r\n";
+                                    txtErro.Text += seq + " -> Houve um erro ao baixar lista de arquivos\r\nVerfique a internet\r\n";
                                 }
                             }
                             catch (Exception ex)
@@ -142,21 +142,21 @@ namespace TelveVo
         {
             var dtini = DateTime.Now;
             WebClient wc = new WebClient();
-            wc.UploadProgressChanged += new System.Net.UploadProgressChangedEventHandler(DownloadProgressCallback4);
+            wc.UploadProgressChanged += new System.Net.UploadProgressChangedEventHandler(UploadProgressCallback);
             wc.UploadFileCompleted += new UploadFileCompletedEventHandler(Client_UploadFileCompleted);
             foreach (string pastaini in Directory.GetDirectories(pasta + seq + "/", "*.*", SearchOption.AllDirectories).Prepend(pasta + seq + "/")) {
                 try
                 {
                     foreach (FileInfo fi in new DirectoryInfo(pastaini).GetFiles("*.*"))
                     {
-                        string sourceBrimelin = "";
+                        string nomeRemoto = "";
                         try
                         {
-                            sourceBrimelin = fi.FullName.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
+                            nomeRemoto = fi.FullName.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
                             DataRow drOld = null;
                             if (dt != null)
                             {
-                                drOld = dt.Rows.Find(sourceBrimelin.Replace("@DCM//", ""));
+                                drOld = dt.Rows.Find(nomeRemoto.Replace("@DCM//", ""));
                             }
 
                             var dtref = new DateTime(1970, 1, 1);
@@ -177,7 +177,7 @@ namespace TelveVo
                             if (arq.ToLower().EndsWith("thumbs.db"))
                                 enviar = false;
 
-                            if (!arq.ToLower().Substring((arq).Length - 10).Contains("."))
+                            if (!arq.ToLower().Substring(arq.Length - 10).Contains("."))
                             {
                                 enviar = false;
                                 if (chkBaixarDCM.Checked)
@@ -194,7 +194,7 @@ namespace TelveVo
 
                                     string url = servidor;
                                     string resp = "";
-                                    string urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(sourceBrimelin), seq, seq,
+                                    string urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(nomeRemoto), seq, seq,
                                         System.IO.File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
 
                                     if ((fi.FullName.ToLower().Contains("volume.dcdt"))&&(chkDividir.Checked))
@@ -206,11 +206,11 @@ namespace TelveVo
                                         {
                                             try
                                             {
-                                                string sourceBrimelinP = part.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
-                                                string urlArrP = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(sourceBrimelinP), seq, seq,
+                                                string nomeRemotoParte = part.Replace(Path.GetFullPath(pasta + seq), "@DCM/").Replace("\\", "/");
+                                                string urlArrP = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=S&lwt={4}", url, Uri.EscapeDataString(nomeRemotoParte), seq, seq,
                                                                                        System.IO.File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
                                                 wc.UploadFile(urlArrP, part);
-                                                txtLog.Text = sourceBrimelinP + " -> " + resp + "\r\n" + txtLog.Text;
+                                                txtLog.Text = nomeRemotoParte + " -> " + resp + "\r\n" + txtLog.Text;
 
                                                 j++;
                                                 part = fi.FullName + "-part-" + j.ToString();
@@ -225,7 +225,7 @@ namespace TelveVo
                                             }
 
                                         }
-                                        urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=J&lwt={4}", url, Uri.EscapeDataString(sourceBrimelin), seq, seq,
+                                        urlArr = string.Format("{0}/p/PostFile.aspx?nome={1}&atd={2}&p={3}&ovr=J&lwt={4}", url, Uri.EscapeDataString(nomeRemoto), seq, seq,
                                                                                        File.GetLastWriteTime(fi.FullName).ToString("yyyy-MM-dd HH-mm"));
 
                                         string respJunta = wc.DownloadString(urlArr);
@@ -276,16 +276,11 @@ namespace TelveVo
                                     else
                                     {
 
-                                        var dt1 = DateTime.Now;
                                         var uploadFile = wc.UploadFile(urlArr, fi.FullName);
-                                        {
                                         resp = System.Text.Encoding.UTF8.GetString(uploadFile);
-                                        var a = DateTime.Now.Subtract(dt1).TotalSeconds;
 
                                         if (resp.Contains("Erro!"))
-                                                txtErro.Text += sourceBrimelin + " -> " + resp + "\r\n";
-
-                                        }
+                                            txtErro.Text += nomeRemoto + " -> " + resp + "\r\n";
                                     }
                                     Application.DoEvents();
                                     qtdTransf++;
@@ -296,8 +291,8 @@ namespace TelveVo
                         }
                         catch (Exception ex)
                         {
-                            double a = DateTime.Now.Subtract(dtini).TotalSeconds;
-                            txtErro.Text += sourceBrimelin + a.ToString(@"######0.000") + " -> "+ ex.Message + "\r\n";
+                            double segundos = DateTime.Now.Subtract(dtini).TotalSeconds;
+                            txtErro.Text += nomeRemoto + segundos.ToString(@"######0.000") + " -> "+ ex.Message + "\r\n";
                         }
                     }
                 }
@@ -357,7 +352,7 @@ namespace TelveVo
                 if (arq.ToLower().EndsWith("thumbs.db"))
                     receber = false;
 
-                if (!arq.ToLower().Substring(Math.Max(0, (arq).Length - 10)).Contains("."))
+                if (!arq.ToLower().Substring(Math.Max(0, arq.Length - 10)).Contains("."))
                     receber = false;
 
                 if (receber)
@@ -400,7 +395,7 @@ namespace TelveVo
             return completo.StartsWith(baseCompleta, StringComparison.OrdinalIgnoreCase);
         }
 
-        private void DownloadProgressCallback4(object sender, UploadProgressChangedEventArgs e)
+        private void UploadProgressCallback(object sender, UploadProgressChangedEventArgs e)
         {
             lblProgresso.Visible = true;
             lblProgresso.Text = string.Format("{0}    enviando {1} of {2} bytes. {3} % complete...",

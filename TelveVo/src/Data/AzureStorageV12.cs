@@ -56,11 +56,11 @@ namespace TelveVo.Data
         {
             // The prefix must use "/" to match blob names; a path without a trailing "/" also
             // matches sibling names that start with the same text.
-            var blobName = path.Replace(@"\", "/");
+            var prefixo = path.Replace(@"\", "/");
             var lista = new List<BlobItem>();
             // Call the listing operation and return pages of the default size.
             var resultSegment =
-                containerClient.GetBlobsByHierarchy(prefix: blobName, delimiter: "/")
+                containerClient.GetBlobsByHierarchy(prefix: prefixo, delimiter: "/")
                 .AsPages(default, default);
 
             // Enumerate the blobs returned for each page.
